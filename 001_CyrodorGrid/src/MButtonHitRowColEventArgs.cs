@@ -1,0 +1,73 @@
+using System.Drawing;
+
+namespace Cyrodor.Grid
+{
+	/// <summary>
+	/// Summary description for MButtonHitRowColEventArgs.
+	/// </summary>
+	public class MButtonHitRowColEventArgs : Cyrodor.Grid.ButtonClickedRowColEventArgs
+	{
+		private uint drow;
+		private uint dcol;
+		private int hitstate;
+
+		//Constructors
+		public MButtonHitRowColEventArgs( uint row, uint col, uint dragRow, uint dragCol, Point point, int	keys, int hitState ) 
+			: base( row, col, keys, point )
+		{
+			// If setting any drag or hit field throws, the object is disposed before the exception
+			// is rethrown, so no half-built instance keeps its resources.
+			try	
+			{
+				// DragRow and DragCol are kept apart from the base Row and Col, so the two pairs
+				// may differ.
+				DragRow = dragRow;
+				DragCol = dragCol;
+				HitState = hitState;
+			}
+			catch
+			{
+				Dispose( true );
+				throw ;
+			}
+		}
+
+		//Properties
+		public uint DragRow
+		{
+			get
+			{
+				return drow;
+			}
+
+			set
+			{
+				drow = value;
+			}
+		}
+		public uint DragCol
+		{
+			get
+			{
+				return dcol;
+			}
+
+			set
+			{
+				dcol = value;
+			}
+		}
+		public int HitState
+		{
+			get
+			{
+				return hitstate;
+			}
+
+			set
+			{
+				hitstate = value;
+			}
+		}
+	}
+}

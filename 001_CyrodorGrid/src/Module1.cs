@@ -1,0 +1,264 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Runtime.InteropServices;
+using System.Security;
+using Microsoft.VisualC.MFC;
+
+internal unsafe partial class Module1 {
+    internal static AFX_MSGMAP* GetStaticMessageMap(Cyrodor.Grid.q* self) {
+        return aji();
+    }
+    
+    internal static int GetStaticGradientBrush(Cyrodor.Grid.q* self,int nBrush,Rectangle r,ref PathGradientBrush brush,ref GraphicsPath path) {
+        return 0;
+    }
+    
+    /// <summary>
+    /// Draws the style's value text in r. Horizontal codes 0, 1, 2 give Near, Center, Far, and
+    /// vertical codes 0, 4, 8 give Near, Center, Far. Any other code centres the text on that axis.
+    /// </summary>
+    internal static void DrawStaticText(Cyrodor.Grid.q* self,Graphics g,CGXStyle* style,Rectangle* r) {
+        StringFormat stringFormat;
+        // uint.MaxValue stands for an alignment the style does not carry. It matches no case, so
+        // that axis falls to the centred default.
+        uint uiHorzAlign = uint.MaxValue;
+        uint uiVertAlign = uint.MaxValue;
+        if (axe(style) != 0) {
+            uiHorzAlign = axd(style);
+        }
+        if (axc(style) != 0) {
+            uiVertAlign = axb(style);
+        }
+        stringFormat = new StringFormat();
+        switch (uiHorzAlign) {
+        case 0:
+            stringFormat.Alignment = StringAlignment.Near;
+            break;
+        case 1:
+            stringFormat.Alignment = StringAlignment.Center;
+            break;
+        case 2:
+            stringFormat.Alignment = StringAlignment.Far;
+            break;
+        default:
+            stringFormat.Alignment = StringAlignment.Center;
+            break;
+        }
+        switch (uiVertAlign) {
+        case 0:
+            stringFormat.LineAlignment = StringAlignment.Near;
+            break;
+        // Vertical codes step by 4, not by 1. A vertical value of 1 or 2 is not Far; it falls to
+        // the default and centres.
+        case 4:
+            stringFormat.LineAlignment = StringAlignment.Center;
+            break;
+        case 8:
+            stringFormat.LineAlignment = StringAlignment.Far;
+            break;
+        default:
+            stringFormat.LineAlignment = StringAlignment.Center;
+            break;
+        }
+        Color clrText;
+        RectangleF rcText = *r;
+        // FromWin32 reads the value as a COLORREF, 0x00BBGGRR, so 0x000000FF gives red.
+        clrText = ColorTranslator.FromWin32((int)axa(style));
+        g.DrawString(new string(bat((ATL.at*)aww(style))),new Font(new string(awx(awy(style))),(float)awz(awy(style))),new SolidBrush(clrText),
+            rcText,stringFormat);
+    }
+    
+    internal static void OnDrawTracking(Cyrodor.Grid.u* self,CDC* pDC,CRect* rect) {
+    }
+    
+    [SecuritySafeCritical]
+    internal static CWinFormsEventsHelper GetEventsHelper(aq* root) {
+        // The root's first 8 bytes hold a GCHandle stored as a 64-bit integer. A zeroed slot, as
+        // left by the Free methods, makes FromIntPtr throw. A freshly allocated slot returns null
+        // until a Set call stores a target.
+        IntPtr handlePtr = new IntPtr(*(long*)root);
+        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
+        return (CWinFormsEventsHelper)gCHandle.Target;
+    }
+
+    [SecuritySafeCritical]
+    internal static CWinFormsEventsHelper GetEventsHelperTarget(aq* root) {
+        IntPtr handlePtr = new IntPtr(*(long*)root);
+        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
+        return (CWinFormsEventsHelper)gCHandle.Target;
+    }
+
+    internal static void CallWindowBase(Microsoft.VisualC.MFC.w* self) {
+        awu((CWnd*)self);
+    }
+    
+    internal static void DoDataExchange(CWnd* self,CDataExchange* pDX) {
+    }
+
+    internal static void ConstructStatic(CGXStatic* self) {
+        awp((CGXControl*)self);
+    }
+    
+    internal static int _AfxInitManaged() {
+        return 0;
+    }
+
+    internal static void SerializeObject(CObject* self,CArchive* ar) {
+    }
+
+    internal static void AssertObjectValid(CObject* self) {
+    }
+
+    internal static void DumpObject(CObject* self,CDumpContext* dc) {
+    }
+    
+    internal static void DeleteMemory(void* p) {
+        delete(p);
+    }
+    
+    /// <summary>
+    /// Resets the native pen first, so the setters below apply to a fresh pen. A visible style goes
+    /// to the native pen as the enum value minus one, so enum value 3 becomes style 2. Colour and
+    /// weight are set only in that branch. None sets style 5 instead and keeps colour and weight as
+    /// the reset left them.
+    /// </summary>
+    internal static Cyrodor.Grid._marshal.CGXPen* InitializePen(Cyrodor.Grid._marshal.CGXPen* pen,Cyrodor.Grid.OGPen pPen) {
+        bhz((CGXPen*)pen);
+        if (pPen.DashStyle != Cyrodor.Grid.BorderDashStyle.None) {
+            int dashStyle = (int)pPen.DashStyle;
+            bhy((CGXPen*)pen,(uint)(dashStyle - 1));
+            Color borderColor = pPen.BorderColor;
+            // ToWin32 drops alpha and packs the colour as 0x00BBGGRR, so red (255, 0, 0) becomes
+            // 0x000000FF.
+            bhx((CGXPen*)pen,(uint)ColorTranslator.ToWin32(borderColor));
+            bhw((CGXPen*)pen,pPen.Weight);
+        } else {
+            bhy((CGXPen*)pen,5u);
+        }
+        return pen;
+    }
+
+    internal static void DestroyFont(Cyrodor.Grid._marshal.CGXFont* font) {
+        bhu((CGXFont*)font);
+    }
+    
+    internal static int ProcessChars(Cyrodor.Grid.bi* self,ATL.v* sChar,uint nRepCnt,uint nFlags) {
+        return bbl((CGXControl*)self,sChar,nRepCnt,nFlags);
+    }
+    
+    internal static int SetControlText(Cyrodor.Grid.bi* self,uint nRow,uint nCol,ATL.v* str,uint nFlags,CGXStyle* pOldStyle) {
+        return bbi((CGXControl*)self,nRow,nCol,str,nFlags,pOldStyle);
+    }
+
+    [SecuritySafeCritical]
+    internal static Cyrodor.Grid.CellControl GetCellControl(bj* root) {
+        IntPtr handlePtr = new IntPtr(*(long*)root);
+        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
+        return (Cyrodor.Grid.CellControl)gCHandle.Target;
+    }
+
+    [SecuritySafeCritical]
+    internal static Cyrodor.Grid.CellControl GetCellControlTarget(bj* root) {
+        IntPtr handlePtr = new IntPtr(*(long*)root);
+        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
+        return (Cyrodor.Grid.CellControl)gCHandle.Target;
+    }
+    
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static bj* SetCellControl(bj* root,Cyrodor.Grid.CellControl control) {
+        // Only the handle's target changes. The value stored in root stays the same, so every
+        // holder of that root sees the new control.
+        IntPtr handlePtr = new IntPtr(*(long*)root);
+        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
+        gCHandle.Target = control;
+        return root;
+    }
+    
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static void FreeCellControl(bj* root) {
+        // Every Alloc must end in exactly one Free. Zeroing the slot afterwards makes a later Get,
+        // Set or Free on this root throw in FromIntPtr instead of using a released handle.
+        IntPtr handlePtr = new IntPtr(*(long*)root);
+        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
+        gCHandle.Free();
+        *(long*)root = 0L;
+    }
+    
+    [SecuritySafeCritical]
+    [DebuggerStepThrough]
+    internal static bj* AllocCellControl(bj* root) {
+        // A normal handle with a null target. Once Set stores a control, the handle keeps it
+        // reachable until Free.
+        IntPtr handlePtr = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        *(long*)root = handlePtr.ToInt64();
+        return root;
+    }
+    
+    internal static int CreateDialog(CDialog* self,uint nIDTemplate,CWnd* pParentWnd) {
+        // Only the low 16 bits of the template ID are passed, since resource IDs are 16-bit;
+        // 0x10005 would be sent as 5.
+        return ang(self,(ulong)(ushort)nIDTemplate,pParentWnd);
+    }
+
+    internal static void InitPrintingDialog(Cyrodor.Grid.GridPrintingDialog* self) {
+        wh = 1;
+        bkf((CDialog*)self);
+    }
+    
+    internal static CRuntimeClass* GetThisRuntimeClass() {
+        return bms();
+    }
+    
+    internal static AFX_MSGMAP* GetGridMessageMap(Cyrodor.Grid.MFCGridControl* self) {
+        return ant();
+    }
+    
+    internal static int GetGridGradientBrush(Cyrodor.Grid.MFCGridControl* self,int nBrush,Rectangle r,ref PathGradientBrush brush,ref GraphicsPath path) {
+        return 0;
+    }
+
+    internal static int SetCellRange(Cyrodor.Grid.MFCGridControl* self,uint nRow,uint nCol,uint nToRow,uint nToCol,int bSet) {
+        return bkx((CGXGridCore*)self,nRow,nCol,nToRow,nToCol,bSet);
+    }
+
+    /// <summary>
+    /// Same handle rules as the cell-control methods above: zero slot throws, new slot yields null
+    /// until set.
+    /// </summary>
+    [SecuritySafeCritical]
+    internal static Cyrodor.Grid.GridControl GetGridControl(n* root) {
+        IntPtr handlePtr = new IntPtr(*(long*)root);
+        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
+        return (Cyrodor.Grid.GridControl)gCHandle.Target;
+    }
+    
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static n* SetGridControl(n* root,Cyrodor.Grid.GridControl control) {
+        IntPtr handlePtr = new IntPtr(*(long*)root);
+        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
+        gCHandle.Target = control;
+        return root;
+    }
+    
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static void FreeGridControl(n* root) {
+        IntPtr handlePtr = new IntPtr(*(long*)root);
+        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
+        gCHandle.Free();
+        *(long*)root = 0L;
+    }
+    
+    [SecuritySafeCritical]
+    [DebuggerStepThrough]
+    internal static n* AllocGridControl(n* root) {
+        IntPtr handlePtr = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        *(long*)root = handlePtr.ToInt64();
+        return root;
+    }
+}

@@ -1,0 +1,137 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Design;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+namespace Cyrodor.Grid
+{
+	[ComVisible(false)]
+	public class FontConverter : ExpandableObjectConverter
+	{
+        public override bool GetPropertiesSupported(ITypeDescriptorContext context)
+		{
+			return true;
+		}
+
+		public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context,
+			object value, Attribute[] attributes)
+		{
+			PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(
+				(OGFont)value, attributes);
+			// Face, size and orientation come first, then the flags; any other properties follow
+			// in alphabetical order.
+			string[] propOrder = {"FaceName", "Size", "Orientation", "Bold", "Italic", "StrikeOut", "UnderLine"};
+			return properties.Sort(propOrder);
+		}
+	}
+
+
+	[ComVisible(false)]
+	public class FontNameEditor : DropDownListTypeEditor
+	{
+		// This function for customizing a ListBox is overriden from "DropDownListTypeEditor" base class
+		protected override void CustomizeListBox(ListBox lb)
+		{
+			// Sorting the list makes the Items indices differ from the installedFonts family
+			// order.
+			lb.Sorted = true;
+			lb.HorizontalScrollbar = true;
+			// A variable owner-draw list raises MeasureItem for each item, and OnDrawItem paints a
+			// font sample beside every name.
+			lb.DrawMode = DrawMode.OwnerDrawVariable;
+			lb.Font = new Font("Arial", 8.25F);
+
+			// Resizing of the dropdown list box
+			lb.Width += 100;
+			lb.Height += 100;
+
+			lb.BorderStyle = BorderStyle.FixedSingle;
+
+            // Register Ownerdraw events
+            lb.MeasureItem += new MeasureItemEventHandler(this.OnMeasureItem);
+            // Both handlers belong to this editor and are attached to each new list box made by
+            // EditValue.
+            lb.DrawItem += new DrawItemEventHandler(this.OnDrawItem);
+        }
+
+
+		#region Title OwnerDraw events
+
+        private void OnMeasureItem(object sender, MeasureItemEventArgs e)
+        {
+            
+            // Each row is sized for 13.75pt text in the list font so that the 9.75pt sample drawn
+            // in the box fits.
+            Font font = new Font(((ListBox)sender).Font.Name, 13.75F);
+			Size size = e.Graphics.MeasureString("abcd", font).ToSize();
+			e.ItemHeight = size.Height;
+            font.Dispose();
+        }
+            
+        private void OnDrawItem(object sender, DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+           	ListBox lbox = (ListBox)sender;
+           		
+			// The item was added as a string in FillInList, so this cast holds.
+			string fontName	= (string)lbox.Items[e.Index];
+
+			DrawRectangularPortion(e, fontName);
+
+			System.Drawing.Brush brush = SystemBrushes.ControlText;
+			if( (e.State & DrawItemState.Selected) == DrawItemState.Selected )
+				brush = SystemBrushes.HighlightText;	
+			// The name starts 35 pixels in, clear of the 30-pixel sample box drawn at the left.
+			e.Graphics.DrawString(fontName, lbox.Font, brush, e.Bounds.Left + 35, e.Bounds.Top + 5);
+
+			if( (e.State & DrawItemState.Focus) == DrawItemState.Focus )
+				e.DrawFocusRectangle();
+        }
+
+		private void DrawRectangularPortion(DrawItemEventArgs e, string fontName)
+		{
+			Rectangle rect = e.Bounds;
+			rect.Inflate(-2, -2);
+			rect.Width = 30;
+
+			e.Graphics.FillRectangle(SystemBrushes.Highlight, rect);
+			e.Graphics.DrawRectangle(SystemPens.WindowFrame, rect);
+
+			Font font = GetFont(fontName);
+			rect.Inflate(-1, -1);
+			StringFormat format = new StringFormat(StringFormatFlags.NoWrap | StringFormatFlags.FitBlackBox);
+			e.Graphics.DrawString("abc", font, SystemBrushes.ControlText, rect, format);
+			format.Dispose();
+			font.Dispose();
+		}
+
+		// Prefer Regular Style for display. Otherwise, Italic Syle
+		private Font GetFont(string fontName)
+		{
+			// Fonts with neither Regular nor Italic styles make the Font constructor below throw,
+			// which ends the drawing of that item.
+			FontFamily fontFmly = new FontFamily(fontName);
+			Font font;
+			if(fontFmly.IsStyleAvailable(System.Drawing.FontStyle.Regular) == true)
+				font = new Font(fontName, 9.75F, System.Drawing.FontStyle.Regular);
+			else
+				font = new Font(fontName, 9.75F, System.Drawing.FontStyle.Italic);
+			fontFmly.Dispose();
+            return font;
+        }
+	    #endregion Title OwnerDraw events
+
+		// This function for populating values in a ListBox is overriden from "DropDownListTypeEditor" base class
+		protected override	void FillInList(System.ComponentModel.ITypeDescriptorContext pContext, 
+			IServiceProvider pProvider, ListBox pListBox)
+		{
+			foreach(System.Drawing.FontFamily ft in StyleInfo.installedFonts.Families)
+			 {
+				 pListBox.Items.Add(ft.Name);
+			 }
+		}
+	}
+}
