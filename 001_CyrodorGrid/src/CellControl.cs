@@ -378,7 +378,7 @@ namespace Cyrodor.Grid
         /// a cell always repaints; Refresh is only reported back to the caller.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
-        protected virtual bool OnLeftCell(LeftCellEventArgs e)
+        protected virtual unsafe bool OnLeftCell(LeftCellEventArgs e)
         {
             if (null != LeftCell)
                 LeftCell(this, e);

@@ -1596,7 +1596,7 @@ namespace Cyrodor.Grid
 		/// <summary>
 		/// MFC object linked to gridcontrol
 		/// </summary>
-		private readonly bh m_apMFCGridControl ;
+		private readonly GridCorePointer m_apMFCGridControl ;
 		/// <summary>
 		/// Parameter object of the grid
 		/// </summary>

@@ -90,7 +90,7 @@ namespace Cyrodor.Grid
 	/// The class encapsulates properties of the active OGrid control.
 	/// </summary>
 	[TypeConverter(typeof (ExpandableObjectConverter))]
-	public class OGProperties : IDisposable
+	public partial class OGProperties : IDisposable
 	{
 		/// <summary>
 		/// Internal copy of the pointer to the underlying grid properties object.

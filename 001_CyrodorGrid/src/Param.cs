@@ -279,7 +279,7 @@ namespace Cyrodor.Grid
                     return this.cachedLockReadOnly;
                 else
                     return Module1.ayq(CGXGridParamWrapper.op_MemberSelection(this.gxParam)) == 1;
-            }
+            } set { SetLockReadOnly(value); }
         }
 
 		/// <summary>
@@ -292,7 +292,7 @@ namespace Cyrodor.Grid
         public unsafe GridDrawOrder DrawOrder
         {
             // Only native value 1 means column-first; everything else is treated as rows first.
-            get { return Module1.ayo(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1 ? GridDrawOrder.ColFirst : GridDrawOrder.RowsFirst; }
+            get { return Module1.ayo(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1 ? GridDrawOrder.ColumnsFirst : GridDrawOrder.RowsFirst; }
         }
 
 		/// <summary>
@@ -325,7 +325,7 @@ namespace Cyrodor.Grid
                     case 4:
                         return ActivateFlags.OnSetCurrentCell;
                     case 8:
-                        return ActivateFlags.OnTab;
+                        return ActivateFlags.OnDoubleClick;
                     default:
                         return ActivateFlags.OnClickInText;
                 };

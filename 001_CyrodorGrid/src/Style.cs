@@ -82,13 +82,13 @@ namespace Cyrodor.Grid
             // The control type and value are set through the public properties, and then the value
             // type is reset to 0. Each native change is followed by Update so the wrapper stays in
             // step with the native style.
-            Control = ControlType.Static;
+            Control = ControlType.Label;
             Value = "";
             pstyle._SetTypeOf(0);
             Update();
 
-            // Only a getter for ChoiceList is shown here, so this assignment relies on a setter
-            // defined elsewhere in this partial class.
+            // The ChoiceList setter turns the "\t" and "\n" sequences that its getter gives back
+            // into tab and line-break characters.
             ChoiceList = "";
             pstyle._SetEnabled(1);
             Update();
@@ -277,6 +277,7 @@ namespace Cyrodor.Grid
                     return GetDefaultStyle().ChoiceList;
                 }
             }
+            set { pstyle._SetChoiceList(value.Replace(@"\t", "\t").Replace(@"\n", Environment.NewLine)); Update(); }
         }
 
         /// <summary>
@@ -1033,7 +1034,7 @@ namespace Cyrodor.Grid
         /// readonly keeps the native style bound to this instance for its whole lifetime. Dispose
         /// releases it.
         /// </summary>
-        private readonly StylePtr pstyle;
+        private readonly CGXStylePtr pstyle;
 
         // The static Style used for Default Style initialization
         static private Style defaultStyle_ = null;

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
+using System.Globalization;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -26,6 +27,94 @@ namespace Cyrodor.Grid
 			string[] propOrder = {"FaceName", "Size", "Orientation", "Bold", "Italic", "StrikeOut", "UnderLine"};
 			return properties.Sort(propOrder);
 		}
+
+		#region Text conversion
+
+		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+		{
+			if(sourceType == typeof(string))
+				return true;
+			return base.CanConvertFrom(context, sourceType);
+		}
+
+		public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
+		{
+			if(destinationType == typeof(string))
+				return true;
+			return base.CanConvertTo(context, destinationType);
+		}
+
+		// The text is ToString's "<face name>, <size>" followed by the orientation and the names of
+		// the flags that are set, in the property order above, for example
+		// "DejaVu Sans, 10, 0, Bold, UnderLine". ToString alone leaves out the orientation and the
+		// flags, so it cannot be read back to an equal font.
+		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+		{
+			if(destinationType == typeof(string) && value is OGFont)
+			{
+				OGFont font = (OGFont)value;
+				string text = font.ToString() + ", " + font.Orientation.ToString(CultureInfo.InvariantCulture);
+				if(font.Bold)
+					text += ", Bold";
+				if(font.Italic)
+					text += ", Italic";
+				if(font.StrikeOut)
+					text += ", StrikeOut";
+				if(font.UnderLine)
+					text += ", UnderLine";
+				return text;
+			}
+			return base.ConvertTo(context, culture, value, destinationType);
+		}
+
+		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
+		{
+			string text = value as string;
+			if(text == null)
+				return base.ConvertFrom(context, culture, value);
+
+			string[] fields = text.Split(',');
+			if(fields.Length < 2)
+				throw new FormatException(FormatMessage(text));
+
+			// An empty face name or a size of 0 leaves that aspect unset, as a blank font writes
+			// them; any other face must be an installed one.
+			string faceName = fields[0].Trim();
+			if(faceName.Length > 0 && StyleInfo.GetFaceNameIndex(faceName) == -1)
+				throw new FormatException("\"" + faceName + "\" is not an installed font face name.");
+
+			int size;
+			if(!int.TryParse(fields[1].Trim(), NumberStyles.None, CultureInfo.InvariantCulture, out size) || size > 1023)
+				throw new FormatException(FormatMessage(text));
+
+			// The orientation is optional, so ToString's text is read as well.
+			int orientation = 0;
+			int next = 2;
+			if(fields.Length > 2 && int.TryParse(fields[2].Trim(), NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out orientation))
+				next = 3;
+
+			bool bold = false, italic = false, underline = false, strikeout = false;
+			for(int i = next; i < fields.Length; i++)
+			{
+				switch(fields[i].Trim().ToLowerInvariant())
+				{
+					case "bold":		bold = true; break;
+					case "italic":		italic = true; break;
+					case "strikeout":	strikeout = true; break;
+					case "underline":	underline = true; break;
+					default:
+						throw new FormatException(FormatMessage(text));
+				}
+			}
+			return new OGFont(faceName, size, orientation, bold, italic, underline, strikeout);
+		}
+
+		private static string FormatMessage(string text)
+		{
+			return "\"" + text + "\" is not a valid font; the expected form is <face name>, <size 0-1023>[, <orientation>][, Bold][, Italic][, StrikeOut][, UnderLine].";
+		}
+
+		#endregion Text conversion
 	}
 
 

@@ -399,7 +399,7 @@ namespace Cyrodor.Grid
 		
 				// With AssignNotSet, every aspect font includes overwrites this font. Under any
 				// other mode reaching here, only aspects not yet included here are filled in.
-				bool cond1 = modifyType == ModifyType.AssignNotSet || modifyType == ModifyType.Copy;
+				bool cond1 = modifyType == ModifyType.Override || modifyType == ModifyType.Copy;
 							
 				if(cond1 || !IncludeBold)
 					if(font.IncludeBold)

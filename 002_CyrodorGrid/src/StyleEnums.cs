@@ -12,7 +12,7 @@ namespace Cyrodor.Grid
 	};
 
 	//! \brief  The brush styles available in the grid.
-	public enum BrushStyle { Hollow=0, Solid=1, Hatched=2 };
+	public enum BrushStyle { Hollow=0, Solid=1, Hatched=2, Pattern=3 };
 
 	//! \brief  Specifies the possible control types for the embedded grid controls.
 	public enum ControlType

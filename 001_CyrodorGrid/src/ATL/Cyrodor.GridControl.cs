@@ -310,7 +310,7 @@ namespace Cyrodor.Grid
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 2904)]
 	[UnsafeValueType]
-	public struct MFCGridControl
+	public partial struct MFCGridControl
 	{
 		private long nativeData;
 	}

@@ -18,20 +18,20 @@ namespace Cyrodor.Grid._reversemarshal
 				// Any unlisted style code falls back to a solid brush that uses the background
 				// colour.
 				default:
-					base.@style = global::Cyrodor.Grid.BrushStyle.@solid;
+					base.@style = global::Cyrodor.Grid.BrushStyle.Solid;
 					base.@backColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.axg(pBrush));
 					break;
 				
 				// Case 0 fills in only the foreground colour; the background keeps the base
 				// default.
 				case 0u:
-					base.@style = global::Cyrodor.Grid.BrushStyle.@pattern;
+					base.@style = global::Cyrodor.Grid.BrushStyle.Pattern;
 					base.@foreColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.bhl(pBrush));
 					break;
 				
 				case 2u:
 				case 3u:
-					base.@style = global::Cyrodor.Grid.BrushStyle.@hatch;
+					base.@style = global::Cyrodor.Grid.BrushStyle.Hatched;
 					base.@backColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.axg(pBrush));
 					base.@foreColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.bhl(pBrush));
 					// The native hatch index is shifted down by 41 so that it lines up with the
@@ -41,7 +41,7 @@ namespace Cyrodor.Grid._reversemarshal
 				
 				case 4u:
 				case 5u:
-					base.@style = global::Cyrodor.Grid.BrushStyle.@solid;
+					base.@style = global::Cyrodor.Grid.BrushStyle.Solid;
 					base.@backColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.axg(pBrush));
 					break;
 			}
@@ -60,28 +60,28 @@ namespace Cyrodor.Grid._reversemarshal
 			switch ( Module1.bhj(pPen) )
 			{
 				case 5u:
-					base.@DashStyle = global::Cyrodor.Grid.BorderDashStyle.@none;
+					base.@DashStyle = global::Cyrodor.Grid.BorderDashStyle.None;
 					// Case 5 maps to no border, so colour and weight are left unset.
 					return;
 				
 				case 4u:
-					base.@DashStyle = global::Cyrodor.Grid.BorderDashStyle.@dashDotDot;
+					base.@DashStyle = global::Cyrodor.Grid.BorderDashStyle.DashDotDot;
 					break;
 				
 				case 1u:
-					base.@DashStyle = global::Cyrodor.Grid.BorderDashStyle.@dash;
+					base.@DashStyle = global::Cyrodor.Grid.BorderDashStyle.Dash;
 					break;
 				
 				case 2u:
-					base.@DashStyle = global::Cyrodor.Grid.BorderDashStyle.@dot;
+					base.@DashStyle = global::Cyrodor.Grid.BorderDashStyle.Dot;
 					break;
 				
 				case 3u:
-					base.@DashStyle = global::Cyrodor.Grid.BorderDashStyle.@dashDot;
+					base.@DashStyle = global::Cyrodor.Grid.BorderDashStyle.DashDot;
 					break;
 				
 				case 0u:
-					base.@DashStyle = global::Cyrodor.Grid.BorderDashStyle.@solid;
+					base.@DashStyle = global::Cyrodor.Grid.BorderDashStyle.Solid;
 					break;
 			}
 			base.@BorderColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.bhi(pPen));

@@ -1,0 +1,121 @@
+// Stand-in for the native grid engine's parameter object (CGXGridParam), its display properties
+// (CGXProperties) and its styles map (CGXStylesMap). Each native struct is a GCHandle slot to the
+// managed object below; the Module1 entry points read and write it. Values start as the
+// DefaultValue attributes of Param, OGProperties and AllowableCellSelections name them.
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+public struct CGXGridParam
+{
+	private long nativeData;
+}
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+public struct CGXProperties
+{
+	private long nativeData;
+}
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal struct CGXStylesMap
+{
+	private long nativeData;
+}
+
+internal unsafe class GXGridParam
+{
+	internal bool ExcelLikeCurrentCell;
+	internal bool ExcelLikeSelectionFrame;
+	internal bool ExcelLikeHeaders;
+	internal bool ExcelLikeScrolling = true;
+	internal bool NumberedRowHeaders = true;
+	internal bool NumberedColHeaders = true;
+	internal bool VerticalSorting;
+	internal bool HorizontalSorting;
+	// 0 never, 1 always, 2 in an inactive frame.
+	internal int HideCurrentCell = 2;
+	internal bool TransparentBackground;
+	internal bool LockReadOnly = true;
+	// 0 rows first, 1 columns first.
+	internal int DrawOrder;
+	// GX_CAFOCUS_*: 1 click in text, 2 click, 4 set current cell, 8 double click.
+	internal int ActivateCellFlags = 1;
+	internal uint SelectionFlags = 255;
+	internal bool EnableUndo = true;
+	internal int TrackColWidth = 178;
+	internal int TrackRowHeight = 178;
+	internal CGXProperties* Properties;
+	internal CGXStylesMap* StylesMap;
+	internal CGXGridCore* Grid;
+
+	internal static GXGridParam Of(CGXGridParam* p)
+	{
+		return NativeObject.Get<GXGridParam>(p);
+	}
+}
+
+internal unsafe class GXProperties
+{
+	internal bool DisplayHorzLines = true;
+	internal bool DisplayVertLines = true;
+	internal bool Display3dButtons = true;
+	internal bool MarkRowHeader = true;
+	internal bool MarkColHeader = true;
+	internal bool BlackWhite = true;
+	internal int MarginTop = 72, MarginLeft = 72, MarginBottom = 72, MarginRight = 72;
+	internal CGXGridCore* Grid;
+
+	internal static GXProperties Of(CGXProperties* p)
+	{
+		return NativeObject.Get<GXProperties>(p);
+	}
+}
+
+/// <summary>The styles map: holds the grid's standard style.</summary>
+internal class GXStylesMap
+{
+	internal GXStyle StandardStyle = new GXStyle();
+}
+
+internal unsafe partial class Module1
+{
+	private static int Flag(bool b) { return b ? 1 : 0; }
+
+	internal static CGXProperties* azp(CGXGridParam* p) { return GXGridParam.Of(p).Properties; }
+	internal static CGXStylesMap* azo(CGXGridParam* p) { return GXGridParam.Of(p).StylesMap; }
+	internal static CGXGridCore* azn(CGXGridParam* p) { return GXGridParam.Of(p).Grid; }
+	internal static int azk(CGXGridParam* p) { return Flag(GXGridParam.Of(p).ExcelLikeCurrentCell); }
+	internal static int azi(CGXGridParam* p) { return Flag(GXGridParam.Of(p).ExcelLikeSelectionFrame); }
+	internal static int azg(CGXGridParam* p) { return Flag(GXGridParam.Of(p).ExcelLikeHeaders); }
+	internal static int aze(CGXGridParam* p) { return Flag(GXGridParam.Of(p).ExcelLikeScrolling); }
+	internal static int azc(CGXGridParam* p) { return Flag(GXGridParam.Of(p).NumberedRowHeaders); }
+	internal static int aza(CGXGridParam* p) { return Flag(GXGridParam.Of(p).NumberedColHeaders); }
+	internal static int ayy(CGXGridParam* p) { return Flag(GXGridParam.Of(p).VerticalSorting); }
+	internal static int ayw(CGXGridParam* p) { return Flag(GXGridParam.Of(p).HorizontalSorting); }
+	internal static int ayu(CGXGridParam* p) { return GXGridParam.Of(p).HideCurrentCell; }
+	internal static int ays(CGXGridParam* p) { return Flag(GXGridParam.Of(p).TransparentBackground); }
+	internal static int ayq(CGXGridParam* p) { return Flag(GXGridParam.Of(p).LockReadOnly); }
+	internal static int ayo(CGXGridParam* p) { return GXGridParam.Of(p).DrawOrder; }
+	internal static int ayl(CGXGridParam* p) { return GXGridParam.Of(p).ActivateCellFlags; }
+	internal static void ayc(CGXGridParam* p, uint flags) { GXGridParam.Of(p).SelectionFlags = flags; }
+	internal static int ayb(CGXGridParam* p, ushort flags) { return Flag((GXGridParam.Of(p).SelectionFlags & flags) == flags); }
+	internal static int GIsAddUndoC(CGXGridParam* p) { return Flag(GXGridParam.Of(p).EnableUndo); }
+	internal static void GSetAddUndoC(CGXGridParam* p, int enable) { GXGridParam.Of(p).EnableUndo = enable != 0; }
+
+	internal static CGXGridCore* bao(CGXProperties* p) { return GXProperties.Of(p).Grid; }
+	internal static int bal(CGXProperties* p) { return Flag(GXProperties.Of(p).DisplayHorzLines); }
+	internal static int baj(CGXProperties* p) { return Flag(GXProperties.Of(p).DisplayVertLines); }
+	internal static int bah(CGXProperties* p) { return Flag(GXProperties.Of(p).Display3dButtons); }
+	internal static int baf(CGXProperties* p) { return Flag(GXProperties.Of(p).MarkRowHeader); }
+	internal static int bad(CGXProperties* p) { return Flag(GXProperties.Of(p).MarkColHeader); }
+	internal static int azy(CGXProperties* p) { return Flag(GXProperties.Of(p).BlackWhite); }
+
+	internal static void baa(CGXProperties* p, int top, int left, int bottom, int right)
+	{
+		GXProperties props = GXProperties.Of(p);
+		props.MarginTop = top;
+		props.MarginLeft = left;
+		props.MarginBottom = bottom;
+		props.MarginRight = right;
+	}
+}
