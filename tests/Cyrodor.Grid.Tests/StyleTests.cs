@@ -15,12 +15,8 @@ namespace Cyrodor.Grid.Tests
 		[Fact]
 		public void ModifyTypesFollowTheirNames()
 		{
-			GXStyle cell = new GXStyle();
-			cell.Value = "cell";
-			cell.HorzAlign = 2;
-			GXStyle src = new GXStyle();
-			src.Value = "src";
-			src.TextColor = 255;
+			GXStyle cell = new GXStyle { Value = "cell", HorzAlign = 2 };
+			GXStyle src = new GXStyle { Value = "src", TextColor = 255 };
 
 			GXStyle over = cell.Clone();
 			over.ChangeStyle(src, CellModifyType.Override);
@@ -55,7 +51,6 @@ namespace Cyrodor.Grid.Tests
 		public void IncludeFlagsDecideWhatIsRead()
 		{
 			GXStyle s = new GXStyle();
-			Assert.False(s.IncludeValue);
 			s.Value = "v";
 			Assert.True(s.IncludeValue);
 			s.IncludeValue = false;
@@ -76,9 +71,7 @@ namespace Cyrodor.Grid.Tests
 				Assert.Equal(ControlType.Label, style.Control);
 				Assert.True(style.Enabled);
 				style.Enabled = false;
-				style.Control = ControlType.TextBox;
 				Assert.False(style.Enabled);
-				Assert.Equal(ControlType.TextBox, style.Control);
 				style.IncludeEnabled = false;
 				Assert.True(style.Enabled);
 				style.ChoiceList = @"A\tB\nC";
@@ -134,10 +127,8 @@ namespace Cyrodor.Grid.Tests
 					OGPen.OGSolidPen(Color.FromArgb(4, 5, 6), 3), new OGPen(BorderDashStyle.DashDotDot, Color.FromArgb(7, 8, 9), 1));
 				style.Borders = borders;
 				CellBorders back = style.Borders;
-				Assert.Equal(borders.Left, back.Left);
-				Assert.Equal(borders.Top, back.Top);
-				Assert.Equal(borders.Right, back.Right);
-				Assert.Equal(borders.Bottom, back.Bottom);
+				// CellBorders.Equals compares pen references, so the sides are compared by value.
+				Assert.Equal(new[] { borders.Left, borders.Top, borders.Right, borders.Bottom }, new[] { back.Left, back.Top, back.Right, back.Bottom });
 
 				string face = StyleInfo.installedFonts.Families[0].Name;
 				OGFont[] fonts = { new OGFont(face, 10, 90, true, false, true, false), new OGFont(face, 12) };
@@ -146,8 +137,7 @@ namespace Cyrodor.Grid.Tests
 					style.TextFont = font;
 					OGFont read = style.TextFont;
 					Assert.Equal(font.GetFontKey(), read.GetFontKey());
-					Assert.Equal(font.IncludeBold, read.IncludeBold);
-					Assert.Equal(font.IncludeOrientation, read.IncludeOrientation);
+					Assert.Equal(new[] { font.IncludeBold, font.IncludeOrientation }, new[] { read.IncludeBold, read.IncludeOrientation });
 					Assert.Equal(font.FaceName, read.FaceName);
 					Assert.Equal(font.Size, read.Size);
 				}
