@@ -121,5 +121,34 @@ namespace Cyrodor.Grid.Tests
 				Assert.Contains("not a", e.Message);
 			}
 		}
-	}
+	
+		[Fact]
+		public void APropertyGridSetsACellStylesValuesFromText()
+		{
+			using (System.Windows.Forms.Form form = new System.Windows.Forms.Form())
+			{
+				GridControl grid = new GridControl();
+				grid.RowCount = 2;
+				grid.ColCount = 2;
+				System.Windows.Forms.PropertyGrid properties = new System.Windows.Forms.PropertyGrid();
+				form.Controls.Add(grid);
+				form.Controls.Add(properties);
+				form.Show();
+				Style style = grid[1, 1].Style;
+				properties.SelectedObject = style;
+				System.Windows.Forms.Application.DoEvents();
+
+				PropertyDescriptorCollection props = TypeDescriptor.GetProperties(style);
+				string[] texts = { "Solid,1, 2, 3", StyleInfo.installedFonts.Families[0].Name + ", 10, 0", "Solid|4, 5, 6|2; None; None; Dash|Blue|1" };
+				string[] names = { "Interior", "TextFont", "Borders" };
+				for (int i = 0; i < names.Length; i++)
+				{
+					PropertyDescriptor prop = props[names[i]];
+					prop.SetValue(style, prop.Converter.ConvertFromString(texts[i]));
+					Assert.Equal(texts[i], prop.Converter.ConvertToString(prop.GetValue(grid[1, 1].Style)));
+				}
+				Assert.Throws<FormatException>(() => props["Interior"].Converter.ConvertFromString("Solid,NoSuchColor"));
+			}
+		}
+}
 }
