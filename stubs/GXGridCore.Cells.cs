@@ -37,7 +37,18 @@ internal abstract class GXCellEditor : GXControl
 	/// <summary>The text the control holds.</summary>
 	internal abstract string GetText();
 
-	/// <summary>The cell stopped being current.</summary>
+	/// <summary>The cell's value is loaded again, the cell staying current (an edit cancelled or transferred back).</summary>
+	internal virtual void Reload(string value)
+	{
+		Init(Row, Col, value);
+	}
+
+	/// <summary>The current cell moved to another cell.</summary>
+	internal virtual void Leave()
+	{
+	}
+
+	/// <summary>The grid has no current cell any more (ResetCurrentCell).</summary>
 	internal virtual void Reset()
 	{
 	}
@@ -86,6 +97,9 @@ internal unsafe partial class GXGridCore
 		if (HasCurrentCell && (CurrentRow > M.RowCount || CurrentCol > M.ColCount))
 		{
 			CloseEditor();
+			if (Editor != null)
+				Editor.Reset();
+			Editor = null;
 			HasCurrentCell = false;
 		}
 	}
@@ -98,7 +112,10 @@ internal unsafe partial class GXGridCore
 	bool RowShown(uint row) { return row >= FirstRow && row <= M.RowCount && GetRowHeight(row) > 0; }
 	bool ColShown(uint col) { return col >= FirstCol && col <= M.ColCount && GetColWidth(col) > 0; }
 
-	/// <summary>The shown row count steps from row (down for a positive count), or as far as the grid goes.</summary>
+	/// <summary>
+	/// The row count shown rows away from row (below it for a positive count, above for a negative
+	/// one), or the last shown row the grid has that way.
+	/// </summary>
 	uint StepRow(uint row, int count)
 	{
 		uint r = row;
@@ -197,7 +214,7 @@ internal unsafe partial class GXGridCore
 			refresh = LeftCellHook(CurrentRow, CurrentCol, row, col);
 			InvalidateCell(CurrentRow, CurrentCol);
 			if (Editor != null)
-				Editor.Reset();
+				Editor.Leave();
 		}
 		CurrentRow = row;
 		CurrentCol = col;
@@ -252,22 +269,58 @@ internal unsafe partial class GXGridCore
 		{
 			switch (direction)
 			{
-				case DirectionType.Up: row = StepRow(row, -n); scroll = ScrollEventType.SmallDecrement; break;
-				case DirectionType.Down: row = StepRow(covered != null ? covered.Bottom : row, n); break;
-				case DirectionType.Left: col = StepCol(col, -n); scroll = ScrollEventType.SmallDecrement; break;
-				case DirectionType.Right: col = StepCol(covered != null ? covered.Right : col, n); break;
-				case DirectionType.PgUp: row = StepRow(row, -n * page); scroll = ScrollEventType.LargeDecrement; break;
-				case DirectionType.PgDown: row = StepRow(row, n * page); scroll = ScrollEventType.LargeIncrement; break;
+				case DirectionType.Up:
+					row = StepRow(row, -n);
+					scroll = ScrollEventType.SmallDecrement;
+					break;
+				case DirectionType.Down:
+					row = StepRow(covered != null ? covered.Bottom : row, n);
+					break;
+				case DirectionType.Left:
+					col = StepCol(col, -n);
+					scroll = ScrollEventType.SmallDecrement;
+					break;
+				case DirectionType.Right:
+					col = StepCol(covered != null ? covered.Right : col, n);
+					break;
+				case DirectionType.PgUp:
+					row = StepRow(row, -n * page);
+					scroll = ScrollEventType.LargeDecrement;
+					break;
+				case DirectionType.PgDown:
+					row = StepRow(row, n * page);
+					scroll = ScrollEventType.LargeIncrement;
+					break;
 			}
 		}
 		switch (direction)
 		{
-			case DirectionType.Top: row = first; scroll = ScrollEventType.First; break;
-			case DirectionType.Bottom: row = StepRow(M.RowCount + 1, -1); scroll = ScrollEventType.Last; break;
-			case DirectionType.MostLeft: col = firstCol; scroll = ScrollEventType.First; break;
-			case DirectionType.MostRight: col = StepCol(M.ColCount + 1, -1); scroll = ScrollEventType.Last; break;
-			case DirectionType.TopLeft: row = first; col = firstCol; scroll = ScrollEventType.First; break;
-			case DirectionType.BottomRight: row = StepRow(M.RowCount + 1, -1); col = StepCol(M.ColCount + 1, -1); scroll = ScrollEventType.Last; break;
+			case DirectionType.Top:
+				row = first;
+				scroll = ScrollEventType.First;
+				break;
+			case DirectionType.Bottom:
+				row = StepRow(M.RowCount + 1, -1);
+				scroll = ScrollEventType.Last;
+				break;
+			case DirectionType.MostLeft:
+				col = firstCol;
+				scroll = ScrollEventType.First;
+				break;
+			case DirectionType.MostRight:
+				col = StepCol(M.ColCount + 1, -1);
+				scroll = ScrollEventType.Last;
+				break;
+			case DirectionType.TopLeft:
+				row = first;
+				col = firstCol;
+				scroll = ScrollEventType.First;
+				break;
+			case DirectionType.BottomRight:
+				row = StepRow(M.RowCount + 1, -1);
+				col = StepCol(M.ColCount + 1, -1);
+				scroll = ScrollEventType.Last;
+				break;
 		}
 		if (HasCurrentCell && row == CurrentRow && col == CurrentCol)
 			return false;
@@ -298,7 +351,7 @@ internal unsafe partial class GXGridCore
 			done = EndEditing();
 		else if (Editor != null)
 		{
-			Editor.Init(CurrentRow, CurrentCol, CellValue(CurrentRow, CurrentCol));
+			Editor.Reload(CellValue(CurrentRow, CurrentCol));
 			if (Editing)
 				Editor.Activate(CellWindowRect(CurrentRow, CurrentCol));
 			Modified = false;
@@ -402,7 +455,7 @@ internal unsafe partial class GXGridCore
 		if (!CancelEditingHook(row, col))
 			return false;
 		CloseEditor();
-		Editor.Init(row, col, CellValue(row, col));
+		Editor.Reload(CellValue(row, col));
 		CanceledEditingHook(row, col);
 		Redraw(RedrawFlags.Invalidate);
 		return true;
@@ -523,8 +576,9 @@ internal unsafe partial class GXGridCore
 	}
 
 	/// <summary>
-	/// The grid's own keys: the arrows, PgUp, PgDown, Home and End (with Ctrl to the grid's
-	/// edges, with Shift stretching the selection as the param allows), Tab, Enter and Esc. While
+	/// The grid's own keys: the arrows, PgUp, PgDown, Home and End move the current cell (with Ctrl
+	/// to the grid's edges, with Shift stretching the selection as the param allows); Tab and Enter
+	/// end the edit and move right and down (with Shift left and up); Esc cancels the edit. While
 	/// editing, Left, Right, Home and End belong to the editor. False when the key is not the grid's.
 	/// </summary>
 	internal bool ProcessGridKey(Keys keyData)
@@ -568,7 +622,8 @@ internal unsafe partial class GXGridCore
 				MoveCurrentCell(ctrl ? DirectionType.BottomRight : DirectionType.MostRight, 1, extend, true);
 				return true;
 			case Keys.Tab:
-				MoveCurrentCell(shift ? DirectionType.Left : DirectionType.Right, 1, false, true);
+				if (EndEditing())
+					MoveCurrentCell(shift ? DirectionType.Left : DirectionType.Right, 1, false, true);
 				return true;
 			case Keys.Enter:
 				if (EndEditing())

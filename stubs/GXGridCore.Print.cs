@@ -1,7 +1,8 @@
 // Stand-in for the native grid engine's printing (part of CGXGridCore): lays the grid out on pages,
 // the rows and columns that fit within the properties' margins, page after page, with the header
 // rows and columns repeated on every page, and draws a page through the renderer (DrawRange) in
-// black and white when the properties ask for it. Grid sizes are taken as page units (1/100 inch).
+// black and white when the properties ask for it. Pages are laid out in 1/100 inch, the grid's sizes
+// taken as such, and drawn in Display units (1/100 inch on a page) or in points.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -19,8 +20,9 @@ internal unsafe partial class GXGridCore
 	internal Rectangle PrintArea;
 
 	/// <summary>
-	/// Lays the grid out on pages of the given bounds, within the properties' margins; returns the
-	/// page count. Pages run down the rows, then across to the next columns.
+	/// Lays the grid out on pages of the given bounds (in 1/100 inch, as .NET gives them), within the
+	/// properties' margins (also 1/100 inch); returns the page count. Pages run down the rows, then
+	/// across to the next columns.
 	/// </summary>
 	internal int BeginPrinting(Rectangle page)
 	{
@@ -82,26 +84,30 @@ internal unsafe partial class GXGridCore
 		return runs;
 	}
 
-	/// <summary>Draws page (1-based) of the last BeginPrinting: headers, then its rows and columns.</summary>
+	/// <summary>
+	/// Draws page (1-based) of the last BeginPrinting: headers, then its rows and columns. g is in
+	/// Display units, or in points (PageScale 1), into which the layout's 1/100 inch are turned.
+	/// </summary>
 	internal void PrintPage(Graphics g, uint page)
 	{
 		PrintedPage pp = PrintedPages[(int)page - 1];
+		float k = g.PageUnit == GraphicsUnit.Point ? 0.72f : 1;
 		Layout l = new Layout();
 		l.Printing = true;
 		int y = PrintArea.Top;
 		for (uint r = 0; r <= PrintHeaderRows; r++)
-			y += AddPrintedRow(l, r, y);
+			y = AddPrintedRow(l, r, y, k);
 		for (uint r = pp.Top; r <= pp.Bottom; r++)
-			y += AddPrintedRow(l, r, y);
+			y = AddPrintedRow(l, r, y, k);
 		int x = PrintArea.Left;
 		for (uint c = 0; c <= PrintHeaderCols; c++)
-			x += AddPrintedCol(l, c, x);
+			x = AddPrintedCol(l, c, x, k);
 		for (uint c = pp.Left; c <= pp.Right; c++)
-			x += AddPrintedCol(l, c, x);
+			x = AddPrintedCol(l, c, x, k);
 		GraphicsState state = g.Save();
 		try
 		{
-			g.IntersectClip(PrintArea);
+			g.IntersectClip(Rectangle.FromLTRB(Scaled(PrintArea.Left, k), Scaled(PrintArea.Top, k), Scaled(PrintArea.Right, k), Scaled(PrintArea.Bottom, k)));
 			DrawRange(g, l, 0, 0, Math.Max(pp.Bottom, PrintHeaderRows), Math.Max(pp.Right, PrintHeaderCols));
 		}
 		finally
@@ -110,16 +116,24 @@ internal unsafe partial class GXGridCore
 		}
 	}
 
-	int AddPrintedRow(Layout l, uint r, int y)
+	static int Scaled(int hundredths, float k)
 	{
-		l.AddRow(r, y, GetRowHeight(r));
-		return GetRowHeight(r);
+		return (int)Math.Round(hundredths * k);
 	}
 
-	int AddPrintedCol(Layout l, uint c, int x)
+	/// <summary>Adds the row at y (1/100 inch) in g's units; returns where the next row starts.</summary>
+	int AddPrintedRow(Layout l, uint r, int y, float k)
 	{
-		l.AddCol(c, x, GetColWidth(c));
-		return GetColWidth(c);
+		int next = y + GetRowHeight(r);
+		l.AddRow(r, Scaled(y, k), Scaled(next, k) - Scaled(y, k));
+		return next;
+	}
+
+	int AddPrintedCol(Layout l, uint c, int x, float k)
+	{
+		int next = x + GetColWidth(c);
+		l.AddCol(c, Scaled(x, k), Scaled(next, k) - Scaled(x, k));
+		return next;
 	}
 
 	internal void EndPrinting()

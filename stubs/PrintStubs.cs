@@ -3,15 +3,13 @@
 // ID, and CWnd's SetWindowText, UpdateWindow and DestroyWindow on a dialog's form.
 using System.Windows.Forms;
 
-/// <summary>CPrintInfo's members: the page being printed, the page count once laid out, preview or not.</summary>
+/// <summary>CPrintInfo's members: the page being printed and the page count once laid out.</summary>
 internal class GXPrintInfo
 {
 	// m_nCurPage, 1-based.
 	internal uint CurPage = 1;
 	// GetMaxPage(), set when the pages are laid out.
 	internal uint MaxPage;
-	// m_bPreview.
-	internal bool Preview;
 
 	internal static unsafe GXPrintInfo Of(CPrintInfo* p)
 	{
@@ -25,9 +23,9 @@ internal unsafe partial class Module1
 	internal const uint AFX_IDD_PRINTDLG = 30722;
 
 	/// <summary>A CPrintInfo for a print job or a preview.</summary>
-	internal static CPrintInfo* NewPrintInfo(bool preview)
+	internal static CPrintInfo* NewPrintInfo()
 	{
-		return (CPrintInfo*)NativeObject.Create(8, new GXPrintInfo { Preview = preview });
+		return (CPrintInfo*)NativeObject.Create(8, new GXPrintInfo());
 	}
 
 	/// <summary>CWnd::SetWindowText.</summary>

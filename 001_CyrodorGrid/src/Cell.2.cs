@@ -13,6 +13,7 @@ namespace Cyrodor.Grid
 		{
 			if (Core != null)
 			{
+				CellControl.Register(style);
 				bool stored = GXGridCore.Of(Core).StoreStyleRowCol(row, col, CGXStyle.Of(style.NativeStyle), mode);
 				Module1.SetCellInfo(Core, cellStyle);
 				return stored;

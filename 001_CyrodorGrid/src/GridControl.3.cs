@@ -240,6 +240,7 @@ namespace Cyrodor.Grid
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual unsafe bool SetStyleRange(Range range, Style style, CellModifyType modifyType)
 		{
+			CellControl.Register(style);
 			return Core.SetStyleRange(range, CGXStyle.Of(style.NativeStyle), modifyType, RedrawFlags.Invalidate, CmdType.Do);
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Drawing.Printing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -26,7 +27,7 @@ namespace Cyrodor.Grid
 				if (!document.PrinterSettings.IsValid)
 					return false;
 				GXGridCore core = Core;
-				CPrintInfo* printInfo = Module1.NewPrintInfo(false);
+				CPrintInfo* printInfo = Module1.NewPrintInfo();
 				GXPrintInfo info = GXPrintInfo.Of(printInfo);
 				IntPtr dialog = IntPtr.Zero;
 				bool canceled = false;
@@ -40,6 +41,10 @@ namespace Cyrodor.Grid
 				{
 					if (info.MaxPage == 0)
 						info.MaxPage = (uint)core.BeginPrinting(e.PageBounds);
+					// In points: Mono's printer Graphics places text in points whatever its PageUnit, so text
+					// drawn in Display units falls outside its cell's rectangle and is clipped away.
+					e.Graphics.PageUnit = GraphicsUnit.Point;
+					e.Graphics.PageScale = 1;
 					core.PrintPage(e.Graphics, info.CurPage);
 					bool cancel = OnGridPrintPage(new GridPrintPageEventArgs((int)info.CurPage));
 					info.CurPage++;

@@ -64,7 +64,7 @@ namespace Cyrodor.Grid
 				return;
 			// A run that .NET refused after this point left its CPrintInfo behind.
 			Module1.delete(printInfo);
-			printInfo = Module1.NewPrintInfo(true);
+			printInfo = Module1.NewPrintInfo();
 			pages = 0;
 		}
 

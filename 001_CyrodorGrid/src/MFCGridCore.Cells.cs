@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -6,6 +7,89 @@ namespace Cyrodor.Grid
 {
 	internal unsafe partial class MFCGridCore
 	{
+		// The bi (as IntPtr) that hosts each registered CellControl, by the CellControl's ID.
+		private Dictionary<ushort, IntPtr> m_cellControls;
+
+		#region Cell controls
+
+		/// <summary>
+		/// Creates the bi that hosts the CellControl and registers it for the CellControl's ID; a
+		/// CellControl registered before under that ID is replaced. The bi's are freed with the grid.
+		/// </summary>
+		internal void RegisterCellControl(CellControl control)
+		{
+			if (m_cellControls == null)
+			{
+				m_cellControls = new Dictionary<ushort, IntPtr>();
+				Grid.Disposed += delegate { FreeCellControls(); };
+			}
+			IntPtr old;
+			if (m_cellControls.TryGetValue(control.ID, out old))
+			{
+				if (CellControlHost.Of((bi*)old).CellControl == control)
+					return;
+				if (Editor == CellControlHost.Of((bi*)old))
+					ResetCurrentCell(RedrawFlags.Invalidate);
+				CellControlHost.Free((bi*)old);
+			}
+			m_cellControls[control.ID] = new IntPtr(CellControlHost.Create(control));
+		}
+
+		private void FreeCellControls()
+		{
+			if (m_cellControls == null)
+				return;
+			foreach (IntPtr p in m_cellControls.Values)
+				CellControlHost.Free((bi*)p);
+			m_cellControls = null;
+		}
+
+		/// <summary>
+		/// The host of the CellControl registered for the style's control ID, or null.
+		/// </summary>
+		private CellControlHost HostFor(GXStyle style)
+		{
+			IntPtr p;
+			if (m_cellControls == null || !style.Includes(GXStyleAttribute.Control) || !m_cellControls.TryGetValue(style.Control, out p))
+				return null;
+			return CellControlHost.Of((bi*)p);
+		}
+
+		/// <summary>
+		/// The current cell's CellControl, while its host edits the current cell, or null.
+		/// </summary>
+		private CellControl CurrentCellControl
+		{
+			get
+			{
+				CellControlHost host = Editor as CellControlHost;
+				return host != null ? host.CellControl : null;
+			}
+		}
+
+		internal override GXCellEditor GetCellEditorHook(uint row, uint col)
+		{
+			return HostFor(ComposeStyleRowCol(row, col));
+		}
+
+		/// <summary>
+		/// Draws the value, then, for a cell whose style names a CellControl that draws inactive
+		/// cells and that is not current, raises the CellControl's DrawCellControl.
+		/// </summary>
+		internal override void DrawCellValue(Graphics g, uint r, uint c, Rectangle rect, GXStyle style)
+		{
+			base.DrawCellValue(g, r, c, rect, style);
+			CellControlHost host = HostFor(style);
+			if (host == null || !host.CellControl.DrawInactiveCell || IsCurrentCell(r, c))
+				return;
+			using (Style s = ToStyle(style))
+			{
+				host.CellControl.InvokeOnDraw(new DrawCellControlEventArgs(g, r, c, rect, s, false));
+			}
+		}
+
+		#endregion
+
 		#region Current cell hooks
 
 		internal override void InitCurrentCellHook(uint row, uint col)
@@ -26,10 +110,20 @@ namespace Cyrodor.Grid
 
 		internal override bool LeftCellHook(uint row, uint col, uint newRow, uint newCol)
 		{
+			bool refresh;
 			using (LeftCellEventArgs e = new LeftCellEventArgs(row, col, newRow, newCol))
 			{
-				return Grid.InvokeOnLeftCell(e);
+				refresh = Grid.InvokeOnLeftCell(e);
 			}
+			CellControl control = CurrentCellControl;
+			if (control != null)
+			{
+				using (LeftCellEventArgs e = new LeftCellEventArgs(row, col, newRow, newCol))
+				{
+					refresh &= control.InvokeOnLeftCell(e);
+				}
+			}
+			return refresh;
 		}
 
 		internal override bool StoreCurrentCellHook(uint row, uint col)
@@ -37,7 +131,15 @@ namespace Cyrodor.Grid
 			using (StoreCurrentCellEventArgs e = new StoreCurrentCellEventArgs(row, col))
 			{
 				Grid.OnStoreCurrentCell(e);
-				return e.CanStore;
+				if (!e.CanStore)
+					return false;
+			}
+			CellControl control = CurrentCellControl;
+			if (control == null)
+				return true;
+			using (StoreCurrentCellEventArgs e = new StoreCurrentCellEventArgs(row, col))
+			{
+				return control.InvokeOnStore(e);
 			}
 		}
 
@@ -45,14 +147,26 @@ namespace Cyrodor.Grid
 
 		#region Editing hooks
 
+		// The grid's event is raised first; for a cell edited by a CellControl, the CellControl's
+		// follows, unless the grid's refused.
+
 		internal override bool StartEditingHook(uint row, uint col)
 		{
 			using (StartEditingEventArgs e = new StartEditingEventArgs(row, col))
 			{
-				return Grid.InvokeOnStartEditing(e);
+				if (!Grid.InvokeOnStartEditing(e))
+					return false;
+			}
+			CellControl control = CurrentCellControl;
+			if (control == null)
+				return true;
+			using (StartEditingEventArgs e = new StartEditingEventArgs(row, col))
+			{
+				return control.InvokeOnStartEditing(e);
 			}
 		}
 
+		// A CellControl raises its own ModifyCell, from its control's TextChanged.
 		internal override void ModifyCellHook(uint row, uint col)
 		{
 			using (ModifyCellEventArgs e = new ModifyCellEventArgs(row, col))
@@ -65,7 +179,15 @@ namespace Cyrodor.Grid
 		{
 			using (ValidateCellEventArgs e = new ValidateCellEventArgs(row, col))
 			{
-				return Grid.InvokeOnValidateCell(e);
+				if (!Grid.InvokeOnValidateCell(e))
+					return false;
+			}
+			CellControl control = CurrentCellControl;
+			if (control == null)
+				return true;
+			using (ValidateCellEventArgs e = new ValidateCellEventArgs(row, col))
+			{
+				return control.InvokeOnValidate(e);
 			}
 		}
 
@@ -76,6 +198,17 @@ namespace Cyrodor.Grid
 				e.Value = value;
 				bool valid = Grid.InvokeOnEndEditing(e);
 				value = e.Value;
+				if (!valid)
+					return false;
+			}
+			CellControl control = CurrentCellControl;
+			if (control == null)
+				return true;
+			using (EndEditingEventArgs e = new EndEditingEventArgs(row, col))
+			{
+				e.Value = value;
+				bool valid = control.InvokeOnEndEditing(e);
+				value = e.Value;
 				return valid;
 			}
 		}
@@ -84,7 +217,15 @@ namespace Cyrodor.Grid
 		{
 			using (CancelEditingEventArgs e = new CancelEditingEventArgs(row, col))
 			{
-				return Grid.InvokeOnCancelEditing(e);
+				if (!Grid.InvokeOnCancelEditing(e))
+					return false;
+			}
+			CellControl control = CurrentCellControl;
+			if (control == null)
+				return true;
+			using (CancelEditingEventArgs e = new CancelEditingEventArgs(row, col))
+			{
+				return control.InvokeOnCancelEditing(e);
 			}
 		}
 
@@ -93,6 +234,13 @@ namespace Cyrodor.Grid
 			using (CanceledEditingEventArgs e = new CanceledEditingEventArgs(row, col))
 			{
 				Grid.InvokeOnCanceledEditing(e);
+			}
+			CellControl control = CurrentCellControl;
+			if (control == null)
+				return;
+			using (CanceledEditingEventArgs e = new CanceledEditingEventArgs(row, col))
+			{
+				control.InvokeOnCanceledEditing(e);
 			}
 		}
 

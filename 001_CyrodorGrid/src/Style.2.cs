@@ -42,6 +42,7 @@ namespace Cyrodor.Grid
         {
             if (pcore != null)
             {
+                CellControl.Register(this);
                 GXGridCore.Of(pcore).StoreStyleRowCol(row, col, CGXStyle.Of(NativeStyle), CellModifyType.Override);
             }
         }

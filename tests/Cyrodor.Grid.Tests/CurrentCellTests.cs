@@ -11,9 +11,13 @@ namespace Cyrodor.Grid.Tests
 {
 	// Clicks and keys go through the grid window's handlers (the ones its OnMouseDown, OnKeyDown
 	// and OnKeyPress call), with the key flags a user's Shift or Ctrl would give.
-	public class CurrentCellTests
+	public class CurrentCellTests : IDisposable
 	{
-		static GridControl Start(Form form, uint rows)
+		readonly Form form = new Form();
+
+		public void Dispose() { form.Dispose(); }
+
+		GridControl Start(uint rows)
 		{
 			GridControl grid = new GridControl();
 			grid.Dock = DockStyle.Fill;
@@ -27,6 +31,8 @@ namespace Cyrodor.Grid.Tests
 		}
 
 		static GXGridWindow W(GridControl grid) { return grid.Core.Window; }
+		static TextBox Editor(GridControl grid) { return W(grid).Controls.OfType<TextBox>().Single(); }
+		static string Cur(GridControl grid) { return grid.CurrentCell.Row + "," + grid.CurrentCell.Col; }
 
 		static Point At(GridControl grid, uint row, uint col)
 		{
@@ -49,199 +55,167 @@ namespace Cyrodor.Grid.Tests
 					Editor(grid).SelectedText = c.ToString();
 		}
 
-		static TextBox Editor(GridControl grid) { return W(grid).Controls.OfType<TextBox>().Single(); }
-
-		static string Cur(GridControl grid) { return grid.CurrentCell.Row + "," + grid.CurrentCell.Col; }
-
 		[Fact]
 		public void ClicksAndMovesSetTheCurrentCellWithItsEventsInsideTheGrid()
 		{
-			using (Form form = new Form())
-			{
-				GridControl grid = Start(form, 30);
-				List<string> log = new List<string>();
-				grid.LeftCell += (s, e) => log.Add("Left" + e.Row + "," + e.Col + ">" + e.NewRow + "," + e.NewCol);
-				grid.InitCurrentCell += (s, e) => log.Add("Init" + e.Row + "," + e.Col);
-				grid.MovedCurrentCell += (s, e) => log.Add("Moved" + e.Row + "," + e.Col);
-				Click(grid, 2, 2);
-				Assert.True(grid.MoveCurrentCell(DirectionType.Down, 3));
-				Assert.Equal("Init2,2 Moved2,2 Left2,2>5,2 Init5,2 Moved5,2", string.Join(" ", log));
-				Assert.True(grid.IsCurrentCell(5, 2) && grid.IsCurrentCell(5) && !grid.IsCurrentCell(2, 2));
-				grid.HideRows(6, 6, true, RedrawFlags.Invalidate, CmdType.Do);
-				Assert.True(grid.MoveCurrentCell(DirectionType.Down));
-				Assert.Equal("7,2", Cur(grid));
-				Assert.True(grid.MoveCurrentCell(DirectionType.Right, 9));
-				Assert.Equal("7,4", Cur(grid));
-				Assert.False(grid.MoveCurrentCell(DirectionType.Right));
-				Assert.True(grid.MoveCurrentCell(DirectionType.TopLeft));
-				Assert.False(grid.MoveCurrentCell(DirectionType.Up) || grid.MoveCurrentCell(DirectionType.Left));
-				Assert.True(grid.MoveCurrentCell(DirectionType.BottomRight));
-				Assert.Equal("30,4", Cur(grid));
-				grid.MoveCurrentCell(DirectionType.Top);
-				grid.MoveCurrentCell(DirectionType.PgDown);
-				Assert.True(grid.CurrentCell.Row > 2, "a page is more than a row");
-				grid.ResetCurrentCell();
-				Assert.False(grid.IsCurrentCell());
-			}
+			GridControl grid = Start(30);
+			List<string> log = new List<string>();
+			grid.LeftCell += (s, e) => log.Add("Left" + e.Row + "," + e.Col + ">" + e.NewRow + "," + e.NewCol);
+			grid.InitCurrentCell += (s, e) => log.Add("Init" + e.Row + "," + e.Col);
+			grid.MovedCurrentCell += (s, e) => log.Add("Moved" + e.Row + "," + e.Col);
+			Click(grid, 2, 2);
+			Assert.True(grid.MoveCurrentCell(DirectionType.Down, 3));
+			Assert.Equal("Init2,2 Moved2,2 Left2,2>5,2 Init5,2 Moved5,2", string.Join(" ", log));
+			Assert.True(grid.IsCurrentCell(5, 2) && grid.IsCurrentCell(5) && !grid.IsCurrentCell(2, 2));
+			grid.HideRows(6, 6, true, RedrawFlags.Invalidate, CmdType.Do);
+			Assert.True(grid.MoveCurrentCell(DirectionType.Down));
+			Assert.Equal("7,2", Cur(grid));
+			Assert.True(grid.MoveCurrentCell(DirectionType.Right, 9));
+			Assert.Equal("7,4", Cur(grid));
+			Assert.False(grid.MoveCurrentCell(DirectionType.Right));
+			Assert.True(grid.MoveCurrentCell(DirectionType.TopLeft));
+			Assert.False(grid.MoveCurrentCell(DirectionType.Up) || grid.MoveCurrentCell(DirectionType.Left));
+			Assert.True(grid.MoveCurrentCell(DirectionType.BottomRight));
+			Assert.Equal("30,4", Cur(grid));
+			grid.MoveCurrentCell(DirectionType.Top);
+			grid.MoveCurrentCell(DirectionType.PgDown);
+			Assert.True(grid.CurrentCell.Row > 2, "a page is more than a row");
+			grid.ResetCurrentCell();
+			Assert.False(grid.IsCurrentCell());
 		}
 
 		[Fact]
 		public void TypingOpensTheEditorAndEnterValidatesEndsAndStoresTheText()
 		{
-			using (Form form = new Form())
-			{
-				GridControl grid = Start(form, 5);
-				List<string> log = new List<string>();
-				grid.StartEditing += (s, e) => log.Add("Start");
-				grid.ModifyCell += (s, e) => log.Add("Modify");
-				grid.ValidateCell += (s, e) => log.Add("Validate");
-				grid.EndEditing += (s, e) => log.Add("End:" + e.Value);
-				grid.StoreCurrentCell += (s, e) => log.Add("Store");
-				Click(grid, 1, 1);
-				Type(grid, "42");
-				Assert.True(grid.IsActiveCurrentCell());
-				W(grid).GridKeyDown(Keys.Enter);
-				Assert.Equal("Start Modify Modify Validate End:42 Store", string.Join(" ", log));
-				Assert.Equal("42", grid[1, 1].Style.Value);
-				Assert.Equal("2,1", Cur(grid));
-				Assert.False(grid.IsActiveCurrentCell());
-			}
+			GridControl grid = Start(5);
+			List<string> log = new List<string>();
+			grid.StartEditing += (s, e) => log.Add("Start");
+			grid.ModifyCell += (s, e) => log.Add("Modify");
+			grid.ValidateCell += (s, e) => log.Add("Validate");
+			grid.EndEditing += (s, e) => log.Add("End:" + e.Value);
+			grid.StoreCurrentCell += (s, e) => log.Add("Store");
+			Click(grid, 1, 1);
+			Type(grid, "42");
+			Assert.True(grid.IsActiveCurrentCell());
+			W(grid).GridKeyDown(Keys.Enter);
+			Assert.Equal("Start Modify Modify Validate End:42 Store", string.Join(" ", log));
+			Assert.Equal("42", grid[1, 1].Style.Value);
+			Assert.Equal("2,1", Cur(grid));
+			Assert.False(grid.IsActiveCurrentCell());
 		}
 
 		[Fact]
 		public void VetoesKeepTheEditorOrTheValue()
 		{
-			using (Form form = new Form())
-			{
-				GridControl grid = Start(form, 5);
-				grid[1, 1].Style.Value = "7";
-				grid.ValidateCell += (s, e) => e.IsValid = int.TryParse(Editor(grid).Text, out int n);
-				Click(grid, 1, 1);
-				Type(grid, "x");
-				W(grid).GridKeyDown(Keys.Tab);
-				Assert.True(grid.IsActiveCurrentCell() && grid.IsCurrentCell(1, 1));
-				Assert.False(grid.MoveCurrentCell(DirectionType.Down));
-				Assert.Equal("7", grid[1, 1].Style.Value);
-				bool canCancel = false;
-				grid.CancelEditing += (s, e) => e.CanCancel = canCancel;
-				W(grid).GridKeyDown(Keys.Escape);
-				Assert.True(grid.IsActiveCurrentCell());
-				canCancel = true;
-				int canceled = 0;
-				grid.CanceledEditing += (s, e) => canceled++;
-				W(grid).GridKeyDown(Keys.Escape);
-				Assert.False(grid.IsActiveCurrentCell());
-				Assert.Equal(1, canceled);
-				Assert.Equal("7", grid[1, 1].Style.Value);
-				grid.StartEditing += (s, e) => e.CanStart = e.Row != 2;
-				grid.MoveCurrentCell(DirectionType.Down);
-				Type(grid, "5");
-				Assert.False(grid.IsActiveCurrentCell());
-				bool canDelete = false;
-				grid.DeleteCell += (s, e) => e.CanDelete = canDelete;
-				grid.MoveCurrentCell(DirectionType.Up);
-				W(grid).GridKeyDown(Keys.Delete);
-				Assert.Equal("7", grid[1, 1].Style.Value);
-				canDelete = true;
-				W(grid).GridKeyDown(Keys.Delete);
-				Assert.Equal("", grid[1, 1].Style.Value);
-				grid[3, 1].Style.ReadOnly = true;
-				grid.MoveCurrentCell(DirectionType.Down, 2);
-				Type(grid, "5");
-				Assert.False(grid.IsActiveCurrentCell());
-			}
+			GridControl grid = Start(5);
+			grid[1, 1].Style.Value = "7";
+			grid.ValidateCell += (s, e) => e.IsValid = int.TryParse(Editor(grid).Text, out int n);
+			Click(grid, 1, 1);
+			Type(grid, "x");
+			W(grid).GridKeyDown(Keys.Tab);
+			Assert.True(grid.IsActiveCurrentCell() && grid.IsCurrentCell(1, 1));
+			Assert.False(grid.MoveCurrentCell(DirectionType.Down));
+			Assert.Equal("7", grid[1, 1].Style.Value);
+			bool canCancel = false;
+			grid.CancelEditing += (s, e) => e.CanCancel = canCancel;
+			W(grid).GridKeyDown(Keys.Escape);
+			Assert.True(grid.IsActiveCurrentCell());
+			canCancel = true;
+			int canceled = 0;
+			grid.CanceledEditing += (s, e) => canceled++;
+			W(grid).GridKeyDown(Keys.Escape);
+			Assert.False(grid.IsActiveCurrentCell());
+			Assert.Equal(1, canceled);
+			Assert.Equal("7", grid[1, 1].Style.Value);
+			grid.StartEditing += (s, e) => e.CanStart = e.Row != 2;
+			grid.MoveCurrentCell(DirectionType.Down);
+			Type(grid, "5");
+			Assert.False(grid.IsActiveCurrentCell());
+			bool canDelete = false;
+			grid.DeleteCell += (s, e) => e.CanDelete = canDelete;
+			grid.MoveCurrentCell(DirectionType.Up);
+			W(grid).GridKeyDown(Keys.Delete);
+			Assert.Equal("7", grid[1, 1].Style.Value);
+			canDelete = true;
+			W(grid).GridKeyDown(Keys.Delete);
+			Assert.Equal("", grid[1, 1].Style.Value);
+			grid[3, 1].Style.ReadOnly = true;
+			grid.MoveCurrentCell(DirectionType.Down, 2);
+			Type(grid, "5");
+			Assert.False(grid.IsActiveCurrentCell());
 		}
 
 		[Fact]
-		public void MouseButtonsRaiseHitClickedAndDblClkWithRowColFlagsAndPoint()
+		public void MouseButtonsRaiseHitClickedAndDblClkWithRowColFlagsAndPointAndPushButtonsTheirClick()
 		{
-			using (Form form = new Form())
-			{
-				GridControl grid = Start(form, 5);
-				List<string> log = new List<string>();
-				grid.LButtonHitRowCol += (s, e) => log.Add("LHit" + e.Row + e.Col + e.DragRow + e.DragCol + ":" + e.Flags + ":" + (e.HitState & 28));
-				grid.LButtonClickedRowCol += (s, e) => log.Add("LClick" + e.Row + e.Col + ":" + e.Flags + (e.Point == At(grid, 3, 2)));
-				grid.RButtonClickedRowCol += (s, e) => log.Add("RClick" + e.Row + e.Col);
-				grid.MButtonDblClkRowCol += (s, e) => log.Add("MDbl" + e.Row + e.Col);
-				Click(grid, 3, 2, (int)KeyType.Control);
-				Assert.Equal("LHit3232:9:4 LHit3232:8:16 LClick32:8True", string.Join(" ", log));
-				Assert.Equal("3,2", Cur(grid));
-				log.Clear();
-				Click(grid, 1, 1, 0, MouseButtons.Right);
-				W(grid).GridButtonDblClk(MouseButtons.Middle, At(grid, 2, 3), 16);
-				Assert.Equal("RClick11 MDbl23", string.Join(" ", log));
-				grid.LButtonHitRowCol += (s, e) => e.Handled = true;
-				Click(grid, 4, 4);
-				Assert.Equal("3,2", Cur(grid));
-			}
-		}
-
-		[Fact]
-		public void APushButtonCellReportsItsClick()
-		{
-			using (Form form = new Form())
-			{
-				GridControl grid = Start(form, 5);
-				grid[2, 2].Style.Control = ControlType.Button;
-				string clicked = null;
-				grid.ClickedButtonRowCol += (s, e) => clicked = e.Row + "," + e.Col;
-				Click(grid, 2, 2);
-				Assert.Equal("2,2", clicked);
-			}
+			GridControl grid = Start(5);
+			List<string> log = new List<string>();
+			grid.LButtonHitRowCol += (s, e) => log.Add("LHit" + e.Row + e.Col + e.DragRow + e.DragCol + ":" + e.Flags + ":" + (e.HitState & 28));
+			grid.LButtonClickedRowCol += (s, e) => log.Add("LClick" + e.Row + e.Col + ":" + e.Flags + (e.Point == At(grid, 3, 2)));
+			grid.RButtonClickedRowCol += (s, e) => log.Add("RClick" + e.Row + e.Col);
+			grid.MButtonDblClkRowCol += (s, e) => log.Add("MDbl" + e.Row + e.Col);
+			Click(grid, 3, 2, (int)KeyType.Control);
+			Assert.Equal("LHit3232:9:4 LHit3232:8:16 LClick32:8True", string.Join(" ", log));
+			Assert.Equal("3,2", Cur(grid));
+			log.Clear();
+			Click(grid, 1, 1, 0, MouseButtons.Right);
+			W(grid).GridButtonDblClk(MouseButtons.Middle, At(grid, 2, 3), 16);
+			Assert.Equal("RClick11 MDbl23", string.Join(" ", log));
+			grid[2, 2].Style.Control = ControlType.Button;
+			grid.ClickedButtonRowCol += (s, e) => log.Add("Button" + e.Row + e.Col);
+			Click(grid, 2, 2);
+			Assert.EndsWith("LClick22:0False Button22", string.Join(" ", log));
+			grid.LButtonHitRowCol += (s, e) => e.Handled = true;
+			Click(grid, 4, 4);
+			Assert.Equal("2,2", Cur(grid));
 		}
 
 		[Fact]
 		public void DragShiftClickShiftArrowsAndSelectRangeSelectAsTheParamAllows()
 		{
-			using (Form form = new Form())
-			{
-				GridControl grid = Start(form, 8);
-				W(grid).GridButtonDown(MouseButtons.Left, At(grid, 2, 1), 1);
-				W(grid).GridMouseMove(At(grid, 3, 2), 1);
-				W(grid).GridButtonUp(MouseButtons.Left, At(grid, 3, 2), 0);
-				Assert.Equal(new uint[] { 2, 3 }, grid.GetSelectedRows());
-				Assert.Equal(new uint[] { 1, 2 }, grid.GetSelectedCols());
-				Click(grid, 5, 3, (int)KeyType.Shift);
-				Assert.Equal(new uint[] { 2, 3, 4, 5 }, grid.GetSelectedRows());
-				Assert.Equal("2,1", Cur(grid));
-				W(grid).GridKeyDown(Keys.Right);
-				Assert.Empty(grid.GetSelectedRows(false, false));
-				W(grid).GridKeyDown(Keys.Down | Keys.Shift);
-				Assert.Equal(new uint[] { 2, 3 }, grid.GetSelectedRows(false, false));
-				grid.Param.Selections.EnableSelectKeyboard = false;
-				W(grid).GridKeyDown(Keys.Down | Keys.Shift);
-				Assert.Empty(grid.GetSelectedRows(false, false));
-				grid.SelectRange(Range.Rows(6, 7), true);
-				grid.SelectRange(Range.Cell(7, 2), false);
-				Assert.Equal(new uint[] { 6 }, grid.GetSelectedRows(true, false));
-				Assert.Equal(new uint[] { 4, 6, 7 }, grid.GetSelectedRows(false, true));
-				Click(grid, 0, 3);
-				Assert.Equal(new uint[] { 3 }, grid.GetSelectedCols(true, false));
-			}
+			GridControl grid = Start(8);
+			W(grid).GridButtonDown(MouseButtons.Left, At(grid, 2, 1), 1);
+			W(grid).GridMouseMove(At(grid, 3, 2), 1);
+			W(grid).GridButtonUp(MouseButtons.Left, At(grid, 3, 2), 0);
+			Assert.Equal(new uint[] { 2, 3 }, grid.GetSelectedRows());
+			Assert.Equal(new uint[] { 1, 2 }, grid.GetSelectedCols());
+			Click(grid, 5, 3, (int)KeyType.Shift);
+			Assert.Equal(new uint[] { 2, 3, 4, 5 }, grid.GetSelectedRows());
+			Assert.Equal("2,1", Cur(grid));
+			W(grid).GridKeyDown(Keys.Right);
+			Assert.Empty(grid.GetSelectedRows(false, false));
+			W(grid).GridKeyDown(Keys.Down | Keys.Shift);
+			Assert.Equal(new uint[] { 2, 3 }, grid.GetSelectedRows(false, false));
+			grid.Param.Selections.EnableSelectKeyboard = false;
+			W(grid).GridKeyDown(Keys.Down | Keys.Shift);
+			Assert.Empty(grid.GetSelectedRows(false, false));
+			grid.SelectRange(Range.Rows(6, 7), true);
+			grid.SelectRange(Range.Cell(7, 2), false);
+			Assert.Equal(new uint[] { 6 }, grid.GetSelectedRows(true, false));
+			Assert.Equal(new uint[] { 4, 6, 7 }, grid.GetSelectedRows(false, true));
+			Click(grid, 0, 3);
+			Assert.Equal(new uint[] { 3 }, grid.GetSelectedCols(true, false));
 		}
 
 		[Fact]
 		public void TheGridScrollsToTheCurrentCellOnWheelAndKeysAndHidesTheFrameWhenDeactivated()
 		{
-			using (Form form = new Form())
-			{
-				GridControl grid = Start(form, 40);
-				List<string> log = new List<string>();
-				grid.VerticalScroll += (s, e) => log.Add(e.Type + ":" + e.OldValue + ">" + e.NewValue);
-				grid.ProcessKeys += (s, e) => e.Handled = e.Char == (int)Keys.PageDown;
-				grid.MoveCurrentCell(DirectionType.TopLeft);
-				W(grid).GridKeyDown(Keys.PageDown);
-				Assert.Equal("1,1", Cur(grid));
-				grid.MoveCurrentCell(DirectionType.Down, 20);
-				Assert.True(grid.TopRow > 1 && log.Single() == "SmallIncrement:1>" + grid.TopRow);
-				W(grid).GridWheel(-120);
-				Assert.Single(log);
-				grid.Features.EnableMouseWheel = true;
-				W(grid).GridWheel(120);
-				Assert.StartsWith("SmallDecrement:", log[1]);
-				typeof(Form).GetMethod("OnDeactivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
-				Assert.True(grid.Core.HideCurrentCellFrame);
-			}
+			GridControl grid = Start(40);
+			List<string> log = new List<string>();
+			grid.VerticalScroll += (s, e) => log.Add(e.Type + ":" + e.OldValue + ">" + e.NewValue);
+			grid.ProcessKeys += (s, e) => e.Handled = e.Char == (int)Keys.PageDown;
+			grid.MoveCurrentCell(DirectionType.TopLeft);
+			W(grid).GridKeyDown(Keys.PageDown);
+			Assert.Equal("1,1", Cur(grid));
+			grid.MoveCurrentCell(DirectionType.Down, 20);
+			Assert.True(grid.TopRow > 1 && log.Single() == "SmallIncrement:1>" + grid.TopRow);
+			W(grid).GridWheel(-120);
+			Assert.Single(log);
+			grid.Features.EnableMouseWheel = true;
+			W(grid).GridWheel(120);
+			Assert.StartsWith("SmallDecrement:", log[1]);
+			typeof(Form).GetMethod("OnDeactivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
+			Assert.True(grid.Core.HideCurrentCellFrame);
 		}
 	}
 }

@@ -18,7 +18,6 @@ namespace Cyrodor.Grid.Tests
 			grid.RowCount = 5;
 			grid.ColCount = 5;
 			form.Controls.Add(grid);
-			form.ClientSize = new System.Drawing.Size(1, 1); // DBGTMP
 			form.Show();
 			Application.DoEvents();
 			return grid;
@@ -145,10 +144,13 @@ namespace Cyrodor.Grid.Tests
 				grid.StoreCopyCells += delegate(object sender, StoreCopyCellsEventArgs e) { e.CanStore = false; };
 				Clipboard.SetText("new");
 				Assert.True(Key(grid, Paste));
+				Assert.Equal("keep", grid[1, 1].Style.Value);
 				Assert.False(grid.OnClear());
+				Assert.Equal("keep", grid[1, 1].Style.Value);
 				grid.OnUndo();
+				Assert.Equal("keep", grid[1, 1].Style.Value);
 				Assert.False(grid.CopyCells(Range.Cell(1, 1), 2, 2));
-				Assert.Equal("keep,", Row(grid, 1, 1, 1) + "," + grid[2, 2].Style.Value);
+				Assert.Equal("", grid[2, 2].Style.Value);
 				grid.DeleteCell += delegate(object sender, DeleteCellEventArgs e) { e.CanDelete = false; };
 				Assert.False(grid.ClearCells(Range.Cell(1, 1)));
 				Assert.Equal("keep", grid[1, 1].Style.Value);

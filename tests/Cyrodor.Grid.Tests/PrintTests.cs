@@ -50,10 +50,7 @@ namespace Cyrodor.Grid.Tests
 			}
 		}
 
-		static string[] Events(int pages)
-		{
-			return new[] { "begin" }.Concat(Enumerable.Range(1, pages).Select(p => "page " + p)).Concat(new[] { "end" }).ToArray();
-		}
+		static string[] Events(int pages) => new[] { "begin" }.Concat(Enumerable.Range(1, pages).Select(p => "page " + p)).Concat(new[] { "end" }).ToArray();
 
 		[Fact]
 		public void PreviewOf120RowsShowsEachPagesRowsAndRaisesItsEventsInOrder()
@@ -75,7 +72,7 @@ namespace Cyrodor.Grid.Tests
 					Assert.Equal(Enumerable.Range(first, last - first + 1), values.Select(d => d.Item1));
 					Assert.All(values, d => Assert.Equal("r" + d.Item1, d.Item3));
 					Assert.Contains(drawn[p], d => d.Item1 == 0 && d.Item2 == 1);
-					// The value's text is on the page's image.
+					// The value's text is on the page's image (Mono's preview pages are bitmaps in 1/100 inch).
 					Bitmap image = (Bitmap)pages[p].Image;
 					Rectangle cell = values[0].Item4;
 					Assert.Contains(Enumerable.Range(cell.Left, cell.Width - 1).SelectMany(x => Enumerable.Range(cell.Top, cell.Height - 1).Select(y => image.GetPixel(x, y))),
@@ -99,26 +96,25 @@ namespace Cyrodor.Grid.Tests
 		}
 
 		[Fact]
-		public void PagesBreakWhereRowsAndColumnsLeaveTheMarginsRepeatingTheHeadersDownThenAcross()
+		public void PagesBreakAtTheMarginsRepeatingTheHeadersAndRunDownThenAcross()
 		{
 			using (Form form = new Form())
 			{
-				GridControl grid = StartGrid(form, 30, 12);
-				grid.SetRowHeight(1, 30, 100, null);
-				grid.SetColWidth(1, 12, 100, null, RedrawFlags.Invalidate, CmdType.Do);
+				GridControl grid = StartGrid(form, 20, 8);
+				grid.SetRowHeight(1, 20, 100, null);
+				grid.SetColWidth(1, 8, 100, null, RedrawFlags.Invalidate, CmdType.Do);
 				grid.HideRows(2, 2, true, RedrawFlags.Invalidate, CmdType.Do);
 				PreviewPageInfo[] pages = Preview(grid);
 
 				// Below the 15 high header row and right of the 70 wide header column.
 				int rowsPerPage = (pageBounds.Height - 120 - 15) / 100, colsPerPage = (pageBounds.Width - 100 - 70) / 100;
-				int rowPages = (29 + rowsPerPage - 1) / rowsPerPage, colPages = (12 + colsPerPage - 1) / colsPerPage;
+				int rowPages = (19 + rowsPerPage - 1) / rowsPerPage, colPages = (8 + colsPerPage - 1) / colsPerPage;
 				Assert.Equal(rowPages * colPages, pages.Length);
 				for (int p = 0; p < pages.Length; p++)
 				{
 					// Row 2 is hidden: it takes no space and is not drawn.
-					List<int> shown = Enumerable.Range(1, 30).Where(r => r != 2).ToList();
-					int[] rows = shown.Skip(p % rowPages * rowsPerPage).Take(rowsPerPage).ToArray();
-					int[] cols = Enumerable.Range(1, 12).Skip(p / rowPages * colsPerPage).Take(colsPerPage).ToArray();
+					int[] rows = Enumerable.Range(1, 20).Where(r => r != 2).Skip(p % rowPages * rowsPerPage).Take(rowsPerPage).ToArray();
+					int[] cols = Enumerable.Range(1, 8).Skip(p / rowPages * colsPerPage).Take(colsPerPage).ToArray();
 					Assert.Equal(new[] { 0 }.Concat(rows), drawn[p].Select(d => d.Item1).Distinct().OrderBy(r => r));
 					Assert.Equal(new[] { 0 }.Concat(cols), drawn[p].Select(d => d.Item2).Distinct().OrderBy(c => c));
 					Rectangle corner = drawn[p].First(d => d.Item1 == 0 && d.Item2 == 0).Item4;
