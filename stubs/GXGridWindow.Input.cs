@@ -212,7 +212,7 @@ internal unsafe partial class GXGridWindow
 		if (CanFocus && !ContainsFocus)
 			Focus();
 		uint row, col;
-		if (!HitCell(p, out row, out col))
+		if (!HitCell(p, out row, out col) || (button == MouseButtons.Left && TrackStart(p)))
 			return;
 		pressButton = button;
 		pressRow = dragRow = row;
@@ -257,6 +257,8 @@ internal unsafe partial class GXGridWindow
 	{
 		if (button == MouseButtons.Middle)
 			panning = false;
+		if (button == MouseButtons.Left && TrackEnd(p))
+			return;
 		if (button != pressButton)
 			return;
 		pressButton = MouseButtons.None;

@@ -142,5 +142,32 @@ namespace Cyrodor.Grid.Tests
 				Assert.Equal(4u, grid.ColCount);
 			}
 		}
-	}
+	
+		[Fact]
+		public void ADragOnAHeaderBorderResizesThroughTheStoreEventsAsTrackingAllows()
+		{
+			using (Form form = new Form())
+			{
+				GridControl grid = Start(form, 3, 3);
+				GXGridWindow window = grid.Core.Window;
+				List<string> log = new List<string>();
+				grid.StoreColWidth += (s, e) => log.Add("ColWidth " + e.Col + " " + e.Width);
+				grid.StoreRowHeight += (s, e) => log.Add("RowHeight " + e.Row + " " + e.Height);
+				System.Drawing.Rectangle col1 = grid.Core.CurrentLayout.CellRect(0, 1);
+				System.Drawing.Rectangle row2 = grid.Core.CurrentLayout.CellRect(2, 0);
+
+				window.GridButtonDown(MouseButtons.Left, new System.Drawing.Point(col1.Right - 1, col1.Top + 2), 0);
+				window.GridButtonUp(MouseButtons.Left, new System.Drawing.Point(col1.Right + 29, col1.Top + 2), 0);
+				window.GridButtonDown(MouseButtons.Left, new System.Drawing.Point(row2.Left + 2, row2.Bottom - 1), 0);
+				window.GridButtonUp(MouseButtons.Left, new System.Drawing.Point(row2.Left + 2, row2.Bottom + 9), 0);
+				Assert.Equal(new[] { "ColWidth 1 100", "RowHeight 2 25" }, log);
+
+				grid.Param.EnableTrackingColWidth(RowColTracking.Disable);
+				window.GridButtonDown(MouseButtons.Left, new System.Drawing.Point(col1.Right - 1, col1.Top + 2), 0);
+				window.GridButtonUp(MouseButtons.Left, new System.Drawing.Point(col1.Right + 29, col1.Top + 2), 0);
+				Assert.Equal(2, log.Count);
+				Assert.Equal(100, grid.Core.GetColWidth(1));
+			}
+		}
+}
 }
