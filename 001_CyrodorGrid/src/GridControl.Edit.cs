@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Cyrodor.Grid.Tests")]
-
 namespace Cyrodor.Grid
 {
 	public partial class GridControl
