@@ -15,7 +15,7 @@ namespace Cyrodor.Grid
 		/// The current cell.
 		/// </summary>
 		[Browsable(false)]
-		[System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+		[System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
 		public unsafe Cell CurrentCell
 		{
 			get { return new Cell(Core.CurrentRow, Core.CurrentCol, m_apMFCGridControl.GetPointer()); }

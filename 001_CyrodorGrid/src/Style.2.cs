@@ -228,6 +228,23 @@ namespace Cyrodor.Grid
         {
         }
 
+        // Designer code holds the font, borders and interior only where they differ from the
+        // standard style.
+        private bool ShouldSerializeTextFont()
+        {
+            return TextFont.GetFontKey() != GetDefaultStyle().TextFont.GetFontKey();
+        }
+
+        private bool ShouldSerializeInterior()
+        {
+            return !Interior.Equals(GetDefaultStyle().Interior);
+        }
+
+        private unsafe bool ShouldSerializeBorders()
+        {
+            return pstyle._IncludeBorders() == 1;
+        }
+
         #region Internal Members
 
         internal uint Row { get { return row; } }

@@ -1,0 +1,132 @@
+using System;
+using System.CodeDom;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.ComponentModel.Design.Serialization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Cyrodor.Grid.Design;
+using Microsoft.CSharp;
+using Xunit;
+
+namespace Cyrodor.Grid.Tests
+{
+	public class DesignTests
+	{
+		// Loads an empty Form1 into the design surface and keeps, as C#, the code it writes back.
+		private class FormLoader : CodeDomDesignerLoader
+		{
+			public string Code;
+			protected override CodeDomProvider CodeDomProvider { get { return new CSharpCodeProvider(); } }
+			protected override ITypeResolutionService TypeResolutionService { get { return new TypeResolver(); } }
+
+			protected override CodeCompileUnit Parse()
+			{
+				CodeTypeDeclaration form = new CodeTypeDeclaration("Form1");
+				form.BaseTypes.Add(typeof(Form));
+				form.Members.Add(new CodeMemberMethod { Name = "InitializeComponent" });
+				CodeCompileUnit unit = new CodeCompileUnit();
+				unit.Namespaces.Add(new CodeNamespace("Designed") { Types = { form } });
+				return unit;
+			}
+
+			protected override void Write(CodeCompileUnit unit)
+			{
+				StringWriter writer = new StringWriter();
+				CodeDomProvider.GenerateCodeFromCompileUnit(unit, writer, new CodeGeneratorOptions());
+				Code = writer.ToString();
+			}
+		}
+
+		// Mono's CodeDomDesignerLoader does not load without one.
+		private class TypeResolver : ITypeResolutionService
+		{
+			public Assembly GetAssembly(AssemblyName name) { return Assembly.Load(name); }
+			public Assembly GetAssembly(AssemblyName name, bool throwOnError) { return Assembly.Load(name); }
+			public string GetPathOfAssembly(AssemblyName name) { return null; }
+			public Type GetType(string name) { return GetType(name, false, false); }
+			public Type GetType(string name, bool throwOnError) { return GetType(name, throwOnError, false); }
+			public void ReferenceAssembly(AssemblyName name) { }
+
+			public Type GetType(string name, bool throwOnError, bool ignoreCase)
+			{
+				return Type.GetType(name, false, ignoreCase) ?? AppDomain.CurrentDomain.GetAssemblies()
+					.Select(a => a.GetType(name, false, ignoreCase)).FirstOrDefault(t => t != null);
+			}
+		}
+
+		// The cell is made current and given its value, and the grid's designer writes the code,
+		// as it does when the grid stores a cell.
+		private static void SetCell(GridControl grid, GridControlDesigner designer, uint row, uint col, string value)
+		{
+			Assert.True(grid.Core.MoveTo(row, col, ScrollEventType.ThumbPosition));
+			grid.CurrentCell.Style.Value = value;
+			designer.InvokeSerializer(grid);
+		}
+
+		private static int Count(string code, string text)
+		{
+			return code.Split(new string[] { text }, StringSplitOptions.None).Length - 1;
+		}
+
+		[Fact]
+		public void DesignSurfaceWritesTheCellStatements()
+		{
+			using (DesignSurface surface = new DesignSurface())
+			using (Form window = new Form())
+			{
+				FormLoader loader = new FormLoader();
+				surface.BeginLoad(loader);
+				Assert.True(surface.IsLoaded, "the design surface did not load");
+				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				Control view = (Control)surface.View;
+				GridControl grid = (GridControl)host.CreateComponent(typeof(GridControl), "gridControl1");
+				((Form)host.RootComponent).Controls.Add(grid);
+				grid.RowCount = 5;
+				grid.ColCount = 4;
+				GridControlDesigner designer = Assert.IsType<GridControlDesigner>(host.GetDesigner(grid));
+				// The serializer keeps cell statements only once the grid has a window: the surface's
+				// view is shown, as a designer shows it.
+				view.Dock = DockStyle.Fill;
+				window.Controls.Add(view);
+				window.Show();
+				Application.DoEvents();
+				Assert.True(grid.IsHandleCreated);
+
+				SetCell(grid, designer, 1, 2, "abc");
+				SetCell(grid, designer, 3, 1, "xyz");
+
+				// Each cell's statement once, though Mono serializes the grid twice per flush.
+				Assert.Equal(1, Count(loader.Code, "this.gridControl1.GetDesignerCell(1, 2).Style.Value = \"abc\";"));
+				Assert.Equal(1, Count(loader.Code, "this.gridControl1.GetDesignerCell(3, 1).Style.Value = \"xyz\";"));
+				Assert.DoesNotContain("CurrentCell", loader.Code);
+			}
+		}
+
+		[Fact]
+		public void DesignerCellsShowAtRunTime()
+		{
+			using (Form form = new Form())
+			{
+				GridControl grid = new GridControl();
+				((ISupportInitialize)grid).BeginInit();
+				grid.GetDesignerCell(1, 2).Style.Value = "abc";
+				grid.GetDesignerCell(3, 1).Style.Value = "xyz";
+				grid.GetDesignerCell(2, 2).Formula = "=1+2";
+				form.Controls.Add(grid);
+				((ISupportInitialize)grid).EndInit();
+				form.Show();
+				Application.DoEvents();
+
+				Assert.Equal("abc", grid[1, 2].Style.Value);
+				Assert.Equal("xyz", grid[3, 1].Style.Value);
+				Assert.Equal("=1+2", grid[2, 2].Style.Value);
+				Assert.Equal(StyleValueType.typeExpression, grid[2, 2].Style.TypeOf);
+				form.Close();
+			}
+		}
+	}
+}
