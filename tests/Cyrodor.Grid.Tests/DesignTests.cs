@@ -58,13 +58,15 @@ namespace Cyrodor.Grid.Tests
 			}
 		}
 
-		// The cell is made current and given its value, and the grid's designer writes the code,
-		// as it does when the grid stores a cell.
-		private static void SetCell(GridControl grid, GridControlDesigner designer, uint row, uint col, string value)
+		// The cell is made current and given its value; a key typed into it raises ModifyCell, on
+		// which the grid's designer writes the code, and Esc leaves the value as it was.
+		private static void SetCell(GridControl grid, uint row, uint col, string value)
 		{
 			Assert.True(grid.Core.MoveTo(row, col, ScrollEventType.ThumbPosition));
 			grid.CurrentCell.Style.Value = value;
-			designer.InvokeSerializer(grid);
+			grid.Core.Window.GridKeyChar('x');
+			grid.Core.Window.GridKeyDown(Keys.Escape);
+			Assert.Equal(value, grid.CurrentCell.Style.Value);
 		}
 
 		private static int Count(string code, string text)
@@ -96,13 +98,22 @@ namespace Cyrodor.Grid.Tests
 				Application.DoEvents();
 				Assert.True(grid.IsHandleCreated);
 
-				SetCell(grid, designer, 1, 2, "abc");
-				SetCell(grid, designer, 3, 1, "xyz");
+				SetCell(grid, 1, 2, "abc");
+				SetCell(grid, 3, 1, "xyz");
 
 				// Each cell's statement once, though Mono serializes the grid twice per flush.
 				Assert.Equal(1, Count(loader.Code, "this.gridControl1.GetDesignerCell(1, 2).Style.Value = \"abc\";"));
 				Assert.Equal(1, Count(loader.Code, "this.gridControl1.GetDesignerCell(3, 1).Style.Value = \"xyz\";"));
 				Assert.DoesNotContain("CurrentCell", loader.Code);
+
+				// A click on a cell selects the grid; removing it in a Delete without Shift is refused.
+				ISelectionService selection = (ISelectionService)surface.GetService(typeof(ISelectionService));
+				selection.SetSelectedComponents(new object[] { host.RootComponent });
+				System.Drawing.Rectangle cell = grid.Core.CurrentLayout.CellRect(2, 2);
+				grid.Core.Window.GridButtonDown(MouseButtons.Left, new System.Drawing.Point(cell.X + 5, cell.Y + 5), 0);
+				Assert.Same(grid, selection.PrimarySelection);
+				using (DesignerTransaction delete = host.CreateTransaction("Delete gridControl1"))
+					Assert.Contains("Shift+Del", Assert.ThrowsAny<Exception>(() => designer.OnComponentRemoving(host, new ComponentEventArgs(grid))).Message);
 			}
 		}
 
