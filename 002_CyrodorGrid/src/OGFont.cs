@@ -397,7 +397,7 @@ namespace Cyrodor.Grid
 			else
 			{
 		
-				// With AssignNotSet, every aspect font includes overwrites this font. Under any
+				// With Override, every aspect font includes overwrites this font. Under any
 				// other mode reaching here, only aspects not yet included here are filled in.
 				bool cond1 = modifyType == ModifyType.Override || modifyType == ModifyType.Copy;
 							
