@@ -36,8 +36,6 @@ namespace Cyrodor.Grid.Tests
 			style.SetControl(cell.ID);
 			style.Value = "red";
 			grid.SetStyleRange(Range.Col(2), style);
-			// What storing a Style that names a CellControl does.
-			CellControl.Register(style);
 			cell.InitCurrentCell += (s, e) => log.Add("Init" + e.Row + e.Col);
 			cell.StartEditing += (s, e) => log.Add("Start");
 			cell.ModifyCell += (s, e) => log.Add("Modify");
