@@ -85,7 +85,10 @@ internal unsafe partial class GXGridCore
 						if (styleOrValue)
 							M.Cells.Remove(Key(r, c));
 						else
+						{
+							M.Cells[Key(r, c)] = cell = cell.Clone();
 							cell.IncludeValue = false;
+						}
 						done = true;
 					}
 			}

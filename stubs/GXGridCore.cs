@@ -36,6 +36,10 @@ internal unsafe partial class GXGridCore : IDisposable
 		internal bool ReadOnly;
 		internal int Zoom = 100;
 
+		/// <summary>
+		/// A copy that shares the styles: a command never changes a stored style in place, it
+		/// stores a changed copy.
+		/// </summary>
 		internal Model Clone()
 		{
 			Model m = (Model)MemberwiseClone();
@@ -43,24 +47,11 @@ internal unsafe partial class GXGridCore : IDisposable
 			m.ColWidths = new Dictionary<uint, int>(ColWidths);
 			m.HiddenRows = new HashSet<uint>(HiddenRows);
 			m.HiddenCols = new HashSet<uint>(HiddenCols);
-			m.Cells = new Dictionary<ulong, GXStyle>();
-			foreach (KeyValuePair<ulong, GXStyle> kv in Cells)
-				m.Cells[kv.Key] = kv.Value.Clone();
-			m.RowStyles = CloneStyles(RowStyles);
-			m.ColStyles = CloneStyles(ColStyles);
-			m.TableStyle = TableStyle.Clone();
-			m.Covered = new List<Range>();
-			foreach (Range r in Covered)
-				m.Covered.Add((Range)r.Clone());
+			m.Cells = new Dictionary<ulong, GXStyle>(Cells);
+			m.RowStyles = new Dictionary<uint, GXStyle>(RowStyles);
+			m.ColStyles = new Dictionary<uint, GXStyle>(ColStyles);
+			m.Covered = new List<Range>(Covered);
 			return m;
-		}
-
-		static Dictionary<uint, GXStyle> CloneStyles(Dictionary<uint, GXStyle> d)
-		{
-			Dictionary<uint, GXStyle> c = new Dictionary<uint, GXStyle>();
-			foreach (KeyValuePair<uint, GXStyle> kv in d)
-				c[kv.Key] = kv.Value.Clone();
-			return c;
 		}
 	}
 
@@ -76,8 +67,8 @@ internal unsafe partial class GXGridCore : IDisposable
 	internal FloatCellsMode FloatCells;
 	internal MergeCellsMode MergeCells;
 
-	readonly List<Model[]> undoList = new List<Model[]>();
-	readonly List<Model[]> redoList = new List<Model[]>();
+	readonly List<UndoRecord> undoList = new List<UndoRecord>();
+	readonly List<UndoRecord> redoList = new List<UndoRecord>();
 
 	internal static GXGridCore Of(MFCGridControl* p)
 	{
@@ -126,21 +117,62 @@ internal unsafe partial class GXGridCore : IDisposable
 	#region Commands and undo
 
 	/// <summary>
+	/// One undoable command: whole copies of the model before and after it, or, for a command
+	/// that stored one cell, that cell's style before and after.
+	/// </summary>
+	class UndoRecord
+	{
+		internal Model Before, After;
+		internal ulong Cell;
+		internal GXStyle CellBefore, CellAfter;
+	}
+
+	/// <summary>
 	/// Runs a change of the model. CmdType.Do records it for undo when the param's undo flag is on
 	/// and drops the redo list; Undo, Redo and Rollback record nothing.
 	/// </summary>
 	internal bool Command(CmdType cmd, RedrawFlags redraw, Func<bool> change)
 	{
-		Model before = cmd == CmdType.Do && Param.EnableUndo ? M.Clone() : null;
+		return Command(cmd, redraw, change, null);
+	}
+
+	/// <summary>As Command; a change that stores only the cell with the given key records just that cell.</summary>
+	bool Command(CmdType cmd, RedrawFlags redraw, Func<bool> change, ulong? cell)
+	{
+		bool record = cmd == CmdType.Do && Param.EnableUndo;
+		UndoRecord rec = new UndoRecord();
+		if (record && cell == null)
+			rec.Before = M.Clone();
+		else if (record)
+			M.Cells.TryGetValue(rec.Cell = cell.Value, out rec.CellBefore);
 		if (!change())
 			return false;
-		if (before != null)
+		if (record)
 		{
-			undoList.Add(new Model[] { before, M.Clone() });
+			if (cell == null)
+				rec.After = M.Clone();
+			else
+				M.Cells.TryGetValue(rec.Cell, out rec.CellAfter);
+			undoList.Add(rec);
 			redoList.Clear();
 		}
 		Redraw(redraw);
 		return true;
+	}
+
+	/// <summary>Puts the model, or the recorded cell, back as a record has it before or after its command.</summary>
+	void Restore(UndoRecord rec, bool after)
+	{
+		if (rec.Before != null)
+		{
+			M = (after ? rec.After : rec.Before).Clone();
+			return;
+		}
+		GXStyle style = after ? rec.CellAfter : rec.CellBefore;
+		if (style != null)
+			M.Cells[rec.Cell] = style;
+		else
+			M.Cells.Remove(rec.Cell);
 	}
 
 	internal void ClearUndo()
@@ -156,10 +188,10 @@ internal unsafe partial class GXGridCore : IDisposable
 	{
 		if (undoList.Count == 0)
 			return false;
-		Model[] rec = undoList[undoList.Count - 1];
+		UndoRecord rec = undoList[undoList.Count - 1];
 		undoList.RemoveAt(undoList.Count - 1);
 		redoList.Add(rec);
-		M = rec[0].Clone();
+		Restore(rec, false);
 		Redraw(RedrawFlags.Invalidate);
 		return true;
 	}
@@ -168,10 +200,10 @@ internal unsafe partial class GXGridCore : IDisposable
 	{
 		if (redoList.Count == 0)
 			return false;
-		Model[] rec = redoList[redoList.Count - 1];
+		UndoRecord rec = redoList[redoList.Count - 1];
 		redoList.RemoveAt(redoList.Count - 1);
 		undoList.Add(rec);
-		M = rec[1].Clone();
+		Restore(rec, true);
 		Redraw(RedrawFlags.Invalidate);
 		return true;
 	}
@@ -211,7 +243,7 @@ internal unsafe partial class GXGridCore : IDisposable
 
 	internal bool StoreStyleRowCol(uint row, uint col, GXStyle style, CellModifyType mode, RedrawFlags redraw, CmdType cmd)
 	{
-		return Command(cmd, redraw, () => StoreOne(row, col, style, mode));
+		return Command(cmd, redraw, () => StoreOne(row, col, style, mode), Key(row, col));
 	}
 
 	bool StoreOne(uint row, uint col, GXStyle style, CellModifyType mode)
@@ -219,9 +251,9 @@ internal unsafe partial class GXGridCore : IDisposable
 		if (!StoreStyleRowColHook(row, col, style, mode))
 			return false;
 		GXStyle cell;
-		if (!M.Cells.TryGetValue(Key(row, col), out cell))
-			M.Cells[Key(row, col)] = cell = new GXStyle();
+		cell = M.Cells.TryGetValue(Key(row, col), out cell) ? cell.Clone() : new GXStyle();
 		cell.ChangeStyle(style, mode);
+		M.Cells[Key(row, col)] = cell;
 		return true;
 	}
 
@@ -230,17 +262,22 @@ internal unsafe partial class GXGridCore : IDisposable
 	{
 		return Command(cmd, redraw, delegate
 		{
+			GXStyle b;
 			if (range.IsTable)
-				return ApplyBase(0, 0, M.TableStyle, style, mode);
+			{
+				b = ApplyBase(0, 0, M.TableStyle, style, mode);
+				M.TableStyle = b ?? M.TableStyle;
+				return b != null;
+			}
 			bool done = false;
 			if (range.IsRows)
 			{
 				for (uint r = range.Top; r <= Math.Min(range.Bottom, M.RowCount); r++)
 				{
-					GXStyle b;
-					if (!M.RowStyles.TryGetValue(r, out b))
-						M.RowStyles[r] = b = new GXStyle();
-					done |= ApplyBase(r, 0, b, style, mode);
+					M.RowStyles.TryGetValue(r, out b);
+					if ((b = ApplyBase(r, 0, b, style, mode)) != null)
+						M.RowStyles[r] = b;
+					done |= b != null;
 				}
 				return done;
 			}
@@ -248,10 +285,10 @@ internal unsafe partial class GXGridCore : IDisposable
 			{
 				for (uint c = range.Left; c <= Math.Min(range.Right, M.ColCount); c++)
 				{
-					GXStyle b;
-					if (!M.ColStyles.TryGetValue(c, out b))
-						M.ColStyles[c] = b = new GXStyle();
-					done |= ApplyBase(0, c, b, style, mode);
+					M.ColStyles.TryGetValue(c, out b);
+					if ((b = ApplyBase(0, c, b, style, mode)) != null)
+						M.ColStyles[c] = b;
+					done |= b != null;
 				}
 				return done;
 			}
@@ -262,12 +299,14 @@ internal unsafe partial class GXGridCore : IDisposable
 		});
 	}
 
-	bool ApplyBase(uint row, uint col, GXStyle target, GXStyle style, CellModifyType mode)
+	/// <summary>A changed copy of a base style (or of none), or null when the grid refuses it.</summary>
+	GXStyle ApplyBase(uint row, uint col, GXStyle target, GXStyle style, CellModifyType mode)
 	{
 		if (!StoreStyleRowColHook(row, col, style, mode))
-			return false;
-		target.ChangeStyle(style, mode);
-		return true;
+			return null;
+		GXStyle changed = target != null ? target.Clone() : new GXStyle();
+		changed.ChangeStyle(style, mode);
+		return changed;
 	}
 
 	#endregion
