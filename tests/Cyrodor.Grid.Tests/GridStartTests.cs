@@ -31,5 +31,29 @@ namespace Cyrodor.Grid.Tests
 				form.Close();
 			}
 		}
-	}
+	
+		[Fact]
+		public void ThePaintRaisesGridDrawEachCellsItemTheRangeAndThenPaint()
+		{
+			using (Form form = new Form())
+			{
+				GridControl grid = new GridControl();
+				grid.RowCount = 3;
+				grid.ColCount = 2;
+				form.Controls.Add(grid);
+				form.Show();
+				Application.DoEvents();
+				System.Collections.Generic.List<string> log = new System.Collections.Generic.List<string>();
+				grid.GridDraw += (sender, e) => log.Add("GridDraw");
+				grid.DrawGridItem += (sender, e) => log.Add(e.Row + "," + e.Col);
+				grid.DrawTopLeftBottomRight += (sender, e) => log.Add("Range " + e.Top + "," + e.Left + "-" + e.Bottom + "," + e.Right);
+				grid.Paint += (sender, e) => log.Add("Paint");
+
+				grid.Core.Window.Refresh();
+
+				Assert.Equal(new[] { "GridDraw", "0,0", "0,1", "0,2", "1,0", "1,1", "1,2", "2,0", "2,1", "2,2", "3,0", "3,1", "3,2",
+					"Range 0,0-3,2", "Paint" }, log);
+			}
+		}
+}
 }
