@@ -315,7 +315,7 @@ namespace Cyrodor.Grid
         {
             get
             {
-                // Native values 2, 4 and 8 map to OnClick, OnSetCurrentCell and OnTab; any other
+                // Native values 2, 4 and 8 map to OnClick, OnSetCurrentCell and OnDoubleClick; any other
                 // value, including combinations, reads as OnClickInText.
                 int f = Module1.ayl(CGXGridParamWrapper.op_MemberSelection(gxParam));
                 switch (f)
