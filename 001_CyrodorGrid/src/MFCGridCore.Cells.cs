@@ -128,19 +128,7 @@ namespace Cyrodor.Grid
 
 		internal override bool StoreCurrentCellHook(uint row, uint col)
 		{
-			using (StoreCurrentCellEventArgs e = new StoreCurrentCellEventArgs(row, col))
-			{
-				Grid.OnStoreCurrentCell(e);
-				if (!e.CanStore)
-					return false;
-			}
-			CellControl control = CurrentCellControl;
-			if (control == null)
-				return true;
-			using (StoreCurrentCellEventArgs e = new StoreCurrentCellEventArgs(row, col))
-			{
-				return control.InvokeOnStore(e);
-			}
+			return GridThenControl(() => new StoreCurrentCellEventArgs(row, col), e => { Grid.OnStoreCurrentCell(e); return e.CanStore; }, c => c.InvokeOnStore);
 		}
 
 		#endregion
@@ -149,21 +137,25 @@ namespace Cyrodor.Grid
 
 		// The grid's event is raised first; for a cell edited by a CellControl, the CellControl's
 		// follows, unless the grid's refused.
+		private bool GridThenControl<T>(Func<T> args, Func<T, bool> grid, Func<CellControl, Func<T, bool>> control) where T : IDisposable
+		{
+			using (T e = args())
+			{
+				if (!grid(e))
+					return false;
+			}
+			CellControl cellControl = CurrentCellControl;
+			if (cellControl == null)
+				return true;
+			using (T e = args())
+			{
+				return control(cellControl)(e);
+			}
+		}
 
 		internal override bool StartEditingHook(uint row, uint col)
 		{
-			using (StartEditingEventArgs e = new StartEditingEventArgs(row, col))
-			{
-				if (!Grid.InvokeOnStartEditing(e))
-					return false;
-			}
-			CellControl control = CurrentCellControl;
-			if (control == null)
-				return true;
-			using (StartEditingEventArgs e = new StartEditingEventArgs(row, col))
-			{
-				return control.InvokeOnStartEditing(e);
-			}
+			return GridThenControl(() => new StartEditingEventArgs(row, col), Grid.InvokeOnStartEditing, c => c.InvokeOnStartEditing);
 		}
 
 		// A CellControl raises its own ModifyCell, from its control's TextChanged.
@@ -177,18 +169,7 @@ namespace Cyrodor.Grid
 
 		internal override bool ValidateCellHook(uint row, uint col)
 		{
-			using (ValidateCellEventArgs e = new ValidateCellEventArgs(row, col))
-			{
-				if (!Grid.InvokeOnValidateCell(e))
-					return false;
-			}
-			CellControl control = CurrentCellControl;
-			if (control == null)
-				return true;
-			using (ValidateCellEventArgs e = new ValidateCellEventArgs(row, col))
-			{
-				return control.InvokeOnValidate(e);
-			}
+			return GridThenControl(() => new ValidateCellEventArgs(row, col), Grid.InvokeOnValidateCell, c => c.InvokeOnValidate);
 		}
 
 		internal override bool EndEditingHook(uint row, uint col, ref string value)
@@ -215,18 +196,7 @@ namespace Cyrodor.Grid
 
 		internal override bool CancelEditingHook(uint row, uint col)
 		{
-			using (CancelEditingEventArgs e = new CancelEditingEventArgs(row, col))
-			{
-				if (!Grid.InvokeOnCancelEditing(e))
-					return false;
-			}
-			CellControl control = CurrentCellControl;
-			if (control == null)
-				return true;
-			using (CancelEditingEventArgs e = new CancelEditingEventArgs(row, col))
-			{
-				return control.InvokeOnCancelEditing(e);
-			}
+			return GridThenControl(() => new CancelEditingEventArgs(row, col), Grid.InvokeOnCancelEditing, c => c.InvokeOnCancelEditing);
 		}
 
 		internal override void CanceledEditingHook(uint row, uint col)
