@@ -1,8 +1,8 @@
 // Stand-in for the native grid engine's drawing (part of CGXGridCore), a plain renderer: row and
-// column headers numbered per the param, grid lines per the properties, each cell's interior and
-// its value through its control, covered cells as one cell, the selection and the current cell's
-// frame. The drawing hooks are raised on the way. Also MFC's device context, CDC, which carries a
-// Graphics here.
+// column headers numbered per the param, grid lines per the properties, each cell's interior, its
+// value through its control and its borders, covered cells as one cell, the selection and the
+// current cell's frame. The drawing hooks are raised on the way. Also MFC's device context, CDC,
+// which carries a Graphics here.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -213,7 +213,34 @@ internal unsafe partial class GXGridCore
 			if (Properties.DisplayVertLines)
 				g.DrawLine(line, rect.Right - 1, rect.Top, rect.Right - 1, rect.Bottom - 1);
 		}
+		DrawBorders(g, style, rect);
 		DrawGridItemHook(g, r, c, rect, style);
+	}
+
+	/// <summary>Draws each side of the style's borders that has a pen, inside the cell.</summary>
+	static void DrawBorders(Graphics g, GXStyle style, Rectangle rect)
+	{
+		for (GXBorderType side = GXBorderType.Left; side <= GXBorderType.Bottom; side++)
+		{
+			if (!style.Includes(GXStyleAttribute.BorderLeft + (int)side))
+				continue;
+			OGPen border = new Cyrodor.Grid._reversemarshal.OGPen(style.BorderRef(side));
+			if (border.DashStyle == BorderDashStyle.None)
+				continue;
+			using (Pen pen = border.MakeGdiPlusPen())
+			{
+				// The line's middle lies half its width inside the cell's edge.
+				float inset = (border.Weight - 1) / 2f;
+				float left = rect.Left + inset, top = rect.Top + inset, right = rect.Right - 1 - inset, bottom = rect.Bottom - 1 - inset;
+				switch (side)
+				{
+					case GXBorderType.Left: g.DrawLine(pen, left, rect.Top, left, rect.Bottom - 1); break;
+					case GXBorderType.Right: g.DrawLine(pen, right, rect.Top, right, rect.Bottom - 1); break;
+					case GXBorderType.Top: g.DrawLine(pen, rect.Left, top, rect.Right - 1, top); break;
+					default: g.DrawLine(pen, rect.Left, bottom, rect.Right - 1, bottom); break;
+				}
+			}
+		}
 	}
 
 	/// <summary>Draws the value through the cell's control: static text unless a hook draws it.</summary>

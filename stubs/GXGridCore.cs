@@ -677,7 +677,7 @@ internal unsafe partial class GXGridCore : IDisposable
 		Redraw(RedrawFlags.Invalidate);
 	}
 
-	/// <summary>Widens each column of the range to its widest cell text; covered cells only when asked.</summary>
+	/// <summary>Widens each column of the range to its widest cell text, in the cell's font; covered cells only when asked.</summary>
 	internal bool ResizeColWidthsToFit(Range range, bool resizeCovered, RedrawFlags redraw)
 	{
 		uint left = range.IsRows || range.IsTable ? 1 : range.Left, right = range.IsRows || range.IsTable ? M.ColCount : Math.Min(range.Right, M.ColCount);
@@ -697,8 +697,8 @@ internal unsafe partial class GXGridCore : IDisposable
 					GXStyle s = ComposeStyleRowCol(r, c);
 					if (string.IsNullOrEmpty(s.Value))
 						continue;
-					int w = (int)Math.Ceiling(g.MeasureString(s.Value, System.Drawing.SystemFonts.DefaultFont).Width) + 4;
-					widths[c - left] = Math.Max(widths[c - left], w);
+					using (System.Drawing.Font font = new Cyrodor.Grid._reversemarshal.OGFont(s.FontRef()).GetGdiPlusFont())
+						widths[c - left] = Math.Max(widths[c - left], (int)Math.Ceiling(g.MeasureString(s.Value, font).Width) + 4);
 				}
 			}
 		}

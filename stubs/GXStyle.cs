@@ -144,6 +144,8 @@ internal sealed unsafe class GXStyle : IDisposable
 
 	readonly Dictionary<int, object> values = new Dictionary<int, object>();
 	readonly HashSet<int> included = new HashSet<int>();
+	/// <summary>The attributes set or (un)included since the style was copied or its changes taken.</summary>
+	readonly HashSet<int> changed = new HashSet<int>();
 	NativeRefs refs;
 
 	#region Attributes
@@ -238,6 +240,7 @@ internal sealed unsafe class GXStyle : IDisposable
 	{
 		values[key] = value;
 		included.Add(key);
+		changed.Add(key);
 	}
 
 	void SetInclude(int key, bool include)
@@ -246,6 +249,18 @@ internal sealed unsafe class GXStyle : IDisposable
 			included.Add(key);
 		else
 			included.Remove(key);
+		changed.Add(key);
+	}
+
+	/// <summary>A style of the included attributes set here since the last copy or call; they are then forgotten.</summary>
+	internal GXStyle TakeChanges()
+	{
+		GXStyle s = new GXStyle();
+		foreach (int key in changed)
+			if (included.Contains(key))
+				s.Take(this, key);
+		changed.Clear();
+		return s;
 	}
 
 	/// <summary>The default of the attribute's type where default(T) is not it.</summary>
@@ -282,8 +297,8 @@ internal sealed unsafe class GXStyle : IDisposable
 
 	/// <summary>
 	/// Override takes every attribute that src includes; ApplyNew only those that this does not
-	/// include; Copy makes this an exact copy of src; Exclude and Remove un-include every attribute
-	/// that src includes. A font that both include is merged aspect by aspect (as OGFont.ChangeFont
+	/// include; Copy makes this an exact copy of src, with nothing set since; Exclude and Remove
+	/// un-include every attribute that src includes. A font that both include is merged aspect by aspect (as OGFont.ChangeFont
 	/// does), so a font that sets only some aspects keeps the others.
 	/// </summary>
 	internal void ChangeStyle(GXStyle src, CellModifyType mode)
@@ -297,6 +312,7 @@ internal sealed unsafe class GXStyle : IDisposable
 				values[kv.Key] = Copy(kv.Value);
 			included.Clear();
 			included.UnionWith(src.included);
+			changed.Clear();
 			return;
 		}
 		foreach (int key in new List<int>(src.included))

@@ -66,7 +66,10 @@ internal unsafe partial class Module1 {
         RectangleF rcText = *r;
         // FromWin32 reads the value as a COLORREF, 0x00BBGGRR, so 0x000000FF gives red.
         clrText = ColorTranslator.FromWin32((int)axa(style));
-        g.DrawString(new string(bat((ATL.at*)aww(style))),new Font(new string(awx(awy(style))),(float)awz(awy(style))),new SolidBrush(clrText),
+        CGXFont* font = awy(style);
+        FontStyle fontStyle = (bhf(font) != 0 ? FontStyle.Bold : FontStyle.Regular) | (bhd(font) != 0 ? FontStyle.Italic : FontStyle.Regular)
+            | (bhb(font) != 0 ? FontStyle.Underline : FontStyle.Regular) | (bgz(font) != 0 ? FontStyle.Strikeout : FontStyle.Regular);
+        g.DrawString(new string(bat((ATL.at*)aww(style))),new Font(new string(awx(font)),(float)awz(font),fontStyle),new SolidBrush(clrText),
             rcText,stringFormat);
     }
     

@@ -26,7 +26,7 @@ namespace Cyrodor.Grid
         }
 
         /// <summary>
-        /// Creates the Style of a grid cell. Each Update stores it into that cell.
+        /// Creates the Style of a grid cell. Each Update stores what was set on it into that cell.
         /// </summary>
         unsafe public Style(MFCGridControl* grid, uint row, uint col) : this(row, col)
         {
@@ -36,14 +36,17 @@ namespace Cyrodor.Grid
         #endregion Constructors
 
         /// <summary>
-        /// Stores this Style into its grid cell, in Override mode, when it belongs to one.
+        /// Stores into its grid cell, when it belongs to one, what was set on this Style since it
+        /// was read or last stored, in Override mode; the rest still comes from the row, column,
+        /// table and standard styles.
         /// </summary>
         unsafe public void Update()
         {
             if (pcore != null)
             {
                 CellControl.Register(this);
-                GXGridCore.Of(pcore).StoreStyleRowCol(row, col, CGXStyle.Of(NativeStyle), CellModifyType.Override);
+                using (GXStyle changes = CGXStyle.Of(NativeStyle).TakeChanges())
+                    GXGridCore.Of(pcore).StoreStyleRowCol(row, col, changes, CellModifyType.Override);
             }
         }
 

@@ -10,6 +10,7 @@ namespace Cyrodor.Grid.Tests
 		static GridControl Start(Form form)
 		{
 			GridControl grid = new GridControl();
+			grid.Dock = DockStyle.Fill;
 			grid.RowCount = 5;
 			grid.ColCount = 4;
 			form.Controls.Add(grid);
@@ -42,7 +43,44 @@ namespace Cyrodor.Grid.Tests
 				Assert.False(grid[1, 1].Style.ReadOnly);
 				Assert.Equal("=A1+1", grid[3, 3].Style.Value);
 				Assert.Equal(StyleValueType.typeExpression, grid[3, 3].Style.TypeOf);
+
+				// Drawn: a bold font heavier than the same text regular, and a 2-px border on each side.
+				grid[1, 1].Style.TextFont = new OGFont("Arial", 12, 0, true, false, false, false);
+				grid[1, 2].Style.TextFont = new OGFont("Arial", 12, 0, false, false, false, false);
+				grid[1, 1].Style.Value = grid[1, 2].Style.Value = "WWW";
+				OGPen pen = new OGPen(BorderDashStyle.Solid, Color.Blue, 2);
+				grid[4, 2].Style.Borders = new CellBorders(pen, pen, pen, pen);
+				Rectangle b = grid.Core.CellWindowRect(4, 2);
+				using (Bitmap bmp = new Bitmap(grid.Width, grid.Height))
+				{
+					grid.Core.Window.DrawToBitmap(bmp, new Rectangle(Point.Empty, bmp.Size));
+					Assert.True(Dark(bmp, grid.Core.CellWindowRect(1, 1)) > Dark(bmp, grid.Core.CellWindowRect(1, 2)) * 1.2, "bold is not drawn heavier");
+					int x = b.Left + b.Width / 2, y = b.Top + b.Height / 2;
+					foreach (Point p in new[] { new Point(b.Left, y), new Point(b.Left + 1, y), new Point(b.Right - 2, y), new Point(b.Right - 1, y),
+						new Point(x, b.Top), new Point(x, b.Top + 1), new Point(x, b.Bottom - 2), new Point(x, b.Bottom - 1) })
+						Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(p.X, p.Y).ToArgb());
+				}
+
+				// A column of 14-pt text is widened to fit it in that font.
+				grid[2, 4].Style.TextFont = new OGFont("Arial", 14);
+				grid[2, 4].Style.Value = "A value in 14 point";
+				Assert.True(grid.ResizeColWidthsToFit(Range.Col(4)));
+				using (Bitmap bmp = new Bitmap(1, 1))
+				using (Graphics g = Graphics.FromImage(bmp))
+				using (Font font = new Font(grid[2, 4].Style.TextFont.FaceName, 14))
+					Assert.True(grid.Core.GetColWidth(4) >= g.MeasureString("A value in 14 point", font).Width);
 			}
+		}
+
+		// The dark pixels drawn in r.
+		static int Dark(Bitmap bmp, Rectangle r)
+		{
+			int n = 0;
+			for (int x = r.Left; x < r.Right; x++)
+				for (int y = r.Top; y < r.Bottom; y++)
+					if (bmp.GetPixel(x, y).GetBrightness() < 0.5f)
+						n++;
+			return n;
 		}
 
 		[Fact]
@@ -54,19 +92,26 @@ namespace Cyrodor.Grid.Tests
 				grid[1, 1].Style.Value = "kept";
 				Style applied = new Style();
 				applied.Value = "new";
+				applied.HorzAlign = HorizontalAlignment.Center;
 
+				// ApplyNew fills what the cell never set, and writing a value set nothing else.
 				Assert.True(grid.SetStyleRange(Range.Cells(1, 1, 1, 2), applied, CellModifyType.ApplyNew));
 				Assert.Equal("kept", grid[1, 1].Style.Value);
+				Assert.Equal(HorizontalAlignment.Center, grid[1, 1].Style.HorzAlign);
 				Assert.Equal("new", grid[1, 2].Style.Value);
 
 				Assert.True(grid.SetStyleRange(Range.Cells(1, 1, 1, 2), applied, CellModifyType.Override));
 				Assert.Equal("new", grid[1, 1].Style.Value);
 
 				// A row's base style shows in its cells that have no value of their own.
+				grid[4, 1].Style.Value = "own";
 				Style rowStyle = new Style();
 				rowStyle.Value = "row";
+				rowStyle.HorzAlign = HorizontalAlignment.Right;
 				Assert.True(grid.SetStyleRange(Range.Row(4), rowStyle, CellModifyType.Override));
 				Assert.Equal("row", grid[4, 2].Style.Value);
+				Assert.Equal("own", grid[4, 1].Style.Value);
+				Assert.Equal(HorizontalAlignment.Right, grid[4, 1].Style.HorzAlign);
 			}
 		}
 
