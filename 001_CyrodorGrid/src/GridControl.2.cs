@@ -1034,7 +1034,8 @@ namespace Cyrodor.Grid
 			set
 			{
 				// Assignments are only stored at design time. At run time the setter silently
-				// ignores the value, so m_currentCellDirty is left to this class's own code.
+				// ignores the value: ModifyCell sets m_currentCellDirty, and StoreCurrentCell,
+				// CanceledEditing and ResetCurrentCell clear it.
 				if ( DesignMode )
 					m_currentCellDirty = value;  
 			} 
@@ -1589,6 +1590,7 @@ namespace Cyrodor.Grid
 		internal virtual void OnStoreCurrentCell( StoreCurrentCellEventArgs e )
 		{
 			raise_StoreCurrentCell(this,e);
+			m_currentCellDirty = false;
 		}
 		#endregion
 		#region Variables
@@ -2347,6 +2349,7 @@ namespace Cyrodor.Grid
 		}
 		internal void InvokeOnCanceledEditing(CanceledEditingEventArgs e)
 		{
+			m_currentCellDirty = false;
 			OnCanceledEditing(e);
 		}
 		[return:MarshalAs(UnmanagedType.U1)]
@@ -2368,6 +2371,7 @@ namespace Cyrodor.Grid
 		}
 		internal void InvokeOnModifyCell(ModifyCellEventArgs e)
 		{
+			m_currentCellDirty = true;
 			OnModifyCell(e);
 		}
 		[return:MarshalAs(UnmanagedType.U1)]

@@ -46,6 +46,7 @@ namespace Cyrodor.Grid
 		public void ResetCurrentCell([MarshalAs(UnmanagedType.U1)] bool update)
 		{
 			Core.ResetCurrentCell(update ? RedrawFlags.Invalidate : RedrawFlags.NoRedraw);
+			m_currentCellDirty = false;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]

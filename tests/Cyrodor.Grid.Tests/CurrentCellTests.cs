@@ -95,13 +95,25 @@ namespace Cyrodor.Grid.Tests
 			grid.EndEditing += (s, e) => log.Add("End:" + e.Value);
 			grid.StoreCurrentCell += (s, e) => log.Add("Store");
 			Click(grid, 1, 1);
+			Assert.False(grid.CurrentCellDirty);
 			Type(grid, "42");
 			Assert.True(grid.IsActiveCurrentCell());
+			Assert.True(grid.CurrentCellDirty);
 			W(grid).GridKeyDown(Keys.Enter);
 			Assert.Equal("Start Modify Modify Validate End:42 Store", string.Join(" ", log));
 			Assert.Equal("42", grid[1, 1].Style.Value);
 			Assert.Equal("2,1", Cur(grid));
 			Assert.False(grid.IsActiveCurrentCell());
+			Assert.False(grid.CurrentCellDirty);
+			// Dirty from the first change until Esc, or until a reset drops the text.
+			Type(grid, "7");
+			Assert.True(grid.CurrentCellDirty);
+			W(grid).GridKeyDown(Keys.Escape);
+			Assert.False(grid.CurrentCellDirty);
+			grid.ValidateCell += (s, e) => e.IsValid = false;
+			Type(grid, "7");
+			grid.ResetCurrentCell();
+			Assert.False(grid.CurrentCellDirty);
 		}
 
 		[Fact]
