@@ -65,6 +65,8 @@ internal unsafe partial class GXGridCore
 	// The editor of the current cell, open while Editing; Modified once its text changed.
 	internal GXCellEditor Editor;
 	internal bool Editing, Modified;
+	// The current cell's text while StoreCurrentCell is raised for it, before it is stored; else null.
+	internal string StoringText;
 	// Where a Shift selection starts, and the range it has built so far.
 	internal uint AnchorRow, AnchorCol;
 	Range extending;
@@ -440,7 +442,10 @@ internal unsafe partial class GXGridCore
 		}
 		bool modified = Modified || text != before;
 		CloseEditor();
-		if (modified && StoreCurrentCellHook(row, col))
+		StoringText = text ?? "";
+		bool store = modified && StoreCurrentCellHook(row, col);
+		StoringText = null;
+		if (store)
 			StoreValue(row, col, text ?? "");
 		Redraw(RedrawFlags.Invalidate);
 		return true;

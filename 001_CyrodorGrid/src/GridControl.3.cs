@@ -54,16 +54,18 @@ namespace Cyrodor.Grid
 		}
 
 		/// <summary>
-		/// Ends initialization: the features are fixed and the designer cells are applied.
+		/// Ends initialization: the features are fixed, and the designer cells are applied when the
+		/// grid has started (else GridControl_Load applies them).
 		/// </summary>
 		public void EndInit()
 		{
 			innerFeatures.EndInit();
-			ApplyDesignerCells();
+			if (Started)
+				ApplyDesignerCells();
 		}
 
 		/// <summary>
-		/// Sets the grid going with its settings, and raises GridInitialized.
+		/// Sets the grid going with its settings and designer cells, and raises GridInitialized.
 		/// </summary>
 		private void GridControl_Load(object sender, EventArgs e)
 		{
@@ -85,6 +87,7 @@ namespace Cyrodor.Grid
 				core.SetReadOnly(m_bReadOnly);
 			if (m_nZoom != 100)
 				core.SetZoom(m_nZoom, RedrawFlags.NoRedraw);
+			ApplyDesignerCells();
 			core.ClearUndo();
 			raise_GridInitialized(this, EventArgs.Empty);
 			core.Redraw(RedrawFlags.Invalidate);

@@ -10,7 +10,8 @@ namespace Cyrodor.Grid
 		/// <summary>
 		/// Applies the designer cells that InitializeComponent filled through GetDesignerCell to the
 		/// grid's cells: each cell's style overrides the cell's own, then a formula, if the cell has
-		/// one, is set as the cell's expression. Called when initialisation ends (EndInit).
+		/// one, is set as the cell's expression. Called when the grid starts, or when initialisation
+		/// ends (EndInit) after it has started.
 		/// </summary>
 		internal void ApplyDesignerCells()
 		{

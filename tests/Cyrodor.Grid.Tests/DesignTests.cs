@@ -87,8 +87,11 @@ namespace Cyrodor.Grid.Tests
 				Control view = (Control)surface.View;
 				GridControl grid = (GridControl)host.CreateComponent(typeof(GridControl), "gridControl1");
 				((Form)host.RootComponent).Controls.Add(grid);
-				grid.RowCount = 5;
-				grid.ColCount = 4;
+				PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(grid);
+				properties["RowCount"].SetValue(grid, 9u);
+				properties["ColCount"].SetValue(grid, 6u);
+				properties["FrozenRows"].SetValue(grid, 1u);
+				properties["FrozenCols"].SetValue(grid, 1u);
 				GridControlDesigner designer = Assert.IsType<GridControlDesigner>(host.GetDesigner(grid));
 				// The serializer keeps cell statements only once the grid has a window: the surface's
 				// view is shown, as a designer shows it.
@@ -98,11 +101,20 @@ namespace Cyrodor.Grid.Tests
 				Application.DoEvents();
 				Assert.True(grid.IsHandleCreated);
 
+				// A value typed into a cell is written on Enter, and stays when the current cell moves on.
+				Assert.True(grid.Core.MoveTo(2, 2, ScrollEventType.ThumbPosition));
+				Assert.True(grid.Core.Window.GridKeyChar('H'));
+				grid.Core.Window.Controls.OfType<TextBox>().Single().SelectedText = "ello";
+				grid.Core.Window.GridKeyDown(Keys.Enter);
+				Assert.True(grid.Core.MoveTo(1, 2, ScrollEventType.ThumbPosition));
+				grid.CurrentCell.Style.HorzAlign = HorizontalAlignment.Right;
 				SetCell(grid, 1, 2, "abc");
 				SetCell(grid, 3, 1, "xyz");
 
 				// Each cell's statement once, though Mono serializes the grid twice per flush.
+				Assert.Equal(1, Count(loader.Code, "this.gridControl1.GetDesignerCell(2, 2).Style.Value = \"Hello\";"));
 				Assert.Equal(1, Count(loader.Code, "this.gridControl1.GetDesignerCell(1, 2).Style.Value = \"abc\";"));
+				Assert.Equal(1, Count(loader.Code, "this.gridControl1.GetDesignerCell(1, 2).Style.HorzAlign = Cyrodor.Grid.HorizontalAlignment.Right;"));
 				Assert.Equal(1, Count(loader.Code, "this.gridControl1.GetDesignerCell(3, 1).Style.Value = \"xyz\";"));
 				Assert.DoesNotContain("CurrentCell", loader.Code);
 
@@ -124,7 +136,10 @@ namespace Cyrodor.Grid.Tests
 			{
 				GridControl grid = new GridControl();
 				((ISupportInitialize)grid).BeginInit();
+				grid.RowCount = 9u;
+				grid.ColCount = 6u;
 				grid.GetDesignerCell(1, 2).Style.Value = "abc";
+				grid.GetDesignerCell(1, 2).Style.HorzAlign = HorizontalAlignment.Right;
 				grid.GetDesignerCell(3, 1).Style.Value = "xyz";
 				grid.GetDesignerCell(2, 2).Formula = "=1+2";
 				form.Controls.Add(grid);
@@ -132,7 +147,10 @@ namespace Cyrodor.Grid.Tests
 				form.Show();
 				Application.DoEvents();
 
+				Assert.Equal(9u, grid.RowCount);
+				Assert.Equal(6u, grid.ColCount);
 				Assert.Equal("abc", grid[1, 2].Style.Value);
+				Assert.Equal(HorizontalAlignment.Right, grid[1, 2].Style.HorzAlign);
 				Assert.Equal("xyz", grid[3, 1].Style.Value);
 				Assert.Equal("=1+2", grid[2, 2].Style.Value);
 				Assert.Equal(StyleValueType.typeExpression, grid[2, 2].Style.TypeOf);
