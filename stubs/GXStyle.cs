@@ -298,8 +298,8 @@ internal sealed unsafe class GXStyle : IDisposable
 	/// <summary>
 	/// Override takes every attribute that src includes; ApplyNew only those that this does not
 	/// include; Copy makes this an exact copy of src, with nothing set since; Exclude and Remove
-	/// un-include every attribute that src includes. A font that both include is merged aspect by aspect (as OGFont.ChangeFont
-	/// does), so a font that sets only some aspects keeps the others.
+	/// un-include every attribute that src includes. A font that both include is merged aspect by
+	/// aspect (as OGFont.ChangeFont does), so a font that sets only some aspects keeps the others.
 	/// </summary>
 	internal void ChangeStyle(GXStyle src, CellModifyType mode)
 	{
