@@ -1470,6 +1470,7 @@ namespace Cyrodor.Grid
 			// The dialog is modal and the method returns only after it closes. The result is
 			// always true, whatever the dialog outcome.
 			prev.ShowDialog();
+			prev.Dispose();
 			return true;
 		}
 		/// <summary>

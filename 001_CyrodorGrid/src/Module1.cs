@@ -69,8 +69,11 @@ internal unsafe partial class Module1 {
         CGXFont* font = awy(style);
         FontStyle fontStyle = (bhf(font) != 0 ? FontStyle.Bold : FontStyle.Regular) | (bhd(font) != 0 ? FontStyle.Italic : FontStyle.Regular)
             | (bhb(font) != 0 ? FontStyle.Underline : FontStyle.Regular) | (bgz(font) != 0 ? FontStyle.Strikeout : FontStyle.Regular);
-        g.DrawString(new string(bat((ATL.at*)aww(style))),new Font(new string(awx(font)),(float)awz(font),fontStyle),new SolidBrush(clrText),
-            rcText,stringFormat);
+        using (Font textFont = new Font(new string(awx(font)),(float)awz(font),fontStyle))
+        using (SolidBrush textBrush = new SolidBrush(clrText))
+            g.DrawString(new string(bat((ATL.at*)aww(style))),textFont,textBrush,
+                rcText,stringFormat);
+        stringFormat.Dispose();
     }
     
     internal static void OnDrawTracking(Cyrodor.Grid.u* self,CDC* pDC,CRect* rect) {

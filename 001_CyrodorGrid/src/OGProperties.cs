@@ -120,9 +120,9 @@ namespace Cyrodor.Grid
         public unsafe bool DisplayHorizontalLines
         {
             // The native getter returns an integer; only exactly 1 counts as true, so any other
-            // nonzero value reads as false.
+            // nonzero value reads as false. With no native properties object this reports true.
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-            get { return Module1.bal(CGXPropertiesWrapper.op_MemberSelection(gxProp)) == 1; }
+            get { return gxProp.GetPointer() == null ? true : Module1.bal(CGXPropertiesWrapper.op_MemberSelection(gxProp)) == 1; }
         }
 		/// <summary>
 		/// Whether the grid can display vertical lines.

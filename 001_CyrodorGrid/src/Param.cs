@@ -355,12 +355,13 @@ namespace Cyrodor.Grid
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                // The flag is set first, and the order matters: turning caching on snapshots the
-                // live value, turning it off writes the snapshot back.
-                this.cacheLockReadOnly = value;
+                // The order matters: turning caching on snapshots the live value before the flag
+                // is set; turning it off writes the snapshot back, only if caching was on.
+                bool wasCaching = this.cacheLockReadOnly;
                 if (value)
                     this.cachedLockReadOnly = this.LockReadOnly;
-                else
+                this.cacheLockReadOnly = value;
+                if (!value && wasCaching)
                     this.LockReadOnly = this.cachedLockReadOnly;
             }
         }

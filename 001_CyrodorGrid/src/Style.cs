@@ -61,16 +61,16 @@ namespace Cyrodor.Grid
 		    // previously stored one.
 		    defaultStyle_ = new Style();
 
+		    // SetDefaults runs first and the core's defaults are copied over it, so the core's values
+		    // win. SetDefaults turns every include flag on, as the core's standard style has them, so
+		    // the default style's own getters read their stored values.
+		    defaultStyle_.SetDefaults();
+
 		    // Without an attached core, the result comes from SetDefaults alone.
 		    if(pcore != null)
 		    {
                 pcore->_GetDefaultStyle(defaultStyle_);
 		    }
-
-		    // SetDefaults runs after the core's defaults are copied in, so its values always win
-		    // over whatever the core supplied. It also turns every include flag on, so the default
-		    // style's own getters read their stored values and never call GetDefaultStyle again.
-		    defaultStyle_.SetDefaults();
 		    return defaultStyle_;
         }
 

@@ -152,6 +152,11 @@ namespace Cyrodor.Grid.Tests
 			W(grid).GridKeyDown(Keys.Delete);
 			Assert.Equal("", grid[1, 1].Style.Value);
 			grid[3, 1].Style.ReadOnly = true;
+			// The lock stays on through the line a designer writes and a spell of caching.
+			grid.Param.CacheLockReadOnly = false;
+			grid.Param.CacheLockReadOnly = true;
+			Assert.True(grid.Param.LockReadOnly);
+			grid.Param.CacheLockReadOnly = false;
 			grid.MoveCurrentCell(DirectionType.Down, 2);
 			Type(grid, "5");
 			Assert.False(grid.IsActiveCurrentCell());

@@ -28,6 +28,9 @@ namespace Cyrodor.Grid.Tests
 				grid[1, 1].Style.Value = "x";
 				Assert.Equal("x", grid[1, 1].Style.Value);
 
+				// Properties that have let go of their native object read their defaults.
+				grid.Properties.Dispose();
+				Assert.True(grid.Properties.DisplayHorizontalLines);
 				form.Close();
 			}
 		}

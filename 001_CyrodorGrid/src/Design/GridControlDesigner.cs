@@ -42,6 +42,8 @@ namespace Cyrodor.Grid.Design
 		private void __InternalDispose()
 		{
 			((GridControl) Control).RemovingControl = true;
+			IComponentChangeService changeService = (IComponentChangeService) GetService(typeof(IComponentChangeService));
+			changeService.ComponentRemoving -=new ComponentEventHandler(OnComponentRemoving);
 		}
 
 		public override void Initialize(IComponent component)
