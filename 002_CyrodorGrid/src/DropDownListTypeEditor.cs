@@ -28,13 +28,14 @@ namespace Cyrodor.Grid
 		{
 			if (pContext != null && pContext.Instance != null && pProvider != null)
 			{
+				ListBox lb = null;
 				try
 				{
 					// Get the Editor Service.
 					fEdSvc = (IWindowsFormsEditorService)pProvider.GetService(typeof(IWindowsFormsEditorService));
 
 					// Create a ListBox and populate its values
-					ListBox lb	= new ListBox();
+					lb	= new ListBox();
 					// Clicking an item closes the drop-down, which makes DropDownControl return.
 					lb.Click	+= new EventHandler(this.ListBox_Click);
 
@@ -56,8 +57,10 @@ namespace Cyrodor.Grid
 				finally
 				{
 					// The service is cleared even if filling the list throws, so ListBox_Click is
-					// only valid while a drop-down is showing.
+					// only valid while a drop-down is showing; the list box is disposed with it.
 					fEdSvc = null;
+					if (lb != null)
+						lb.Dispose();
 				}
 			}
 			// Else return the passed in value

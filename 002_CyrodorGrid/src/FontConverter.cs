@@ -121,6 +121,9 @@ namespace Cyrodor.Grid
 	[ComVisible(false)]
 	public class FontNameEditor : DropDownListTypeEditor
 	{
+		// One list font for every drop-down: a control does not dispose a font given to it.
+		private static readonly Font listFont = new Font("Arial", 8.25F);
+
 		// This function for customizing a ListBox is overriden from "DropDownListTypeEditor" base class
 		protected override void CustomizeListBox(ListBox lb)
 		{
@@ -131,7 +134,7 @@ namespace Cyrodor.Grid
 			// A variable owner-draw list raises MeasureItem for each item, and OnDrawItem paints a
 			// font sample beside every name.
 			lb.DrawMode = DrawMode.OwnerDrawVariable;
-			lb.Font = new Font("Arial", 8.25F);
+			lb.Font = listFont;
 
 			// Resizing of the dropdown list box
 			lb.Width += 100;
@@ -190,6 +193,8 @@ namespace Cyrodor.Grid
 			e.Graphics.DrawRectangle(SystemPens.WindowFrame, rect);
 
 			Font font = GetFont(fontName);
+			if(font == null)
+				return;
 			rect.Inflate(-1, -1);
 			StringFormat format = new StringFormat(StringFormatFlags.NoWrap | StringFormatFlags.FitBlackBox);
 			e.Graphics.DrawString("abc", font, SystemBrushes.ControlText, rect, format);
@@ -200,13 +205,13 @@ namespace Cyrodor.Grid
 		// Prefer Regular Style for display. Otherwise, Italic Syle
 		private Font GetFont(string fontName)
 		{
-			// Fonts with neither Regular nor Italic styles make the Font constructor below throw,
-			// which ends the drawing of that item.
+			// Fonts with neither Regular nor Italic styles give no font, and their sample is
+			// skipped.
 			FontFamily fontFmly = new FontFamily(fontName);
-			Font font;
+			Font font = null;
 			if(fontFmly.IsStyleAvailable(System.Drawing.FontStyle.Regular) == true)
 				font = new Font(fontName, 9.75F, System.Drawing.FontStyle.Regular);
-			else
+			else if(fontFmly.IsStyleAvailable(System.Drawing.FontStyle.Italic) == true)
 				font = new Font(fontName, 9.75F, System.Drawing.FontStyle.Italic);
 			fontFmly.Dispose();
             return font;

@@ -194,8 +194,9 @@ namespace Cyrodor.Grid
 			// filling or disposing.
 			if( Style == BrushStyle.Hollow) return null;
 		
-			// A solid brush fills with the back color, not the fore color.
-			if(Style == BrushStyle.Solid)
+			// A solid brush, or a hatched one with no hatch, fills with the back color, not the
+			// fore color.
+			if(Style == BrushStyle.Solid || hatch == HatchStyle.None)
 				return new SolidBrush(BackColor);
 
 			// This cast converts the library's own HatchStyle to the drawing one by shifting its

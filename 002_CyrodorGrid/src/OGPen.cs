@@ -58,8 +58,8 @@ namespace Cyrodor.Grid
       set
       {
         borderColor = value;
-        // Setting any color turns a None pen into Solid. Because the constructors set the dash
-        // style before the color, passing or copying None still ends up Solid.
+        // Setting any color turns a None pen into Solid. Because the style constructor sets the
+        // dash style before the color, passing None still ends up Solid; a copy sets it last.
         if (DashStyle == BorderDashStyle.None)
           DashStyle = BorderDashStyle.Solid;
       }
@@ -146,9 +146,9 @@ namespace Cyrodor.Grid
     /// <param name="pen">The pen to copy.</param>
     public OGPen(OGPen pen)
     {
-      DashStyle = pen.DashStyle;
       BorderColor = pen.BorderColor;
       Weight = pen.Weight;
+      DashStyle = pen.DashStyle;
     }
 
     /// <summary>

@@ -92,8 +92,8 @@ namespace Cyrodor.Grid
 		/// </summary>
 		static public int GetDigitBeforeIndex(int iPos, string p)
 		{
-			if(iPos <= 1)
-				return 0;
+			if(iPos <= 0)
+				return -1;
 			return CountDigits(p.Substring(0,iPos)) - 1;
 		}
 		

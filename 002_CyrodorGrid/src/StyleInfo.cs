@@ -206,11 +206,10 @@ namespace Cyrodor.Grid
 
             // Parse the culture out of the [*]
             int cultureStart = name.IndexOf("[") + 1;
-            // cultureStart already has 1 added, so it is never -1 and the test below only catches
-            // a missing "]". With no "[", parsing starts at index 0.
+            // cultureStart already has 1 added, so a missing "[" gives 0.
             int cultureStop  = name.IndexOf("]", cultureStart);
 
-            if(cultureStart == -1 || cultureStop == -1)
+            if(cultureStart == 0 || cultureStop == -1)
                 return CultureInfo.InvariantCulture;
 
             // Return the culture

@@ -50,11 +50,15 @@ namespace Cyrodor.Grid.Tests
 				grid[1, 1].Style.Value = grid[1, 2].Style.Value = "WWW";
 				OGPen pen = new OGPen(BorderDashStyle.Solid, Color.Blue, 2);
 				grid[4, 2].Style.Borders = new CellBorders(pen, pen, pen, pen);
+				// A hatched interior with no hatch fills with its back color.
+				grid[3, 1].Style.Interior = OGBrush.OGHatchedBrush(Color.Red, Color.Yellow, HatchStyle.None);
 				Rectangle b = grid.Core.CellWindowRect(4, 2);
 				using (Bitmap bmp = new Bitmap(grid.Width, grid.Height))
 				{
 					grid.Core.Window.DrawToBitmap(bmp, new Rectangle(Point.Empty, bmp.Size));
 					Assert.True(Dark(bmp, grid.Core.CellWindowRect(1, 1)) > Dark(bmp, grid.Core.CellWindowRect(1, 2)) * 1.2, "bold is not drawn heavier");
+					Rectangle h = grid.Core.CellWindowRect(3, 1);
+					Assert.Equal(Color.Yellow.ToArgb(), bmp.GetPixel(h.Left + h.Width / 2, h.Top + h.Height / 2).ToArgb());
 					int x = b.Left + b.Width / 2, y = b.Top + b.Height / 2;
 					foreach (Point p in new[] { new Point(b.Left, y), new Point(b.Left + 1, y), new Point(b.Right - 2, y), new Point(b.Right - 1, y),
 						new Point(x, b.Top), new Point(x, b.Top + 1), new Point(x, b.Bottom - 2), new Point(x, b.Bottom - 1) })

@@ -74,7 +74,10 @@ namespace Cyrodor.Grid.Tests
 				new OGPen(BorderDashStyle.DashDotDot, SystemColors.WindowFrame, 1)
 			};
 			foreach(OGPen pen in pens)
+			{
 				Assert.Equal(pen, RoundTrip(pen, typeof(OGPen)));
+				Assert.Equal(pen, pen.Clone());
+			}
 			Assert.Equal("Dash|Red|2", TypeDescriptor.GetConverter(typeof(OGPen)).ConvertToString(pens[1]));
 		}
 
@@ -89,6 +92,15 @@ namespace Cyrodor.Grid.Tests
 			Assert.Equal(borders.Top, back.Top);
 			Assert.Equal(borders.Right, back.Right);
 			Assert.Equal(borders.Bottom, back.Bottom);
+		}
+
+		[Fact]
+		public void DigitBeforeIndexIsMinusOneWithoutADigitBeforeThePosition()
+		{
+			Assert.Equal(-1, OGUtilities.GetDigitBeforeIndex(0, "12"));
+			Assert.Equal(-1, OGUtilities.GetDigitBeforeIndex(1, "(12)"));
+			Assert.Equal(0, OGUtilities.GetDigitBeforeIndex(1, "12"));
+			Assert.Equal(1, OGUtilities.GetDigitBeforeIndex(3, "(12)"));
 		}
 
 		[Fact]
