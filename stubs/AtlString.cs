@@ -1,5 +1,5 @@
-// Stand-in for ATL's CString: CStringT (v) over its CSimpleStringT base (at). The text is kept as a
-// char* to unmanaged UTF-16, NUL-terminated, so callers can do new string(p->GetString()).
+// Stand-in for ATL's CString: CStringT over its CSimpleStringT base. The text is kept as a char* to
+// unmanaged UTF-16, NUL-terminated, so callers can do new string(p->GetString()).
 using System;
 using System.Runtime.InteropServices;
 
@@ -7,7 +7,7 @@ namespace ATL
 {
 	/// <summary>CSimpleStringT: the pointer to the string's characters.</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal unsafe struct at
+	internal unsafe struct CSimpleStringT
 	{
 		internal char* m_pszData;
 
@@ -17,11 +17,14 @@ namespace ATL
 		}
 	}
 
-	/// <summary>CStringT (CString): its base at is its whole layout, so a v* casts to an at*.</summary>
+	/// <summary>
+	/// CStringT (CString): its base CSimpleStringT is its whole layout, so a CStringT* casts to a
+	/// CSimpleStringT*.
+	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal unsafe struct v
+	internal unsafe struct CStringT
 	{
-		internal at m_base;
+		internal CSimpleStringT m_base;
 
 		internal char* GetString()
 		{
@@ -38,15 +41,15 @@ namespace ATL
 		}
 
 		/// <summary>A new string holding text, to be released with Free.</summary>
-		internal static v* New(string text)
+		internal static CStringT* New(string text)
 		{
-			v* p = (v*)Marshal.AllocHGlobal(sizeof(v));
+			CStringT* p = (CStringT*)Marshal.AllocHGlobal(sizeof(CStringT));
 			p->m_base.m_pszData = null;
 			p->SetString(text);
 			return p;
 		}
 
-		internal static void Free(v* p)
+		internal static void Free(CStringT* p)
 		{
 			if (p == null)
 				return;

@@ -29,7 +29,7 @@ internal class GXStatic : GXControl
 internal unsafe partial class Module1
 {
 	/// <summary>Constructs the CGXControl part: a control with no text.</summary>
-	internal static void awp(CGXControl* control)
+	internal static void ConstructControl(CGXControl* control)
 	{
 		if (NativeObject.Get<GXControl>(control) == null)
 			*(long*)control = *(long*)NativeObject.Create(8, new GXControl());
@@ -37,7 +37,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>CGXControl::ProcessChars: the typed characters, nRepCnt times, are appended to the text.</summary>
-	internal static int bbl(CGXControl* control, ATL.v* sChar, uint nRepCnt, uint nFlags)
+	internal static int ProcessCharsBase(CGXControl* control, ATL.CStringT* sChar, uint nRepCnt, uint nFlags)
 	{
 		GXControl c = NativeObject.Get<GXControl>(control);
 		string s = new string(sChar->GetString());
@@ -47,7 +47,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>CGXControl::SetControlText: the cell's text becomes str.</summary>
-	internal static int bbi(CGXControl* control, uint nRow, uint nCol, ATL.v* str, uint nFlags, CGXStyle* pOldStyle)
+	internal static int SetControlTextBase(CGXControl* control, uint nRow, uint nCol, ATL.CStringT* str, uint nFlags, CGXStyle* pOldStyle)
 	{
 		GXControl c = NativeObject.Get<GXControl>(control);
 		c.Row = nRow;
@@ -57,7 +57,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>CGXGridCore::SetCellRange: selects (bSet) or unselects the cells.</summary>
-	internal static int bkx(CGXGridCore* grid, uint nRow, uint nCol, uint nToRow, uint nToCol, int bSet)
+	internal static int SetCellRangeBase(CGXGridCore* grid, uint nRow, uint nCol, uint nToRow, uint nToCol, int bSet)
 	{
 		GXGridCore core = GXGridCore.Of(grid);
 		Range r = Range.Cells(nRow, nCol, nToRow, nToCol);
@@ -75,19 +75,19 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>CGXRange assignment: the whole 24 bytes.</summary>
-	internal static void axi(CGXRange* destination, CGXRange* source)
+	internal static void AssignRange(CGXRange* destination, CGXRange* source)
 	{
 		*destination = *source;
 	}
 
 	/// <summary>Copy-assignment of an 8-byte holder.</summary>
-	internal static void avn(ATL.NativeHolder* destination, ATL.NativeHolder* source)
+	internal static void AssignHolder(ATL.NativeHolder* destination, ATL.NativeHolder* source)
 	{
 		*destination = *source;
 	}
 
 	/// <summary>The holder owns nothing; destroying it zeroes it.</summary>
-	internal static void bas(ATL.NativeHolder* target)
+	internal static void DestroyHolder(ATL.NativeHolder* target)
 	{
 		*target = default(ATL.NativeHolder);
 	}

@@ -75,7 +75,7 @@ internal unsafe partial class GXGridCore
 	/// <summary>True while the current cell's frame is not drawn: always, when the param says so (1), else as set.</summary>
 	internal bool HideCurrentCellFrame
 	{
-		get { return frameHidden || (ParamPtr != null && Module1.ayu(ParamPtr) == 1); }
+		get { return frameHidden || (ParamPtr != null && Module1.GetHideCurrentCell(ParamPtr) == 1); }
 		set { frameHidden = value; }
 	}
 
@@ -238,7 +238,7 @@ internal unsafe partial class GXGridCore
 
 	int ActivationFlags()
 	{
-		return ParamPtr != null ? Module1.ayl(ParamPtr) : ActivateOnClickInText;
+		return ParamPtr != null ? Module1.GetActivateCellFlags(ParamPtr) : ActivateOnClickInText;
 	}
 
 	GXCellEditor EditorFor(uint row, uint col)
@@ -658,7 +658,7 @@ internal unsafe partial class GXGridCore
 
 	internal bool CanSelect(CellSelections flag)
 	{
-		return ParamPtr == null || Module1.ayb(ParamPtr, (ushort)flag) == 1;
+		return ParamPtr == null || Module1.IsSelectionEnabled(ParamPtr, (ushort)flag) == 1;
 	}
 
 	/// <summary>The rows, columns or table that a header press (row, col) dragged to (toRow, toCol) selects, as the param allows.</summary>

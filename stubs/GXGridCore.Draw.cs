@@ -66,7 +66,7 @@ internal unsafe partial class GXGridCore
 	}
 
 	internal Layout CurrentLayout = new Layout();
-	internal Cyrodor.Grid.q* StaticControl;
+	internal Cyrodor.Grid.StaticTextControl* StaticControl;
 
 	/// <summary>The window's layout: headers and frozen rows and columns, then from TopRow and LeftCol on.</summary>
 	internal Layout ComputeLayout(Size client)

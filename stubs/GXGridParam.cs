@@ -81,36 +81,36 @@ internal unsafe partial class Module1
 {
 	private static int Flag(bool b) { return b ? 1 : 0; }
 
-	internal static CGXProperties* azp(CGXGridParam* p) { return GXGridParam.Of(p).Properties; }
-	internal static CGXStylesMap* azo(CGXGridParam* p) { return GXGridParam.Of(p).StylesMap; }
-	internal static CGXGridCore* azn(CGXGridParam* p) { return GXGridParam.Of(p).Grid; }
-	internal static int azk(CGXGridParam* p) { return Flag(GXGridParam.Of(p).ExcelLikeCurrentCell); }
-	internal static int azi(CGXGridParam* p) { return Flag(GXGridParam.Of(p).ExcelLikeSelectionFrame); }
-	internal static int azg(CGXGridParam* p) { return Flag(GXGridParam.Of(p).ExcelLikeHeaders); }
-	internal static int aze(CGXGridParam* p) { return Flag(GXGridParam.Of(p).ExcelLikeScrolling); }
-	internal static int azc(CGXGridParam* p) { return Flag(GXGridParam.Of(p).NumberedRowHeaders); }
-	internal static int aza(CGXGridParam* p) { return Flag(GXGridParam.Of(p).NumberedColHeaders); }
-	internal static int ayy(CGXGridParam* p) { return Flag(GXGridParam.Of(p).VerticalSorting); }
-	internal static int ayw(CGXGridParam* p) { return Flag(GXGridParam.Of(p).HorizontalSorting); }
-	internal static int ayu(CGXGridParam* p) { return GXGridParam.Of(p).HideCurrentCell; }
-	internal static int ays(CGXGridParam* p) { return Flag(GXGridParam.Of(p).TransparentBackground); }
-	internal static int ayq(CGXGridParam* p) { return Flag(GXGridParam.Of(p).LockReadOnly); }
-	internal static int ayo(CGXGridParam* p) { return GXGridParam.Of(p).DrawOrder; }
-	internal static int ayl(CGXGridParam* p) { return GXGridParam.Of(p).ActivateCellFlags; }
-	internal static void ayc(CGXGridParam* p, uint flags) { GXGridParam.Of(p).SelectionFlags = flags; }
-	internal static int ayb(CGXGridParam* p, ushort flags) { return Flag((GXGridParam.Of(p).SelectionFlags & flags) == flags); }
+	internal static CGXProperties* GetParamProperties(CGXGridParam* p) { return GXGridParam.Of(p).Properties; }
+	internal static CGXStylesMap* GetParamStylesMap(CGXGridParam* p) { return GXGridParam.Of(p).StylesMap; }
+	internal static CGXGridCore* GetParamGrid(CGXGridParam* p) { return GXGridParam.Of(p).Grid; }
+	internal static int GetExcelLikeCurrentCell(CGXGridParam* p) { return Flag(GXGridParam.Of(p).ExcelLikeCurrentCell); }
+	internal static int GetExcelLikeSelectionFrame(CGXGridParam* p) { return Flag(GXGridParam.Of(p).ExcelLikeSelectionFrame); }
+	internal static int GetExcelLikeHeaders(CGXGridParam* p) { return Flag(GXGridParam.Of(p).ExcelLikeHeaders); }
+	internal static int GetExcelLikeScrolling(CGXGridParam* p) { return Flag(GXGridParam.Of(p).ExcelLikeScrolling); }
+	internal static int GetNumberedRowHeaders(CGXGridParam* p) { return Flag(GXGridParam.Of(p).NumberedRowHeaders); }
+	internal static int GetNumberedColHeaders(CGXGridParam* p) { return Flag(GXGridParam.Of(p).NumberedColHeaders); }
+	internal static int GetVerticalSorting(CGXGridParam* p) { return Flag(GXGridParam.Of(p).VerticalSorting); }
+	internal static int GetHorizontalSorting(CGXGridParam* p) { return Flag(GXGridParam.Of(p).HorizontalSorting); }
+	internal static int GetHideCurrentCell(CGXGridParam* p) { return GXGridParam.Of(p).HideCurrentCell; }
+	internal static int GetTransparentBackground(CGXGridParam* p) { return Flag(GXGridParam.Of(p).TransparentBackground); }
+	internal static int GetLockReadOnly(CGXGridParam* p) { return Flag(GXGridParam.Of(p).LockReadOnly); }
+	internal static int GetDrawOrder(CGXGridParam* p) { return GXGridParam.Of(p).DrawOrder; }
+	internal static int GetActivateCellFlags(CGXGridParam* p) { return GXGridParam.Of(p).ActivateCellFlags; }
+	internal static void SetSelectionFlags(CGXGridParam* p, uint flags) { GXGridParam.Of(p).SelectionFlags = flags; }
+	internal static int IsSelectionEnabled(CGXGridParam* p, ushort flags) { return Flag((GXGridParam.Of(p).SelectionFlags & flags) == flags); }
 	internal static int GIsAddUndoC(CGXGridParam* p) { return Flag(GXGridParam.Of(p).EnableUndo); }
 	internal static void GSetAddUndoC(CGXGridParam* p, int enable) { GXGridParam.Of(p).EnableUndo = enable != 0; }
 
-	internal static CGXGridCore* bao(CGXProperties* p) { return GXProperties.Of(p).Grid; }
-	internal static int bal(CGXProperties* p) { return Flag(GXProperties.Of(p).DisplayHorzLines); }
-	internal static int baj(CGXProperties* p) { return Flag(GXProperties.Of(p).DisplayVertLines); }
-	internal static int bah(CGXProperties* p) { return Flag(GXProperties.Of(p).Display3dButtons); }
-	internal static int baf(CGXProperties* p) { return Flag(GXProperties.Of(p).MarkRowHeader); }
-	internal static int bad(CGXProperties* p) { return Flag(GXProperties.Of(p).MarkColHeader); }
-	internal static int azy(CGXProperties* p) { return Flag(GXProperties.Of(p).BlackWhite); }
+	internal static CGXGridCore* GetPropertiesGrid(CGXProperties* p) { return GXProperties.Of(p).Grid; }
+	internal static int GetDisplayHorzLines(CGXProperties* p) { return Flag(GXProperties.Of(p).DisplayHorzLines); }
+	internal static int GetDisplayVertLines(CGXProperties* p) { return Flag(GXProperties.Of(p).DisplayVertLines); }
+	internal static int GetDisplay3dButtons(CGXProperties* p) { return Flag(GXProperties.Of(p).Display3dButtons); }
+	internal static int GetMarkRowHeader(CGXProperties* p) { return Flag(GXProperties.Of(p).MarkRowHeader); }
+	internal static int GetMarkColHeader(CGXProperties* p) { return Flag(GXProperties.Of(p).MarkColHeader); }
+	internal static int GetBlackWhite(CGXProperties* p) { return Flag(GXProperties.Of(p).BlackWhite); }
 
-	internal static void baa(CGXProperties* p, int top, int left, int bottom, int right)
+	internal static void SetMargins(CGXProperties* p, int top, int left, int bottom, int right)
 	{
 		GXProperties props = GXProperties.Of(p);
 		props.MarginTop = top;

@@ -357,12 +357,12 @@ internal sealed unsafe class GXStyle : IDisposable
 	#region Native references
 
 	/// <summary>GetValueRef: the value as a CString that stays valid while this style lives.</summary>
-	internal ATL.v* ValueRef()
+	internal ATL.CStringT* ValueRef()
 	{
 		return Refs.String((int)GXStyleAttribute.Value, Value);
 	}
 
-	internal ATL.v* ChoiceListRef()
+	internal ATL.CStringT* ChoiceListRef()
 	{
 		return Refs.String((int)GXStyleAttribute.ChoiceList, ChoiceList);
 	}
@@ -569,7 +569,7 @@ internal sealed class GXEllipseUserAttribute
 }
 
 /// <summary>
-/// The native blocks that a getter hands out by reference: strings (ATL.v) and slots to managed
+/// The native blocks that a getter hands out by reference: strings (ATL.CStringT) and slots to managed
 /// values. Each key has one block; it shows the value last handed out through it and lives until
 /// its owner disposes it or is collected.
 /// </summary>
@@ -587,14 +587,14 @@ internal sealed unsafe class NativeRefs : IDisposable
 		return (void*)p;
 	}
 
-	internal ATL.v* String(int key, string text)
+	internal ATL.CStringT* String(int key, string text)
 	{
 		IntPtr p;
 		if (strings.TryGetValue(key, out p))
-			((ATL.v*)p)->SetString(text);
+			((ATL.CStringT*)p)->SetString(text);
 		else
-			strings[key] = p = (IntPtr)ATL.v.New(text);
-		return (ATL.v*)p;
+			strings[key] = p = (IntPtr)ATL.CStringT.New(text);
+		return (ATL.CStringT*)p;
 	}
 
 	public void Dispose()
@@ -616,7 +616,7 @@ internal sealed unsafe class NativeRefs : IDisposable
 			Module1.delete((void*)p);
 		}
 		foreach (IntPtr p in strings.Values)
-			ATL.v.Free((ATL.v*)p);
+			ATL.CStringT.Free((ATL.CStringT*)p);
 		slots.Clear();
 		strings.Clear();
 	}

@@ -76,7 +76,7 @@ internal struct AFX_MSGMAP
 
 /// <summary>gcroot slot holding a CWinFormsEventsHelper.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct aq
+internal struct EventsHelperRoot
 {
 	private long nativeData;
 }
@@ -85,7 +85,7 @@ namespace Microsoft.VisualC.MFC
 {
 	/// <summary>A native class derived from CWnd (its slot is the CWnd's).</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct w
+	internal struct DerivedWnd
 	{
 		private long nativeData;
 	}
@@ -103,13 +103,13 @@ internal unsafe partial class Module1
 	static CRuntimeClass* baseRuntimeClass;
 
 	/// <summary>Message map of CGXStatic.</summary>
-	internal static AFX_MSGMAP* aji()
+	internal static AFX_MSGMAP* GetStaticBaseMessageMap()
 	{
 		return EmptyMessageMap();
 	}
 
 	/// <summary>Message map of the grid window's base class.</summary>
-	internal static AFX_MSGMAP* ant()
+	internal static AFX_MSGMAP* GetGridBaseMessageMap()
 	{
 		return EmptyMessageMap();
 	}
@@ -122,7 +122,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>RUNTIME_CLASS of the base class.</summary>
-	internal static CRuntimeClass* bms()
+	internal static CRuntimeClass* GetBaseRuntimeClass()
 	{
 		if (baseRuntimeClass == null)
 			baseRuntimeClass = (CRuntimeClass*)NativeObject.Create(8, "CWnd");
@@ -130,7 +130,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>CWnd's default handling: the window repaints.</summary>
-	internal static void awu(CWnd* wnd)
+	internal static void CallWndDefault(CWnd* wnd)
 	{
 		Control c = NativeObject.Get<Control>(wnd);
 		if (c != null)
@@ -138,7 +138,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>Set before the printing dialog's base is initialised.</summary>
-	internal static int wh;
+	internal static int PrintingDialogInitializing;
 }
 
 /// <summary>An MFC dialog's window: a plain Windows Forms form.</summary>
@@ -149,13 +149,13 @@ internal class GXDialog : Form
 internal unsafe partial class Module1
 {
 	/// <summary>CDialog's base construction: the dialog gets its form.</summary>
-	internal static void bkf(CDialog* dialog)
+	internal static void ConstructDialog(CDialog* dialog)
 	{
 		*(long*)dialog = *(long*)NativeObject.Create(8, new GXDialog());
 	}
 
 	/// <summary>CDialog::Create: shows the dialog's form, modeless, over its parent window.</summary>
-	internal static int ang(CDialog* dialog, ulong nIDTemplate, CWnd* parent)
+	internal static int CreateDialogBase(CDialog* dialog, ulong nIDTemplate, CWnd* parent)
 	{
 		GXDialog form = NativeObject.Get<GXDialog>(dialog);
 		if (form == null)

@@ -5,60 +5,60 @@ internal unsafe partial class Module1
 {
 	#region CGXStyle
 
-	internal static int axe(CGXStyle* style) { return CGXStyle.Of(style).Includes(GXStyleAttribute.HorzAlign) ? 1 : 0; }
-	internal static uint axd(CGXStyle* style) { return CGXStyle.Of(style).HorzAlign; }
-	internal static int axc(CGXStyle* style) { return CGXStyle.Of(style).Includes(GXStyleAttribute.VertAlign) ? 1 : 0; }
-	internal static uint axb(CGXStyle* style) { return CGXStyle.Of(style).VertAlign; }
-	internal static uint axa(CGXStyle* style) { return CGXStyle.Of(style).TextColor; }
-	internal static ATL.v* aww(CGXStyle* style) { return CGXStyle.Of(style).ValueRef(); }
-	internal static CGXFont* awy(CGXStyle* style) { return CGXStyle.Of(style).FontRef(); }
+	internal static int GetStyleIncludeHorzAlign(CGXStyle* style) { return CGXStyle.Of(style).Includes(GXStyleAttribute.HorzAlign) ? 1 : 0; }
+	internal static uint GetStyleHorzAlign(CGXStyle* style) { return CGXStyle.Of(style).HorzAlign; }
+	internal static int GetStyleIncludeVertAlign(CGXStyle* style) { return CGXStyle.Of(style).Includes(GXStyleAttribute.VertAlign) ? 1 : 0; }
+	internal static uint GetStyleVertAlign(CGXStyle* style) { return CGXStyle.Of(style).VertAlign; }
+	internal static uint GetStyleTextColor(CGXStyle* style) { return CGXStyle.Of(style).TextColor; }
+	internal static ATL.CStringT* GetStyleValueRef(CGXStyle* style) { return CGXStyle.Of(style).ValueRef(); }
+	internal static CGXFont* GetStyleFontRef(CGXStyle* style) { return CGXStyle.Of(style).FontRef(); }
 
 	#endregion
 
 	#region CString
 
-	internal static char* bat(ATL.at* s) { return s->GetString(); }
+	internal static char* GetString(ATL.CSimpleStringT* s) { return s->GetString(); }
 
 	#endregion
 
 	#region CGXBrush
 
-	internal static uint bhm(CGXBrush* brush) { return CGXBrush.Of(brush).Style; }
-	internal static uint axg(CGXBrush* brush) { return CGXBrush.Of(brush).BkColor; }
-	internal static uint bhl(CGXBrush* brush) { return CGXBrush.Of(brush).Color; }
-	internal static uint bhk(CGXBrush* brush) { return CGXBrush.Of(brush).Hatch; }
+	internal static uint GetBrushStyle(CGXBrush* brush) { return CGXBrush.Of(brush).Style; }
+	internal static uint GetBrushBkColor(CGXBrush* brush) { return CGXBrush.Of(brush).BkColor; }
+	internal static uint GetBrushColor(CGXBrush* brush) { return CGXBrush.Of(brush).Color; }
+	internal static uint GetBrushHatch(CGXBrush* brush) { return CGXBrush.Of(brush).Hatch; }
 
 	#endregion
 
 	#region CGXPen
 
-	internal static uint bhj(CGXPen* pen) { return CGXPen.Of(pen).Style; }
-	internal static uint bhi(CGXPen* pen) { return CGXPen.Of(pen).Color; }
-	internal static uint bhh(CGXPen* pen) { return CGXPen.Of(pen).Width; }
-	internal static void bhz(CGXPen* pen) { CGXPen.Reset(pen); }
-	internal static void bhy(CGXPen* pen, uint style) { CGXPen.Of(pen).Style = style; }
-	internal static void bhx(CGXPen* pen, uint color) { CGXPen.Of(pen).Color = color; }
-	internal static void bhw(CGXPen* pen, uint width) { CGXPen.Of(pen).Width = width; }
+	internal static uint GetPenStyle(CGXPen* pen) { return CGXPen.Of(pen).Style; }
+	internal static uint GetPenColor(CGXPen* pen) { return CGXPen.Of(pen).Color; }
+	internal static uint GetPenWidth(CGXPen* pen) { return CGXPen.Of(pen).Width; }
+	internal static void ResetPen(CGXPen* pen) { CGXPen.Reset(pen); }
+	internal static void SetPenStyle(CGXPen* pen, uint style) { CGXPen.Of(pen).Style = style; }
+	internal static void SetPenColor(CGXPen* pen, uint color) { CGXPen.Of(pen).Color = color; }
+	internal static void SetPenWidth(CGXPen* pen, uint width) { CGXPen.Of(pen).Width = width; }
 
 	#endregion
 
 	#region CGXFont
 
-	internal static char* awx(CGXFont* font) { return CGXFont.Of(font).FaceNameRef(); }
-	internal static double awz(CGXFont* font) { return CGXFont.Of(font).Size; }
-	internal static void bhu(CGXFont* font) { CGXFont.Destroy(font); }
-	internal static int bhg(CGXFont* font) { return CGXFont.Of(font).IncludeWeight ? 1 : 0; }
-	internal static int bhf(CGXFont* font) { return CGXFont.Of(font).Bold ? 1 : 0; }
-	internal static int bhe(CGXFont* font) { return CGXFont.Of(font).IncludeItalic ? 1 : 0; }
-	internal static int bhd(CGXFont* font) { return CGXFont.Of(font).Italic ? 1 : 0; }
-	internal static int bhc(CGXFont* font) { return CGXFont.Of(font).IncludeUnderline ? 1 : 0; }
-	internal static int bhb(CGXFont* font) { return CGXFont.Of(font).Underline ? 1 : 0; }
-	internal static int bha(CGXFont* font) { return CGXFont.Of(font).IncludeStrikeOut ? 1 : 0; }
-	internal static int bgz(CGXFont* font) { return CGXFont.Of(font).StrikeOut ? 1 : 0; }
-	internal static int bgy(CGXFont* font) { return CGXFont.Of(font).IncludeOrientation ? 1 : 0; }
-	internal static int bgx(CGXFont* font) { return CGXFont.Of(font).Orientation; }
-	internal static int bgw(CGXFont* font) { return CGXFont.Of(font).IncludeSize ? 1 : 0; }
-	internal static int bgv(CGXFont* font) { return CGXFont.Of(font).IncludeFaceName ? 1 : 0; }
+	internal static char* GetFontFaceName(CGXFont* font) { return CGXFont.Of(font).FaceNameRef(); }
+	internal static double GetFontSize(CGXFont* font) { return CGXFont.Of(font).Size; }
+	internal static void DestructFont(CGXFont* font) { CGXFont.Destroy(font); }
+	internal static int GetFontIncludeWeight(CGXFont* font) { return CGXFont.Of(font).IncludeWeight ? 1 : 0; }
+	internal static int GetFontBold(CGXFont* font) { return CGXFont.Of(font).Bold ? 1 : 0; }
+	internal static int GetFontIncludeItalic(CGXFont* font) { return CGXFont.Of(font).IncludeItalic ? 1 : 0; }
+	internal static int GetFontItalic(CGXFont* font) { return CGXFont.Of(font).Italic ? 1 : 0; }
+	internal static int GetFontIncludeUnderline(CGXFont* font) { return CGXFont.Of(font).IncludeUnderline ? 1 : 0; }
+	internal static int GetFontUnderline(CGXFont* font) { return CGXFont.Of(font).Underline ? 1 : 0; }
+	internal static int GetFontIncludeStrikeOut(CGXFont* font) { return CGXFont.Of(font).IncludeStrikeOut ? 1 : 0; }
+	internal static int GetFontStrikeOut(CGXFont* font) { return CGXFont.Of(font).StrikeOut ? 1 : 0; }
+	internal static int GetFontIncludeOrientation(CGXFont* font) { return CGXFont.Of(font).IncludeOrientation ? 1 : 0; }
+	internal static int GetFontOrientation(CGXFont* font) { return CGXFont.Of(font).Orientation; }
+	internal static int GetFontIncludeSize(CGXFont* font) { return CGXFont.Of(font).IncludeSize ? 1 : 0; }
+	internal static int GetFontIncludeFaceName(CGXFont* font) { return CGXFont.Of(font).IncludeFaceName ? 1 : 0; }
 
 	#endregion
 }

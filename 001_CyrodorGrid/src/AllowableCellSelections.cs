@@ -63,7 +63,7 @@ namespace Cyrodor.Grid
             selFlags = wFlags;
             // The mask is passed as uint here but read back as ushort in IsEnableSelection, so
             // bits above 16 are not tested.
-            Module1.ayc(param.GridParam, (uint)wFlags);
+            Module1.SetSelectionFlags(param.GridParam, (uint)wFlags);
         }
 
 		/// <summary>
@@ -90,7 +90,7 @@ namespace Cyrodor.Grid
         public unsafe bool IsEnableSelection(int wFlags)
         {
             // wFlags is truncated to 16 bits; only a native result of exactly 1 counts as allowed.
-            return Module1.ayb(param.GridParam, (ushort)wFlags) == 1;
+            return Module1.IsSelectionEnabled(param.GridParam, (ushort)wFlags) == 1;
         }
 
 		/// <summary>

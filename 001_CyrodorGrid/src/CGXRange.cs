@@ -17,6 +17,6 @@ internal struct CGXRange
 	public static unsafe void Assign(CGXRange* destination, CGXRange* source)
 	{
 		// Assignment must use the native routine so the full 24 bytes are copied.
-		Module1.axi(destination, source);
+		Module1.AssignRange(destination, source);
 	}
 }

@@ -31,12 +31,12 @@ namespace Cyrodor.Grid
 		internal int _IncludeControl() { return Inc(Attr.Control); }
 		internal void _SetIncludeControl(int include) { SetInc(Attr.Control, include); }
 
-		internal unsafe ATL.v* _GetValue() { return S.ValueRef(); }
+		internal unsafe ATL.CStringT* _GetValue() { return S.ValueRef(); }
 		internal void _SetValue(string value) { S.Value = value; }
 		internal int _IncludeValue() { return Inc(Attr.Value); }
 		internal void _SetIncludeValue(int include) { SetInc(Attr.Value, include); }
 
-		internal unsafe ATL.v* _GetChoiceList() { return S.ChoiceListRef(); }
+		internal unsafe ATL.CStringT* _GetChoiceList() { return S.ChoiceListRef(); }
 		internal void _SetChoiceList(string value) { S.ChoiceList = value; }
 		internal int _IncludeChoiceList() { return Inc(Attr.ChoiceList); }
 		internal void _SetIncludeChoiceList(int include) { SetInc(Attr.ChoiceList, include); }
@@ -186,7 +186,7 @@ namespace Cyrodor.Grid
 		#region Methods - Private
 
 		/// <summary>The native release: the held style is deleted.</summary>
-		private unsafe void bsx()
+		private unsafe void __InternalDispose()
 		{
 			CGXStyle* p = this.m_ptr;
 			this.m_ptr = null;

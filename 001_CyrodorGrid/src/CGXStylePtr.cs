@@ -57,7 +57,7 @@ namespace Cyrodor.Grid
 			if ( disposing )
 			{
 				// The native release only runs on an explicit Dispose, and no finalizer calls it.
-				bsx();
+				__InternalDispose();
 			}
 		}
 

@@ -6,68 +6,69 @@ using System.Windows.Forms;
 namespace Cyrodor.Grid
 {
 	/// <summary>
-	/// The native control that hosts a CellControl, a CGXControl; its bj slot holds the CellControl.
+	/// The native control that hosts a CellControl, a CGXControl; its CellControlRoot slot holds the
+	/// CellControl.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal unsafe struct bi
+	internal unsafe struct NativeCellControl
 	{
 		private long nativeData;
 		private long root;
 
 		/// <summary>
-		/// The bj slot that holds the CellControl.
+		/// The CellControlRoot slot that holds the CellControl.
 		/// </summary>
-		internal static bj* Root(bi* self)
+		internal static CellControlRoot* Root(NativeCellControl* self)
 		{
-			return (bj*)&self->root;
+			return (CellControlRoot*)&self->root;
 		}
 	}
 
 	/// <summary>
-	/// The managed side of a bi: the grid's editor for the cells whose style names its CellControl.
-	/// The CellControl's control is shown over the current cell, takes the cell's text through
-	/// SetControlText and typed characters through ProcessChars, and is hidden when the cell stops
-	/// being current; the CellControl's events are raised on the way.
+	/// The managed side of a NativeCellControl: the grid's editor for the cells whose style names its
+	/// CellControl. The CellControl's control is shown over the current cell, takes the cell's text
+	/// through SetControlText and typed characters through ProcessChars, and is hidden when the cell
+	/// stops being current; the CellControl's events are raised on the way.
 	/// </summary>
 	internal unsafe class CellControlHost : GXCellEditor
 	{
-		internal bi* Native;
+		internal NativeCellControl* Native;
 		/// <summary>
 		/// True while the host itself sets the control's text, which is then no edit.
 		/// </summary>
 		internal bool Loading;
 
 		/// <summary>
-		/// A new bi for the CellControl: its CGXControl part constructed, its bj slot holding the
-		/// CellControl.
+		/// A new NativeCellControl for the CellControl: its CGXControl part constructed, its
+		/// CellControlRoot slot holding the CellControl.
 		/// </summary>
-		internal static bi* Create(CellControl control)
+		internal static NativeCellControl* Create(CellControl control)
 		{
 			CellControlHost host = new CellControlHost();
-			bi* p = (bi*)NativeObject.Create((ulong)sizeof(bi), host);
+			NativeCellControl* p = (NativeCellControl*)NativeObject.Create((ulong)sizeof(NativeCellControl), host);
 			host.Native = p;
-			Module1.awp((CGXControl*)p);
-			Module1.SetCellControl(Module1.AllocCellControl(bi.Root(p)), control);
+			Module1.ConstructControl((CGXControl*)p);
+			Module1.SetCellControl(Module1.AllocCellControl(NativeCellControl.Root(p)), control);
 			return p;
 		}
 
-		internal static CellControlHost Of(bi* p)
+		internal static CellControlHost Of(NativeCellControl* p)
 		{
 			return NativeObject.Get<CellControlHost>(p);
 		}
 
 		/// <summary>
-		/// Frees the bi: its bj slot, then its block.
+		/// Frees the NativeCellControl: its CellControlRoot slot, then its block.
 		/// </summary>
-		internal static void Free(bi* p)
+		internal static void Free(NativeCellControl* p)
 		{
-			Module1.FreeCellControl(bi.Root(p));
+			Module1.FreeCellControl(NativeCellControl.Root(p));
 			Module1.delete(p);
 		}
 
 		internal CellControl CellControl
 		{
-			get { return Module1.GetCellControl(bi.Root(Native)); }
+			get { return Module1.GetCellControl(NativeCellControl.Root(Native)); }
 		}
 
 		internal override void Init(uint row, uint col, string value)
@@ -102,14 +103,14 @@ namespace Cyrodor.Grid
 			{
 				text = CellControl.GetControlText(Row, Col, null, style);
 			}
-			ATL.v* str = ATL.v.New(text);
+			ATL.CStringT* str = ATL.CStringT.New(text);
 			try
 			{
 				Module1.SetControlText(Native, Row, Col, str, 0, null);
 			}
 			finally
 			{
-				ATL.v.Free(str);
+				ATL.CStringT.Free(str);
 			}
 			Loading = true;
 			try
@@ -173,14 +174,14 @@ namespace Cyrodor.Grid
 
 		internal override void TypeChars(string chars)
 		{
-			ATL.v* str = ATL.v.New(chars);
+			ATL.CStringT* str = ATL.CStringT.New(chars);
 			try
 			{
 				Module1.ProcessChars(Native, str, 1, 0);
 			}
 			finally
 			{
-				ATL.v.Free(str);
+				ATL.CStringT.Free(str);
 			}
 			CellControl.Value = Text;
 		}

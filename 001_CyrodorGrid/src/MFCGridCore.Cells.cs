@@ -7,14 +7,16 @@ namespace Cyrodor.Grid
 {
 	internal unsafe partial class MFCGridCore
 	{
-		// The bi (as IntPtr) that hosts each registered CellControl, by the CellControl's ID.
+		// The NativeCellControl (as IntPtr) that hosts each registered CellControl, by the
+		// CellControl's ID.
 		private Dictionary<ushort, IntPtr> m_cellControls;
 
 		#region Cell controls
 
 		/// <summary>
-		/// Creates the bi that hosts the CellControl and registers it for the CellControl's ID; a
-		/// CellControl registered before under that ID is replaced. The bi's are freed with the grid.
+		/// Creates the NativeCellControl that hosts the CellControl and registers it for the
+		/// CellControl's ID; a CellControl registered before under that ID is replaced. The
+		/// NativeCellControls are freed with the grid.
 		/// </summary>
 		internal void RegisterCellControl(CellControl control)
 		{
@@ -26,11 +28,11 @@ namespace Cyrodor.Grid
 			IntPtr old;
 			if (m_cellControls.TryGetValue(control.ID, out old))
 			{
-				if (CellControlHost.Of((bi*)old).CellControl == control)
+				if (CellControlHost.Of((NativeCellControl*)old).CellControl == control)
 					return;
-				if (Editor == CellControlHost.Of((bi*)old))
+				if (Editor == CellControlHost.Of((NativeCellControl*)old))
 					ResetCurrentCell(RedrawFlags.Invalidate);
-				CellControlHost.Free((bi*)old);
+				CellControlHost.Free((NativeCellControl*)old);
 			}
 			m_cellControls[control.ID] = new IntPtr(CellControlHost.Create(control));
 		}
@@ -40,7 +42,7 @@ namespace Cyrodor.Grid
 			if (m_cellControls == null)
 				return;
 			foreach (IntPtr p in m_cellControls.Values)
-				CellControlHost.Free((bi*)p);
+				CellControlHost.Free((NativeCellControl*)p);
 			m_cellControls = null;
 		}
 
@@ -52,7 +54,7 @@ namespace Cyrodor.Grid
 			IntPtr p;
 			if (m_cellControls == null || !style.Includes(GXStyleAttribute.Control) || !m_cellControls.TryGetValue(style.Control, out p))
 				return null;
-			return CellControlHost.Of((bi*)p);
+			return CellControlHost.Of((NativeCellControl*)p);
 		}
 
 		/// <summary>

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 /// gcroot slot holding the GridControl of a native grid.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct n
+internal struct GridControlRoot
 {
 	private long nativeData;
 }
@@ -16,7 +16,7 @@ internal struct n
 /// gcroot slot holding a CellControl.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct bj
+internal struct CellControlRoot
 {
 	private long nativeData;
 }
@@ -27,7 +27,7 @@ namespace Cyrodor.Grid
 	/// The grid's static-text cell control, a CGXStatic.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct q
+	internal struct StaticTextControl
 	{
 		private long nativeData;
 	}
@@ -36,7 +36,7 @@ namespace Cyrodor.Grid
 	/// The grid's row and column tracking helper.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct u
+	internal struct TrackingHelper
 	{
 		private long nativeData;
 	}
@@ -48,7 +48,7 @@ namespace Cyrodor.Grid
 	/// </summary>
 	internal unsafe partial class MFCGridCore : GXGridCore
 	{
-		private n* m_root;
+		private GridControlRoot* m_root;
 
 		private MFCGridCore()
 		{
@@ -61,7 +61,7 @@ namespace Cyrodor.Grid
 		{
 			MFCGridCore core = new MFCGridCore();
 			MFCGridControl* p = (MFCGridControl*)NativeObject.Create((ulong)sizeof(MFCGridControl), core);
-			core.m_root = (n*)Module1.@new(8);
+			core.m_root = (GridControlRoot*)Module1.@new(8);
 			Module1.SetGridControl(Module1.AllocGridControl(core.m_root), grid);
 			core.SetParam(param.GridParam, (CGXGridCore*)p);
 			// The standard style holds the values that Style.SetDefaults names.
@@ -70,7 +70,7 @@ namespace Cyrodor.Grid
 				standard.SetDefaults();
 				core.StandardStyle.ChangeStyle(CGXStyle.Of(standard.NativeStyle), CellModifyType.Copy);
 			}
-			core.StaticControl = (q*)NativeObject.Create(8, new GXStatic());
+			core.StaticControl = (StaticTextControl*)NativeObject.Create(8, new GXStatic());
 			Module1.ConstructStatic((CGXStatic*)core.StaticControl);
 			return p;
 		}

@@ -7,11 +7,11 @@ using System.Security;
 using Microsoft.VisualC.MFC;
 
 internal unsafe partial class Module1 {
-    internal static AFX_MSGMAP* GetStaticMessageMap(Cyrodor.Grid.q* self) {
-        return aji();
+    internal static AFX_MSGMAP* GetStaticMessageMap(Cyrodor.Grid.StaticTextControl* self) {
+        return GetStaticBaseMessageMap();
     }
     
-    internal static int GetStaticGradientBrush(Cyrodor.Grid.q* self,int nBrush,Rectangle r,ref PathGradientBrush brush,ref GraphicsPath path) {
+    internal static int GetStaticGradientBrush(Cyrodor.Grid.StaticTextControl* self,int nBrush,Rectangle r,ref PathGradientBrush brush,ref GraphicsPath path) {
         return 0;
     }
     
@@ -19,17 +19,17 @@ internal unsafe partial class Module1 {
     /// Draws the style's value text in r. Horizontal codes 0, 1, 2 give Near, Center, Far, and
     /// vertical codes 0, 4, 8 give Near, Center, Far. Any other code centres the text on that axis.
     /// </summary>
-    internal static void DrawStaticText(Cyrodor.Grid.q* self,Graphics g,CGXStyle* style,Rectangle* r) {
+    internal static void DrawStaticText(Cyrodor.Grid.StaticTextControl* self,Graphics g,CGXStyle* style,Rectangle* r) {
         StringFormat stringFormat;
         // uint.MaxValue stands for an alignment the style does not carry. It matches no case, so
         // that axis falls to the centred default.
         uint uiHorzAlign = uint.MaxValue;
         uint uiVertAlign = uint.MaxValue;
-        if (axe(style) != 0) {
-            uiHorzAlign = axd(style);
+        if (GetStyleIncludeHorzAlign(style) != 0) {
+            uiHorzAlign = GetStyleHorzAlign(style);
         }
-        if (axc(style) != 0) {
-            uiVertAlign = axb(style);
+        if (GetStyleIncludeVertAlign(style) != 0) {
+            uiVertAlign = GetStyleVertAlign(style);
         }
         stringFormat = new StringFormat();
         switch (uiHorzAlign) {
@@ -65,22 +65,22 @@ internal unsafe partial class Module1 {
         Color clrText;
         RectangleF rcText = *r;
         // FromWin32 reads the value as a COLORREF, 0x00BBGGRR, so 0x000000FF gives red.
-        clrText = ColorTranslator.FromWin32((int)axa(style));
-        CGXFont* font = awy(style);
-        FontStyle fontStyle = (bhf(font) != 0 ? FontStyle.Bold : FontStyle.Regular) | (bhd(font) != 0 ? FontStyle.Italic : FontStyle.Regular)
-            | (bhb(font) != 0 ? FontStyle.Underline : FontStyle.Regular) | (bgz(font) != 0 ? FontStyle.Strikeout : FontStyle.Regular);
-        using (Font textFont = new Font(new string(awx(font)),(float)awz(font),fontStyle))
+        clrText = ColorTranslator.FromWin32((int)GetStyleTextColor(style));
+        CGXFont* font = GetStyleFontRef(style);
+        FontStyle fontStyle = (GetFontBold(font) != 0 ? FontStyle.Bold : FontStyle.Regular) | (GetFontItalic(font) != 0 ? FontStyle.Italic : FontStyle.Regular)
+            | (GetFontUnderline(font) != 0 ? FontStyle.Underline : FontStyle.Regular) | (GetFontStrikeOut(font) != 0 ? FontStyle.Strikeout : FontStyle.Regular);
+        using (Font textFont = new Font(new string(GetFontFaceName(font)),(float)GetFontSize(font),fontStyle))
         using (SolidBrush textBrush = new SolidBrush(clrText))
-            g.DrawString(new string(bat((ATL.at*)aww(style))),textFont,textBrush,
+            g.DrawString(new string(GetString((ATL.CSimpleStringT*)GetStyleValueRef(style))),textFont,textBrush,
                 rcText,stringFormat);
         stringFormat.Dispose();
     }
     
-    internal static void OnDrawTracking(Cyrodor.Grid.u* self,CDC* pDC,CRect* rect) {
+    internal static void OnDrawTracking(Cyrodor.Grid.TrackingHelper* self,CDC* pDC,CRect* rect) {
     }
     
     [SecuritySafeCritical]
-    internal static CWinFormsEventsHelper GetEventsHelper(aq* root) {
+    internal static CWinFormsEventsHelper GetEventsHelper(EventsHelperRoot* root) {
         // The root's first 8 bytes hold a GCHandle stored as a 64-bit integer. A zeroed slot, as
         // left by the Free methods, makes FromIntPtr throw. A freshly allocated slot returns null
         // until a Set call stores a target.
@@ -90,21 +90,21 @@ internal unsafe partial class Module1 {
     }
 
     [SecuritySafeCritical]
-    internal static CWinFormsEventsHelper GetEventsHelperTarget(aq* root) {
+    internal static CWinFormsEventsHelper GetEventsHelperTarget(EventsHelperRoot* root) {
         IntPtr handlePtr = new IntPtr(*(long*)root);
         GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
         return (CWinFormsEventsHelper)gCHandle.Target;
     }
 
-    internal static void CallWindowBase(Microsoft.VisualC.MFC.w* self) {
-        awu((CWnd*)self);
+    internal static void CallWindowBase(Microsoft.VisualC.MFC.DerivedWnd* self) {
+        CallWndDefault((CWnd*)self);
     }
     
     internal static void DoDataExchange(CWnd* self,CDataExchange* pDX) {
     }
 
     internal static void ConstructStatic(CGXStatic* self) {
-        awp((CGXControl*)self);
+        ConstructControl((CGXControl*)self);
     }
     
     internal static int _AfxInitManaged() {
@@ -131,42 +131,42 @@ internal unsafe partial class Module1 {
     /// the reset left them.
     /// </summary>
     internal static Cyrodor.Grid._marshal.CGXPen* InitializePen(Cyrodor.Grid._marshal.CGXPen* pen,Cyrodor.Grid.OGPen pPen) {
-        bhz((CGXPen*)pen);
+        ResetPen((CGXPen*)pen);
         if (pPen.DashStyle != Cyrodor.Grid.BorderDashStyle.None) {
             int dashStyle = (int)pPen.DashStyle;
-            bhy((CGXPen*)pen,(uint)(dashStyle - 1));
+            SetPenStyle((CGXPen*)pen,(uint)(dashStyle - 1));
             Color borderColor = pPen.BorderColor;
             // ToWin32 drops alpha and packs the colour as 0x00BBGGRR, so red (255, 0, 0) becomes
             // 0x000000FF.
-            bhx((CGXPen*)pen,(uint)ColorTranslator.ToWin32(borderColor));
-            bhw((CGXPen*)pen,pPen.Weight);
+            SetPenColor((CGXPen*)pen,(uint)ColorTranslator.ToWin32(borderColor));
+            SetPenWidth((CGXPen*)pen,pPen.Weight);
         } else {
-            bhy((CGXPen*)pen,5u);
+            SetPenStyle((CGXPen*)pen,5u);
         }
         return pen;
     }
 
     internal static void DestroyFont(Cyrodor.Grid._marshal.CGXFont* font) {
-        bhu((CGXFont*)font);
+        DestructFont((CGXFont*)font);
     }
     
-    internal static int ProcessChars(Cyrodor.Grid.bi* self,ATL.v* sChar,uint nRepCnt,uint nFlags) {
-        return bbl((CGXControl*)self,sChar,nRepCnt,nFlags);
+    internal static int ProcessChars(Cyrodor.Grid.NativeCellControl* self,ATL.CStringT* sChar,uint nRepCnt,uint nFlags) {
+        return ProcessCharsBase((CGXControl*)self,sChar,nRepCnt,nFlags);
     }
     
-    internal static int SetControlText(Cyrodor.Grid.bi* self,uint nRow,uint nCol,ATL.v* str,uint nFlags,CGXStyle* pOldStyle) {
-        return bbi((CGXControl*)self,nRow,nCol,str,nFlags,pOldStyle);
+    internal static int SetControlText(Cyrodor.Grid.NativeCellControl* self,uint nRow,uint nCol,ATL.CStringT* str,uint nFlags,CGXStyle* pOldStyle) {
+        return SetControlTextBase((CGXControl*)self,nRow,nCol,str,nFlags,pOldStyle);
     }
 
     [SecuritySafeCritical]
-    internal static Cyrodor.Grid.CellControl GetCellControl(bj* root) {
+    internal static Cyrodor.Grid.CellControl GetCellControl(CellControlRoot* root) {
         IntPtr handlePtr = new IntPtr(*(long*)root);
         GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
         return (Cyrodor.Grid.CellControl)gCHandle.Target;
     }
 
     [SecuritySafeCritical]
-    internal static Cyrodor.Grid.CellControl GetCellControlTarget(bj* root) {
+    internal static Cyrodor.Grid.CellControl GetCellControlTarget(CellControlRoot* root) {
         IntPtr handlePtr = new IntPtr(*(long*)root);
         GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
         return (Cyrodor.Grid.CellControl)gCHandle.Target;
@@ -174,7 +174,7 @@ internal unsafe partial class Module1 {
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static bj* SetCellControl(bj* root,Cyrodor.Grid.CellControl control) {
+    internal static CellControlRoot* SetCellControl(CellControlRoot* root,Cyrodor.Grid.CellControl control) {
         // Only the handle's target changes. The value stored in root stays the same, so every
         // holder of that root sees the new control.
         IntPtr handlePtr = new IntPtr(*(long*)root);
@@ -185,7 +185,7 @@ internal unsafe partial class Module1 {
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static void FreeCellControl(bj* root) {
+    internal static void FreeCellControl(CellControlRoot* root) {
         // Every Alloc must end in exactly one Free. Zeroing the slot afterwards makes a later Get,
         // Set or Free on this root throw in FromIntPtr instead of using a released handle.
         IntPtr handlePtr = new IntPtr(*(long*)root);
@@ -196,7 +196,7 @@ internal unsafe partial class Module1 {
     
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static bj* AllocCellControl(bj* root) {
+    internal static CellControlRoot* AllocCellControl(CellControlRoot* root) {
         // A normal handle with a null target. Once Set stores a control, the handle keeps it
         // reachable until Free.
         IntPtr handlePtr = GCHandle.ToIntPtr(GCHandle.Alloc(null));
@@ -207,20 +207,20 @@ internal unsafe partial class Module1 {
     internal static int CreateDialog(CDialog* self,uint nIDTemplate,CWnd* pParentWnd) {
         // Only the low 16 bits of the template ID are passed, since resource IDs are 16-bit;
         // 0x10005 would be sent as 5.
-        return ang(self,(ulong)(ushort)nIDTemplate,pParentWnd);
+        return CreateDialogBase(self,(ulong)(ushort)nIDTemplate,pParentWnd);
     }
 
     internal static void InitPrintingDialog(Cyrodor.Grid.GridPrintingDialog* self) {
-        wh = 1;
-        bkf((CDialog*)self);
+        PrintingDialogInitializing = 1;
+        ConstructDialog((CDialog*)self);
     }
     
     internal static CRuntimeClass* GetThisRuntimeClass() {
-        return bms();
+        return GetBaseRuntimeClass();
     }
     
     internal static AFX_MSGMAP* GetGridMessageMap(Cyrodor.Grid.MFCGridControl* self) {
-        return ant();
+        return GetGridBaseMessageMap();
     }
     
     internal static int GetGridGradientBrush(Cyrodor.Grid.MFCGridControl* self,int nBrush,Rectangle r,ref PathGradientBrush brush,ref GraphicsPath path) {
@@ -228,7 +228,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static int SetCellRange(Cyrodor.Grid.MFCGridControl* self,uint nRow,uint nCol,uint nToRow,uint nToCol,int bSet) {
-        return bkx((CGXGridCore*)self,nRow,nCol,nToRow,nToCol,bSet);
+        return SetCellRangeBase((CGXGridCore*)self,nRow,nCol,nToRow,nToCol,bSet);
     }
 
     /// <summary>
@@ -236,7 +236,7 @@ internal unsafe partial class Module1 {
     /// until set.
     /// </summary>
     [SecuritySafeCritical]
-    internal static Cyrodor.Grid.GridControl GetGridControl(n* root) {
+    internal static Cyrodor.Grid.GridControl GetGridControl(GridControlRoot* root) {
         IntPtr handlePtr = new IntPtr(*(long*)root);
         GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
         return (Cyrodor.Grid.GridControl)gCHandle.Target;
@@ -244,7 +244,7 @@ internal unsafe partial class Module1 {
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static n* SetGridControl(n* root,Cyrodor.Grid.GridControl control) {
+    internal static GridControlRoot* SetGridControl(GridControlRoot* root,Cyrodor.Grid.GridControl control) {
         IntPtr handlePtr = new IntPtr(*(long*)root);
         GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
         gCHandle.Target = control;
@@ -253,7 +253,7 @@ internal unsafe partial class Module1 {
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void FreeGridControl(n* root) {
+    internal static void FreeGridControl(GridControlRoot* root) {
         IntPtr handlePtr = new IntPtr(*(long*)root);
         GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
         gCHandle.Free();
@@ -262,7 +262,7 @@ internal unsafe partial class Module1 {
     
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static n* AllocGridControl(n* root) {
+    internal static GridControlRoot* AllocGridControl(GridControlRoot* root) {
         IntPtr handlePtr = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(long*)root = handlePtr.ToInt64();
         return root;

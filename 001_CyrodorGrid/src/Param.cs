@@ -68,7 +68,7 @@ namespace Cyrodor.Grid
 		{
             // These accessors dereference the wrapped param without a null check, so they require
             // a param to be set first.
-            get { return Module1.azp(CGXGridParamWrapper.op_MemberSelection(gxParam)); }
+            get { return Module1.GetParamProperties(CGXGridParamWrapper.op_MemberSelection(gxParam)); }
         }
 
 		/// <summary>
@@ -78,7 +78,7 @@ namespace Cyrodor.Grid
 		[Browsable(false)]
         internal unsafe CGXStylesMap* GridStylesMap
 		{
-            get { return Module1.azo(CGXGridParamWrapper.op_MemberSelection(gxParam)); }
+            get { return Module1.GetParamStylesMap(CGXGridParamWrapper.op_MemberSelection(gxParam)); }
         }
 
 		/// <summary>
@@ -87,7 +87,7 @@ namespace Cyrodor.Grid
 		[Browsable(false)]
         internal unsafe CGXGridCore* Grid
 		{
-            get { return Module1.azn(CGXGridParamWrapper.op_MemberSelection(gxParam)); }
+            get { return Module1.GetParamGrid(CGXGridParamWrapper.op_MemberSelection(gxParam)); }
         }
 
 		/// <summary>
@@ -145,7 +145,7 @@ namespace Cyrodor.Grid
         public unsafe bool ExcelLikeCurrentCell
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return Module1.azk(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
+            get { return Module1.GetExcelLikeCurrentCell(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
         }
 		/// <summary>
 		/// Data Property indicating whether Excel-Like selection frame behavior
@@ -156,7 +156,7 @@ namespace Cyrodor.Grid
         public unsafe bool ExcelLikeSelectionFrame
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return Module1.azi(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
+            get { return Module1.GetExcelLikeSelectionFrame(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
         }
 		/// <summary>
 		/// Data Property indicating whether the grid uses Excel like headers
@@ -166,7 +166,7 @@ namespace Cyrodor.Grid
         public unsafe bool ExcelLikeHeaders
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return Module1.azg(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
+            get { return Module1.GetExcelLikeHeaders(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
         }
 		/// <summary>
 		/// Excel-Like scrolling will scroll a full page as opposed to a single line
@@ -177,7 +177,7 @@ namespace Cyrodor.Grid
         public unsafe bool ExcelLikeScrolling
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return Module1.aze(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
+            get { return Module1.GetExcelLikeScrolling(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
         }
 		/// <summary>
 		/// Data Property indicating whether row headers are to be numbered
@@ -188,7 +188,7 @@ namespace Cyrodor.Grid
         public unsafe bool NumberedRowHeaders
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return Module1.azc(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
+            get { return Module1.GetNumberedRowHeaders(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
         }
 		/// <summary>
 		/// Data Property indicating whether column headers are to be numbered
@@ -199,7 +199,7 @@ namespace Cyrodor.Grid
         public unsafe bool NumberedColHeaders
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return Module1.aza(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
+            get { return Module1.GetNumberedColHeaders(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
         }
 		/// <summary>
 		/// Data Property indicating whether the user can sort by clicking the header
@@ -209,7 +209,7 @@ namespace Cyrodor.Grid
         public unsafe bool EnableVerticalSorting
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return Module1.ayy(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
+            get { return Module1.GetVerticalSorting(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
         }
 		/// <summary>
 		/// Data Property indicating whether the user can sort by clicking the header
@@ -219,7 +219,7 @@ namespace Cyrodor.Grid
         public unsafe bool EnableHorizontalSorting
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return Module1.ayw(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
+            get { return Module1.GetHorizontalSorting(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
         }
 		/// <summary>
 		/// Data Property indicating when the current cell marking should not be drawn.
@@ -231,7 +231,7 @@ namespace Cyrodor.Grid
             {
                 // Native 0 maps to Never and 1 to Always; any other value falls back to
                 // InActiveFrame.
-                int hid = Module1.ayu(CGXGridParamWrapper.op_MemberSelection(gxParam));
+                int hid = Module1.GetHideCurrentCell(CGXGridParamWrapper.op_MemberSelection(gxParam));
                 switch (hid)
                 {
                     // Never show the current cell
@@ -258,7 +258,7 @@ namespace Cyrodor.Grid
         public unsafe bool TransparentBackground
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return Module1.ays(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
+            get { return Module1.GetTransparentBackground(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1; }
         }
 		/// <summary>
 		/// Data Property indicating whether the control segregates cells into 
@@ -278,7 +278,7 @@ namespace Cyrodor.Grid
                 if (this.cacheLockReadOnly)
                     return this.cachedLockReadOnly;
                 else
-                    return Module1.ayq(CGXGridParamWrapper.op_MemberSelection(this.gxParam)) == 1;
+                    return Module1.GetLockReadOnly(CGXGridParamWrapper.op_MemberSelection(this.gxParam)) == 1;
             } set { SetLockReadOnly(value); }
         }
 
@@ -292,7 +292,7 @@ namespace Cyrodor.Grid
         public unsafe GridDrawOrder DrawOrder
         {
             // Only native value 1 means column-first; everything else is treated as rows first.
-            get { return Module1.ayo(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1 ? GridDrawOrder.ColumnsFirst : GridDrawOrder.RowsFirst; }
+            get { return Module1.GetDrawOrder(CGXGridParamWrapper.op_MemberSelection(gxParam)) == 1 ? GridDrawOrder.ColumnsFirst : GridDrawOrder.RowsFirst; }
         }
 
 		/// <summary>
@@ -317,7 +317,7 @@ namespace Cyrodor.Grid
             {
                 // Native values 2, 4 and 8 map to OnClick, OnSetCurrentCell and OnDoubleClick; any other
                 // value, including combinations, reads as OnClickInText.
-                int f = Module1.ayl(CGXGridParamWrapper.op_MemberSelection(gxParam));
+                int f = Module1.GetActivateCellFlags(CGXGridParamWrapper.op_MemberSelection(gxParam));
                 switch (f)
                 {
                     case 2:

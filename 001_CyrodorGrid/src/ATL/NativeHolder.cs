@@ -20,14 +20,14 @@ namespace ATL
         public static unsafe void Assign(NativeHolder* destination, NativeHolder* source)
         {
             // Copying must go through the native routine, not a plain struct copy.
-            Module1.avn(destination, source);
+            Module1.AssignHolder(destination, source);
         }
 
         [SpecialName]
         public static unsafe void Destroy(NativeHolder* target)
         {
             // Native teardown; the struct must not be used after this.
-            Module1.bas(target);
+            Module1.DestroyHolder(target);
         }
 	}
 }

@@ -13,36 +13,36 @@ namespace Cyrodor.Grid._reversemarshal
 
 		public unsafe OGBrush(global::CGXBrush* pBrush)
 		{
-			switch ( Module1.bhm(pBrush) )
+			switch ( Module1.GetBrushStyle(pBrush) )
 			{
 				// Any unlisted style code falls back to a solid brush that uses the background
 				// colour.
 				default:
 					base.@style = global::Cyrodor.Grid.BrushStyle.Solid;
-					base.@backColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.axg(pBrush));
+					base.@backColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.GetBrushBkColor(pBrush));
 					break;
 				
 				// Case 0 fills in only the foreground colour; the background keeps the base
 				// default.
 				case 0u:
 					base.@style = global::Cyrodor.Grid.BrushStyle.Pattern;
-					base.@foreColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.bhl(pBrush));
+					base.@foreColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.GetBrushColor(pBrush));
 					break;
 				
 				case 2u:
 				case 3u:
 					base.@style = global::Cyrodor.Grid.BrushStyle.Hatched;
-					base.@backColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.axg(pBrush));
-					base.@foreColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.bhl(pBrush));
+					base.@backColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.GetBrushBkColor(pBrush));
+					base.@foreColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.GetBrushColor(pBrush));
 					// The native hatch index is shifted down by 41 so that it lines up with the
 					// managed HatchStyle values.
-					base.@hatch = (global::Cyrodor.Grid.HatchStyle)(Module1.bhk(pBrush) - (uint)41);
+					base.@hatch = (global::Cyrodor.Grid.HatchStyle)(Module1.GetBrushHatch(pBrush) - (uint)41);
 					break;
 				
 				case 4u:
 				case 5u:
 					base.@style = global::Cyrodor.Grid.BrushStyle.Solid;
-					base.@backColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.axg(pBrush));
+					base.@backColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.GetBrushBkColor(pBrush));
 					break;
 			}
 		}
@@ -57,7 +57,7 @@ namespace Cyrodor.Grid._reversemarshal
 
 		public unsafe OGPen(global::CGXPen* pPen)
 		{
-			switch ( Module1.bhj(pPen) )
+			switch ( Module1.GetPenStyle(pPen) )
 			{
 				case 5u:
 					base.@DashStyle = global::Cyrodor.Grid.BorderDashStyle.None;
@@ -84,9 +84,9 @@ namespace Cyrodor.Grid._reversemarshal
 					base.@DashStyle = global::Cyrodor.Grid.BorderDashStyle.Solid;
 					break;
 			}
-			base.@BorderColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.bhi(pPen));
+			base.@BorderColor = global::System.Drawing.ColorTranslator.FromWin32((Int32)Module1.GetPenColor(pPen));
 			// The native weight is truncated to a byte.
-			base.@Weight = (Byte)Module1.bhh(pPen);
+			base.@Weight = (Byte)Module1.GetPenWidth(pPen);
 		}
 
 		#endregion Methods - Public
@@ -101,35 +101,35 @@ namespace Cyrodor.Grid._reversemarshal
 		{
 			// Each attribute is copied only when the native font flags it as set, so unset
 			// attributes keep the managed defaults.
-			if ( Module1.bhg(pFont) != 0 )
+			if ( Module1.GetFontIncludeWeight(pFont) != 0 )
 			{
-				base.@SetBold(Module1.bhf(pFont) != 0);
+				base.@SetBold(Module1.GetFontBold(pFont) != 0);
 			}
-			if ( Module1.bhe(pFont) != 0 )
+			if ( Module1.GetFontIncludeItalic(pFont) != 0 )
 			{
-				base.@SetItalic(Module1.bhd(pFont) != 0);
+				base.@SetItalic(Module1.GetFontItalic(pFont) != 0);
 			}
-			if ( Module1.bhc(pFont) != 0 )
+			if ( Module1.GetFontIncludeUnderline(pFont) != 0 )
 			{
-				base.@SetUnderLine(Module1.bhb(pFont) != 0);
+				base.@SetUnderLine(Module1.GetFontUnderline(pFont) != 0);
 			}
-			if ( Module1.bha(pFont) != 0 )
+			if ( Module1.GetFontIncludeStrikeOut(pFont) != 0 )
 			{
-				base.@SetStrikeOut(Module1.bgz(pFont) != 0);
+				base.@SetStrikeOut(Module1.GetFontStrikeOut(pFont) != 0);
 			}
-			if ( Module1.bgy(pFont) != 0 )
+			if ( Module1.GetFontIncludeOrientation(pFont) != 0 )
 			{
 				// The native orientation is divided by 10 with integer truncation, e.g. 450
 				// becomes 45.
-				base.@SetOrientation((Int32)(Module1.bgx(pFont) / (Int16)10));
+				base.@SetOrientation((Int32)(Module1.GetFontOrientation(pFont) / (Int16)10));
 			}
-			if ( Module1.bgw(pFont) != 0 )
+			if ( Module1.GetFontIncludeSize(pFont) != 0 )
 			{
-				base.@SetSize(Convert.ToInt32(Module1.awz(pFont)));
+				base.@SetSize(Convert.ToInt32(Module1.GetFontSize(pFont)));
 			}
-			if ( Module1.bgv(pFont) != 0 )
+			if ( Module1.GetFontIncludeFaceName(pFont) != 0 )
 			{
-				base.@SetFaceName(new string(Module1.awx(pFont)));
+				base.@SetFaceName(new string(Module1.GetFontFaceName(pFont)));
 			}
 		}
 
