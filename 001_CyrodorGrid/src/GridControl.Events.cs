@@ -1465,12 +1465,12 @@ namespace Cyrodor.Grid
 			// Orientation is set on the default page settings before ShowDialog, so every
 			// previewed page uses it.
 			document.DefaultPageSettings.Landscape = landscape;
-			PrintPreviewDialog prev = new PrintPreviewDialog();
-			prev.Document = document;
+			PrintPreviewDialog dialog = new PrintPreviewDialog();
+			dialog.Document = document;
 			// The dialog is modal and the method returns only after it closes. The result is
 			// always true, whatever the dialog outcome.
-			prev.ShowDialog();
-			prev.Dispose();
+			dialog.ShowDialog();
+			dialog.Dispose();
 			return true;
 		}
 		/// <summary>
@@ -1706,15 +1706,15 @@ namespace Cyrodor.Grid
 		/// <summary>
 		/// Control's disposal code
 		/// </summary>
-		/// <param name="A_0"></param>
+		/// <param name="disposing"></param>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose( [MarshalAs(UnmanagedType.U1)] bool A_0 )
+		protected override void Dispose( [MarshalAs(UnmanagedType.U1)] bool disposing )
 		{
 			// Disposal order on the explicit path is components, then the base control, then the
 			// native grid wrapper. Nested finally blocks make sure the native wrapper is released
-			// even if an earlier step throws. The finalizer path (A_0 false) only calls
+			// even if an earlier step throws. The finalizer path (disposing false) only calls
 			// base.Dispose(false) and never touches m_apMFCGridControl.
-			if(A_0)
+			if(disposing)
 			{
 				try
 				{
@@ -1767,517 +1767,517 @@ namespace Cyrodor.Grid
 
 		#region GridControl Raise Events
 		[SpecialName]
-		protected void raise_Paint(object value0, PaintEventArgs value1)
+		protected void raise_Paint(object sender, PaintEventArgs e)
 		{
 			// Each raise_ method checks for null so that an event with no subscribers is skipped
 			// instead of throwing.
 			if (Paint != null)
 			{
-				Paint(value0, value1);
+				Paint(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_VerticalScroll(object value0, ScrollEventArgs value1)
+		protected void raise_VerticalScroll(object sender, ScrollEventArgs e)
 		{
 			if (VerticalScroll != null)
 			{
-				VerticalScroll(value0, value1);
+				VerticalScroll(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_HorizontalScroll(object value0, ScrollEventArgs value1)
+		protected void raise_HorizontalScroll(object sender, ScrollEventArgs e)
 		{
 			if (HorizontalScroll != null)
 			{
-				HorizontalScroll(value0, value1);
+				HorizontalScroll(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StartEditing(object value0, StartEditingEventArgs value1)
+		protected void raise_StartEditing(object sender, StartEditingEventArgs e)
 		{
 			if (StartEditing != null)
 			{
-				StartEditing(value0, value1);
+				StartEditing(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_CancelEditing(object value0, CancelEditingEventArgs value1)
+		protected void raise_CancelEditing(object sender, CancelEditingEventArgs e)
 		{
 			if (CancelEditing != null)
 			{
-				CancelEditing(value0, value1);
+				CancelEditing(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_CanceledEditing(object value0, CanceledEditingEventArgs value1)
+		protected void raise_CanceledEditing(object sender, CanceledEditingEventArgs e)
 		{
 			if (CanceledEditing != null)
 			{
-				CanceledEditing(value0, value1);
+				CanceledEditing(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_ClickedButtonRowCol(object value0, ClickedButtonRowColEventArgs value1)
+		protected void raise_ClickedButtonRowCol(object sender, ClickedButtonRowColEventArgs e)
 		{
 			if (ClickedButtonRowCol != null)
 			{
-				ClickedButtonRowCol(value0, value1);
+				ClickedButtonRowCol(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_DeleteCell(object value0, DeleteCellEventArgs value1)
+		protected void raise_DeleteCell(object sender, DeleteCellEventArgs e)
 		{
 			if (DeleteCell != null)
 			{
-				DeleteCell(value0, value1);
+				DeleteCell(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_EndEditing(object value0, EndEditingEventArgs value1)
+		protected void raise_EndEditing(object sender, EndEditingEventArgs e)
 		{
 			if (EndEditing != null)
 			{
-				EndEditing(value0, value1);
+				EndEditing(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_GridDraw(object value0, GridDrawEventArgs value1)
+		protected void raise_GridDraw(object sender, GridDrawEventArgs e)
 		{
 			if (GridDraw != null)
 			{
-				GridDraw(value0, value1);
+				GridDraw(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_GridInitialized(object value0, EventArgs value1) 
+		protected void raise_GridInitialized(object sender, EventArgs e) 
 		{ 
 			if (GridInitialized != null) 
 			{
-				GridInitialized(value0, value1);
+				GridInitialized(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_InitCurrentCell(object value0, InitCurrentCellEventArgs value1)
+		protected void raise_InitCurrentCell(object sender, InitCurrentCellEventArgs e)
 		{
 			if (InitCurrentCell != null)
 			{
-				InitCurrentCell(value0, value1);
+				InitCurrentCell(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_DrawTopLeftBottomRight(object value0, DrawTopLeftBottomRightEventArgs value1)
+		protected void raise_DrawTopLeftBottomRight(object sender, DrawTopLeftBottomRightEventArgs e)
 		{
 			if (DrawTopLeftBottomRight != null)
 			{
-				DrawTopLeftBottomRight(value0, value1);
+				DrawTopLeftBottomRight(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_DrawGridItem(object value0, DrawGridItemEventArgs value1)
+		protected void raise_DrawGridItem(object sender, DrawGridItemEventArgs e)
 		{
 			if (DrawGridItem != null)
 			{
-				DrawGridItem(value0, value1);
+				DrawGridItem(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_LButtonClickedRowCol(object value0, LButtonClickedRowColEventArgs value1)
+		protected void raise_LButtonClickedRowCol(object sender, LButtonClickedRowColEventArgs e)
 		{
 			if (LButtonClickedRowCol != null)
 			{
-				LButtonClickedRowCol(value0, value1);
+				LButtonClickedRowCol(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_LButtonDblClkRowCol(object value0, LButtonDblClkRowColEventArgs value1)
+		protected void raise_LButtonDblClkRowCol(object sender, LButtonDblClkRowColEventArgs e)
 		{
 			if (LButtonDblClkRowCol != null)
 			{
-				LButtonDblClkRowCol(value0, value1);
+				LButtonDblClkRowCol(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_LButtonHitRowCol(object value0, LButtonHitRowColEventArgs value1)
+		protected void raise_LButtonHitRowCol(object sender, LButtonHitRowColEventArgs e)
 		{
 			if (LButtonHitRowCol != null)
 			{
-				LButtonHitRowCol(value0, value1);
+				LButtonHitRowCol(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_LeftCell(object value0, LeftCellEventArgs value1)
+		protected void raise_LeftCell(object sender, LeftCellEventArgs e)
 		{
 			if (LeftCell != null)
 			{
-				LeftCell(value0, value1);
+				LeftCell(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_MButtonClickedRowCol(object value0, MButtonClickedRowColEventArgs value1)
+		protected void raise_MButtonClickedRowCol(object sender, MButtonClickedRowColEventArgs e)
 		{
 			if (MButtonClickedRowCol != null)
 			{
-				MButtonClickedRowCol(value0, value1);
+				MButtonClickedRowCol(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_MButtonDblClkRowCol(object value0, MButtonDblClkRowColEventArgs value1)
+		protected void raise_MButtonDblClkRowCol(object sender, MButtonDblClkRowColEventArgs e)
 		{
 			if (MButtonDblClkRowCol != null)
 			{
-				MButtonDblClkRowCol(value0, value1);
+				MButtonDblClkRowCol(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_MButtonHitRowCol(object value0, MButtonHitRowColEventArgs value1)
+		protected void raise_MButtonHitRowCol(object sender, MButtonHitRowColEventArgs e)
 		{
 			if (MButtonHitRowCol != null)
 			{
-				MButtonHitRowCol(value0, value1);
+				MButtonHitRowCol(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_ModifyCell(object value0, ModifyCellEventArgs value1)
+		protected void raise_ModifyCell(object sender, ModifyCellEventArgs e)
 		{
 			if (ModifyCell != null)
 			{
-				ModifyCell(value0, value1);
+				ModifyCell(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_MovedCurrentCell(object value0, MovedCurrentCellEventArgs value1)
+		protected void raise_MovedCurrentCell(object sender, MovedCurrentCellEventArgs e)
 		{
 			if (MovedCurrentCell != null)
 			{
-				MovedCurrentCell(value0, value1);
+				MovedCurrentCell(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_ProcessKeys(object value0, ProcessKeysEventArgs value1)
+		protected void raise_ProcessKeys(object sender, ProcessKeysEventArgs e)
 		{
 			if (ProcessKeys != null)
 			{
-				ProcessKeys(value0, value1);
+				ProcessKeys(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_RButtonClickedRowCol(object value0, RButtonClickedRowColEventArgs value1)
+		protected void raise_RButtonClickedRowCol(object sender, RButtonClickedRowColEventArgs e)
 		{
 			if (RButtonClickedRowCol != null)
 			{
-				RButtonClickedRowCol(value0, value1);
+				RButtonClickedRowCol(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_RButtonDblClkRowCol(object value0, RButtonDblClkRowColEventArgs value1)
+		protected void raise_RButtonDblClkRowCol(object sender, RButtonDblClkRowColEventArgs e)
 		{
 			if (RButtonDblClkRowCol != null)
 			{
-				RButtonDblClkRowCol(value0, value1);
+				RButtonDblClkRowCol(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_RButtonHitRowCol(object value0, RButtonHitRowColEventArgs value1)
+		protected void raise_RButtonHitRowCol(object sender, RButtonHitRowColEventArgs e)
 		{
 			if (RButtonHitRowCol != null)
 			{
-				RButtonHitRowCol(value0, value1);
+				RButtonHitRowCol(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_ValidateCell(object value0, ValidateCellEventArgs value1)
+		protected void raise_ValidateCell(object sender, ValidateCellEventArgs e)
 		{
 			if (ValidateCell != null)
 			{
-				ValidateCell(value0, value1);
+				ValidateCell(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreCurrentCell(object value0, StoreCurrentCellEventArgs value1)
+		protected void raise_StoreCurrentCell(object sender, StoreCurrentCellEventArgs e)
 		{
 			if (StoreCurrentCell != null)
 			{
-				StoreCurrentCell(value0, value1);
+				StoreCurrentCell(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreColWidth(object value0, StoreColWidthEventArgs value1)
+		protected void raise_StoreColWidth(object sender, StoreColWidthEventArgs e)
 		{
 			if (StoreColWidth != null)
 			{
-				StoreColWidth(value0, value1);
+				StoreColWidth(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreDefaultColWidth(object value0, StoreDefaultColWidthEventArgs value1)
+		protected void raise_StoreDefaultColWidth(object sender, StoreDefaultColWidthEventArgs e)
 		{
 			if (StoreDefaultColWidth != null)
 			{
-				StoreDefaultColWidth(value0, value1);
+				StoreDefaultColWidth(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreDefaultRowHeight(object value0, StoreDefaultRowHeightEventArgs value1)
+		protected void raise_StoreDefaultRowHeight(object sender, StoreDefaultRowHeightEventArgs e)
 		{
 			if (StoreDefaultRowHeight != null)
 			{
-				StoreDefaultRowHeight(value0, value1);
+				StoreDefaultRowHeight(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreFrozenCols(object value0, StoreFrozenColsEventArgs value1)
+		protected void raise_StoreFrozenCols(object sender, StoreFrozenColsEventArgs e)
 		{
 			if (StoreFrozenCols != null)
 			{
-				StoreFrozenCols(value0, value1);
+				StoreFrozenCols(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreFrozenRows(object value0, StoreFrozenRowsEventArgs value1)
+		protected void raise_StoreFrozenRows(object sender, StoreFrozenRowsEventArgs e)
 		{
 			if (StoreFrozenRows != null)
 			{
-				StoreFrozenRows(value0, value1);
+				StoreFrozenRows(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreHideCol(object value0, StoreHideColEventArgs value1)
+		protected void raise_StoreHideCol(object sender, StoreHideColEventArgs e)
 		{
 			if (StoreHideCol != null)
 			{
-				StoreHideCol(value0, value1);
+				StoreHideCol(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreHideRow(object value0, StoreHideRowEventArgs value1)
+		protected void raise_StoreHideRow(object sender, StoreHideRowEventArgs e)
 		{
 			if (StoreHideRow != null)
 			{
-				StoreHideRow(value0, value1);
+				StoreHideRow(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreInsertCols(object value0, StoreInsertColsEventArgs value1)
+		protected void raise_StoreInsertCols(object sender, StoreInsertColsEventArgs e)
 		{
 			if (StoreInsertCols != null)
 			{
-				StoreInsertCols(value0, value1);
+				StoreInsertCols(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreInsertRows(object value0, StoreInsertRowsEventArgs value1)
+		protected void raise_StoreInsertRows(object sender, StoreInsertRowsEventArgs e)
 		{
 			if (StoreInsertRows != null)
 			{
-				StoreInsertRows(value0, value1);
+				StoreInsertRows(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreMoveCols(object value0, StoreMoveColsEventArgs value1)
+		protected void raise_StoreMoveCols(object sender, StoreMoveColsEventArgs e)
 		{
 			if (StoreMoveCols != null)
 			{
-				StoreMoveCols(value0, value1);
+				StoreMoveCols(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreMoveRows(object value0, StoreMoveRowsEventArgs value1)
+		protected void raise_StoreMoveRows(object sender, StoreMoveRowsEventArgs e)
 		{
 			if (StoreMoveRows != null)
 			{
-				StoreMoveRows(value0, value1);
+				StoreMoveRows(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreCopyCells(object value0, StoreCopyCellsEventArgs value1)
+		protected void raise_StoreCopyCells(object sender, StoreCopyCellsEventArgs e)
 		{
 			if (StoreCopyCells != null)
 			{
-				StoreCopyCells(value0, value1);
+				StoreCopyCells(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreReadOnly(object value0, StoreReadOnlyEventArgs value1)
+		protected void raise_StoreReadOnly(object sender, StoreReadOnlyEventArgs e)
 		{
 			if (StoreReadOnly != null)
 			{
-				StoreReadOnly(value0, value1);
+				StoreReadOnly(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreRemoveCols(object value0, StoreRemoveColsEventArgs value1)
+		protected void raise_StoreRemoveCols(object sender, StoreRemoveColsEventArgs e)
 		{
 			if (StoreRemoveCols != null)
 			{
-				StoreRemoveCols(value0, value1);
+				StoreRemoveCols(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreRemoveRows(object value0, StoreRemoveRowsEventArgs value1)
+		protected void raise_StoreRemoveRows(object sender, StoreRemoveRowsEventArgs e)
 		{
 			if (StoreRemoveRows != null)
 			{
-				StoreRemoveRows(value0, value1);
+				StoreRemoveRows(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreRowHeight(object value0, StoreRowHeightEventArgs value1)
+		protected void raise_StoreRowHeight(object sender, StoreRowHeightEventArgs e)
 		{
 			if (StoreRowHeight != null)
 			{
-				StoreRowHeight(value0, value1);
+				StoreRowHeight(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreZoom(object value0, StoreZoomEventArgs value1)
+		protected void raise_StoreZoom(object sender, StoreZoomEventArgs e)
 		{
 			if (StoreZoom != null)
 			{
-				StoreZoom(value0, value1);
+				StoreZoom(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_StoreStyleRowCol(object value0, StoreStyleRowColEventArgs value1)
+		protected void raise_StoreStyleRowCol(object sender, StoreStyleRowColEventArgs e)
 		{
 			if (StoreStyleRowCol != null)
 			{
-				StoreStyleRowCol(value0, value1);
+				StoreStyleRowCol(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_Copy (object value0, CopyEventArgs value1)
+		protected void raise_Copy (object sender, CopyEventArgs e)
 		{
 			if (Copy != null) 
 			{
-				Copy (value0, value1);
+				Copy (sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_Cut (object value0, CutEventArgs value1)
+		protected void raise_Cut (object sender, CutEventArgs e)
 		{
 			if (Cut != null) 
 			{
-				Cut (value0, value1);
+				Cut (sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_Paste (object value0, PasteEventArgs value1)
+		protected void raise_Paste (object sender, PasteEventArgs e)
 		{
 			if (Paste != null)
 			{
-				Paste (value0, value1);
+				Paste (sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_Clear (object value0, ClearEventArgs value1)
+		protected void raise_Clear (object sender, ClearEventArgs e)
 		{
 			if (Clear != null)
 			{
-				Clear (value0, value1);
+				Clear (sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_Find(object value0, EventArgs value1)
+		protected void raise_Find(object sender, EventArgs e)
 		{
 			if (Find != null)
 			{
-				Find(value0, value1);
+				Find(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_Replace(object value0, EventArgs value1)
+		protected void raise_Replace(object sender, EventArgs e)
 		{
 			if (Replace != null)
 			{
-				Replace(value0, value1);
+				Replace(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_Undo (object value0, UndoEventArgs value1)
+		protected void raise_Undo (object sender, UndoEventArgs e)
 		{
 			if (Undo != null)
 			{
-				Undo(value0, value1);
+				Undo(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_Redo (object value0, RedoEventArgs value1)
+		protected void raise_Redo (object sender, RedoEventArgs e)
 		{
 			if (Redo != null)
 			{
-				Redo(value0, value1);
+				Redo(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_Print(object value0,EventArgs value1) 
+		protected void raise_Print(object sender,EventArgs e) 
 		{ 
 			if (Print != null) 
 			{
-				Print(value0, value1);
+				Print(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_PrintPreview(object value0,EventArgs value1) 
+		protected void raise_PrintPreview(object sender,EventArgs e) 
 		{ 
 			if (PrintPreview != null) 
 			{
-				PrintPreview(value0, value1);
+				PrintPreview(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_GetStyleRowCol(object value0,GetStyleRowColEventArgs value1) 
+		protected void raise_GetStyleRowCol(object sender,GetStyleRowColEventArgs e) 
 		{ 
 			if (GetStyleRowCol != null) 
 			{
-				GetStyleRowCol(value0, value1);
+				GetStyleRowCol(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_GridBeginPrint(object value0,GridBeginPrintEventArgs value1) 
+		protected void raise_GridBeginPrint(object sender,GridBeginPrintEventArgs e) 
 		{ 
 			if (GridBeginPrint != null) 
 			{
-				GridBeginPrint(value0, value1);
+				GridBeginPrint(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_GridPrintPage(object value0,GridPrintPageEventArgs value1) 
+		protected void raise_GridPrintPage(object sender,GridPrintPageEventArgs e) 
 		{ 
 			if (GridPrintPage != null) 
 			{
-				GridPrintPage(value0, value1);
+				GridPrintPage(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_GridEndPrint(object value0,GridEndPrintEventArgs value1) 
+		protected void raise_GridEndPrint(object sender,GridEndPrintEventArgs e) 
 		{ 
 			if (GridEndPrint != null) 
 			{
-				GridEndPrint(value0, value1);
+				GridEndPrint(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_GridBeginPrintPreview(object value0,GridBeginPrintEventArgs value1) 
+		protected void raise_GridBeginPrintPreview(object sender,GridBeginPrintEventArgs e) 
 		{ 
 			if (GridBeginPrintPreview != null) 
 			{
-				GridBeginPrintPreview(value0, value1);
+				GridBeginPrintPreview(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_GridPrintPreviewPage(object value0,GridPrintPageEventArgs value1) 
+		protected void raise_GridPrintPreviewPage(object sender,GridPrintPageEventArgs e) 
 		{ 
 			if (GridPrintPreviewPage != null) 
 			{
-				GridPrintPreviewPage(value0, value1);
+				GridPrintPreviewPage(sender, e);
 			}
 		}
 		[SpecialName]
-		protected void raise_GridEndPrintPreview(object value0,GridEndPrintEventArgs value1) 
+		protected void raise_GridEndPrintPreview(object sender,GridEndPrintEventArgs e) 
 		{ 
 			if (GridEndPrintPreview != null) 
 			{
-				GridEndPrintPreview(value0, value1);
+				GridEndPrintPreview(sender, e);
 			}
 		}
 

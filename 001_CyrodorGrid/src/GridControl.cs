@@ -128,15 +128,15 @@ namespace Cyrodor.Grid
         /// </summary>
         unsafe public ValidateCellEventArgs(uint row, uint col) : base(row, col)
         {
-            bool throwingException = false;
+            bool constructorSucceeded = false;
             try
             {
                 this.IsValid = true;
-                throwingException = true;
+                constructorSucceeded = true;
             }
             finally
             {
-                if (!throwingException)
+                if (!constructorSucceeded)
                     base.Dispose(true);
             }
         }
@@ -164,15 +164,15 @@ namespace Cyrodor.Grid
         /// </summary>
         unsafe public DeleteCellEventArgs(uint row, uint col) : base(row, col)
         {
-            bool throwingException = false;
+            bool constructorSucceeded = false;
             try
             {
                 this.CanDelete = true;
-                throwingException = true;
+                constructorSucceeded = true;
             }
             finally
             {
-                if (!throwingException)
+                if (!constructorSucceeded)
                     base.Dispose(true);
             }
         }
