@@ -803,7 +803,7 @@ namespace Cyrodor.Grid
 			{
 				unsafe
 				{
-					Module1.GSetAddUndoC(innerParam.GridParam,value==true?1:0);
+					Module1.GSetAddUndoC(innerParam.GridParam,value?1:0);
 				}
 			}
 		}
@@ -1054,8 +1054,7 @@ namespace Cyrodor.Grid
 				// Every indexer access builds a new Cell bound to the current native grid pointer,
 				// so two reads of the same row and col return distinct objects. Using the indexer
 				// after disposal hands out that pointer as it stands.
-				Cell cell = new Cell ( row,col,m_apMFCGridControl.GetPointer() ); 
-				return cell;
+				return new Cell ( row,col,m_apMFCGridControl.GetPointer() ); 
 			}
 		}
 		#endregion
@@ -1733,7 +1732,7 @@ namespace Cyrodor.Grid
 					}
 					finally
 					{
-						((IDisposable)m_apMFCGridControl).Dispose();					
+						m_apMFCGridControl.Dispose();					
 					}
 				}
 			}
@@ -2593,7 +2592,7 @@ namespace Cyrodor.Grid
 			// position therefore maps to one DesignerCell. designerCells starts as null and must
 			// be assigned before this is called.
 			string key = String.Format("[{0},{1}]", row, col);
-			if (designerCells.Contains(key) == true)
+			if (designerCells.Contains(key))
 			{
 				retVal = designerCells[key] as DesignerCell;
 			}

@@ -200,8 +200,7 @@ namespace Cyrodor.Grid
 
         public CDCPointer(IntPtr cdc)
         {
-            IntPtr newCDC = cdc;
-            this.m_pCDC = newCDC;
+            this.m_pCDC = cdc;
         }
 
         public IntPtr CDC
@@ -226,8 +225,7 @@ namespace Cyrodor.Grid
 
         public CGXStylePointer(IntPtr style)
         {
-            IntPtr newStyle = style;
-            this.mStyle = newStyle;
+            this.mStyle = style;
         }
 
         public IntPtr Style
@@ -252,8 +250,7 @@ namespace Cyrodor.Grid
 
         public CWndPointer(IntPtr cWnd)
         {
-            IntPtr newCWnd = cWnd;
-            this.m_pCWnd = newCWnd;
+            this.m_pCWnd = cWnd;
         }
 
         public IntPtr CWnd
