@@ -49,7 +49,7 @@ namespace Cyrodor.Grid
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        unsafe public bool IncludeInterior { get { return pstyle._IncludeInterior() == 1 ? true : false; } set { pstyle._SetIncludeInterior(value ? 1 : 0); } }
+        unsafe public bool IncludeInterior { get { return pstyle._IncludeInterior() == 1; } set { pstyle._SetIncludeInterior(value ? 1 : 0); } }
 
         /// <summary>
         /// <para>Creates a default Style, initialized from the grid core when one is attached.</para>
@@ -138,15 +138,13 @@ namespace Cyrodor.Grid
             // Text colour, font, borders, interior, format, places and ellipse are set through
             // their properties, so their conversions and Update calls run as they would for normal
             // use.
-            Color c = Color.Black;
-            TextColor = c;
+            TextColor = Color.Black;
 
             TextFont = OGFont.DefaultFont();
 
             Borders = new CellBorders();
 
-            Color color = SystemColors.Window;
-            Interior = OGBrush.OGSolidBrush(color);
+            Interior = OGBrush.OGSolidBrush(SystemColors.Window);
 
             Format = NumericFormat.Default;
 
@@ -231,7 +229,7 @@ namespace Cyrodor.Grid
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        unsafe public bool IncludeControl { get { return pstyle._IncludeControl() == 1 ? true : false; } set { pstyle._SetIncludeControl(value ? 1 : 0); Update(); } }
+        unsafe public bool IncludeControl { get { return pstyle._IncludeControl() == 1; } set { pstyle._SetIncludeControl(value ? 1 : 0); Update(); } }
         
 
         /// <summary>
@@ -239,7 +237,7 @@ namespace Cyrodor.Grid
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        unsafe public bool IncludeValue { get { return pstyle._IncludeValue() == 1 ? true : false; } set { pstyle._SetIncludeValue(value ? 1 : 0); Update(); } }
+        unsafe public bool IncludeValue { get { return pstyle._IncludeValue() == 1; } set { pstyle._SetIncludeValue(value ? 1 : 0); Update(); } }
 
         /// <summary>
         /// <para>Gets or sets the type(s) of data the Style contains.</para>
@@ -249,7 +247,7 @@ namespace Cyrodor.Grid
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        unsafe public StyleValueType TypeOf { get { return (StyleValueType)(int)pstyle._TypeOf(); } set { pstyle._SetTypeOf((uint)value); Update(); } }
+        unsafe public StyleValueType TypeOf { get { return (StyleValueType)pstyle._TypeOf(); } set { pstyle._SetTypeOf((uint)value); Update(); } }
 
         /// <summary>
         /// <para>Gets the string specifying the values of a cell's ComboBox.</para>
@@ -286,7 +284,7 @@ namespace Cyrodor.Grid
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         unsafe public bool IncludeChoiceList {
-            get { return pstyle._IncludeChoiceList() == 1 ? true : false; } 
+            get { return pstyle._IncludeChoiceList() == 1; } 
             set { pstyle._SetIncludeChoiceList(value ? 1 : 0); Update(); } 
         }
 
@@ -301,7 +299,7 @@ namespace Cyrodor.Grid
             {
                 if (IncludeEnabled)
                 {
-                    return pstyle._GetEnabled() == 1 ? true : false;
+                    return pstyle._GetEnabled() == 1;
                 }
                 else
                 {
@@ -324,7 +322,7 @@ namespace Cyrodor.Grid
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         unsafe public bool IncludeEnabled {
-            get { return pstyle._IncludeEnabled() == 1 ? true : false; }
+            get { return pstyle._IncludeEnabled() == 1; }
             set { pstyle._SetIncludeEnabled(value ? 1 : 0); Update(); } 
         }
 
@@ -339,7 +337,7 @@ namespace Cyrodor.Grid
             {
                 if (IncludeReadOnly)
                 {
-                    return pstyle._GetReadOnly() == 1 ? true : false;
+                    return pstyle._GetReadOnly() == 1;
                 }
                 else
                 {
@@ -359,7 +357,7 @@ namespace Cyrodor.Grid
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         unsafe public bool IncludeReadOnly {
-            get { return pstyle._IncludeReadOnly() == 1 ? true : false; } 
+            get { return pstyle._IncludeReadOnly() == 1; } 
             set { pstyle._SetIncludeReadOnly(value ? 1 : 0); Update(); } 
         }
 
@@ -396,7 +394,7 @@ namespace Cyrodor.Grid
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        unsafe public bool IncludeMergeCell { get { return pstyle._IncludeMergeCell () == 1 ? true : false ; } set { pstyle._SetIncludeMergeCell (value ? 1 : 0); Update (); } }
+        unsafe public bool IncludeMergeCell { get { return pstyle._IncludeMergeCell () == 1; } set { pstyle._SetIncludeMergeCell (value ? 1 : 0); Update (); } }
 
         /// <summary>
         /// <para>Gets or sets the horizontal alignment for cell contents.</para>
@@ -427,7 +425,7 @@ namespace Cyrodor.Grid
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        unsafe public bool IncludeHorzAlign { get { return pstyle._IncludeHorzAlign () == 1 ? true : false ; } set { pstyle._SetIncludeHorzAlign (value ? 1 : 0); Update (); } }
+        unsafe public bool IncludeHorzAlign { get { return pstyle._IncludeHorzAlign () == 1; } set { pstyle._SetIncludeHorzAlign (value ? 1 : 0); Update (); } }
 
         /// <summary>
         /// <para>Gets or sets the vertical alignment for cell contents.</para>
@@ -439,7 +437,7 @@ namespace Cyrodor.Grid
             {
                 if (IncludeVertAlign)
                 {
-                    return (VerticalAlignment)(int)pstyle._GetVertAlign();
+                    return (VerticalAlignment)pstyle._GetVertAlign();
                 }
                 else
                 {
@@ -458,7 +456,7 @@ namespace Cyrodor.Grid
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        unsafe public bool IncludeVertAlign { get { return pstyle._IncludeVertAlign () == 1 ? true : false ; } set { pstyle._SetIncludeVertAlign (value ? 1 : 0); Update (); } }
+        unsafe public bool IncludeVertAlign { get { return pstyle._IncludeVertAlign () == 1; } set { pstyle._SetIncludeVertAlign (value ? 1 : 0); Update (); } }
 
         /// <summary>
         /// <para>Gets or sets a value indicating whether text that exceeds 
@@ -473,7 +471,7 @@ namespace Cyrodor.Grid
             {
                 if (IncludeWrapText)
                 {
-                    return pstyle._GetWrapText() == 1 ? true : false;
+                    return pstyle._GetWrapText() == 1;
                 }
                 else
                 {
@@ -493,7 +491,7 @@ namespace Cyrodor.Grid
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         unsafe public bool IncludeWrapText {
-            get { return pstyle._IncludeWrapText() == 1 ? true : false; }
+            get { return pstyle._IncludeWrapText() == 1; }
             set { pstyle._SetIncludeWrapText(value ? 1 : 0); Update(); } 
         }
 
@@ -509,7 +507,7 @@ namespace Cyrodor.Grid
             {
                 if (IncludeAllowEnter)
                 {
-                    return pstyle._GetAllowEnter() == 1 ? true : false;
+                    return pstyle._GetAllowEnter() == 1;
                 }
                 else
                 {
@@ -529,7 +527,7 @@ namespace Cyrodor.Grid
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         unsafe public bool IncludeAllowEnter {
-            get { return pstyle._IncludeAllowEnter() == 1 ? true : false; }
+            get { return pstyle._IncludeAllowEnter() == 1; }
             set { pstyle._SetIncludeAllowEnter(value ? 1 : 0); Update(); } 
         }
 
@@ -545,7 +543,7 @@ namespace Cyrodor.Grid
             {
                 if (IncludeVerticalScroll)
                 {
-                    return pstyle._GetVerticalScroll() == 1 ? true : false;
+                    return pstyle._GetVerticalScroll() == 1;
                 }
                 else
                 {
@@ -566,7 +564,7 @@ namespace Cyrodor.Grid
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
         unsafe public bool IncludeVerticalScroll {
-            get { return pstyle._IncludeVerticalScroll() == 1 ? true : false; }
+            get { return pstyle._IncludeVerticalScroll() == 1; }
             set { pstyle._SetIncludeVerticalScroll(value ? 1 : 0); Update(); } 
         }
 
@@ -604,7 +602,7 @@ namespace Cyrodor.Grid
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        unsafe public bool IncludeMaxLength { get { return pstyle._IncludeMaxLength () == 1 ? true : false ; } set { pstyle._SetIncludeMaxLength (value ? 1 : 0); Update (); } }
+        unsafe public bool IncludeMaxLength { get { return pstyle._IncludeMaxLength () == 1; } set { pstyle._SetIncludeMaxLength (value ? 1 : 0); Update (); } }
 
         /// <summary>
         /// <para>Gets or sets a value indicating whether a cell is allowed 
@@ -617,7 +615,7 @@ namespace Cyrodor.Grid
             get {
                 if (IncludeTriState)
                 {
-                    return pstyle._GetTriState() == 1 ? true : false;
+                    return pstyle._GetTriState() == 1;
                 }
                 else
                 {
@@ -635,7 +633,7 @@ namespace Cyrodor.Grid
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        unsafe public bool IncludeTriState { get { return pstyle._IncludeTriState () == 1 ? true : false ; } set { pstyle._SetIncludeTriState (value ? 1 : 0); Update (); } }
+        unsafe public bool IncludeTriState { get { return pstyle._IncludeTriState () == 1; } set { pstyle._SetIncludeTriState (value ? 1 : 0); Update (); } }
 
         /// <summary>
         /// <para>Gets or sets a value indicating 
@@ -652,7 +650,7 @@ namespace Cyrodor.Grid
             {
                 if (IncludeFloatCell)
                 {
-                    return pstyle._GetFloatCell() == 1 ? true : false;
+                    return pstyle._GetFloatCell() == 1;
                 }
                 else
                 {
@@ -672,7 +670,7 @@ namespace Cyrodor.Grid
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         unsafe public bool IncludeFloatCell {
-            get { return pstyle._IncludeFloatCell() == 1 ? true : false; }
+            get { return pstyle._IncludeFloatCell() == 1; }
             set { pstyle._SetIncludeFloatCell(value ? 1 : 0); Update(); }
         }
 
@@ -689,7 +687,7 @@ namespace Cyrodor.Grid
             {
                 if (IncludeFloodCell)
                 {
-                    return pstyle._GetFloodCell() == 1 ? true : false;
+                    return pstyle._GetFloodCell() == 1;
                 }
                 else
                 {
@@ -708,7 +706,7 @@ namespace Cyrodor.Grid
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        unsafe public bool IncludeFloodCell { get { return pstyle._IncludeFloodCell () == 1 ? true : false ; } set { pstyle._SetIncludeFloodCell (value ? 1 : 0); Update (); } }
+        unsafe public bool IncludeFloodCell { get { return pstyle._IncludeFloodCell () == 1; } set { pstyle._SetIncludeFloodCell (value ? 1 : 0); Update (); } }
 
         /// <summary>
         /// <para>Gets or sets a value indicating whether the cell 
@@ -721,7 +719,7 @@ namespace Cyrodor.Grid
             {
                 if (IncludeAutoSize)
                 {
-                    return pstyle._GetAutoSize() == 1 ? true : false;
+                    return pstyle._GetAutoSize() == 1;
                 }
                 else
                 {
@@ -740,7 +738,7 @@ namespace Cyrodor.Grid
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        unsafe public bool IncludeAutoSize {get { return pstyle._IncludeAutoSize () == 1 ? true : false ; }set { pstyle._SetIncludeAutoSize (value ? 1 : 0); Update (); } }
+        unsafe public bool IncludeAutoSize {get { return pstyle._IncludeAutoSize () == 1; }set { pstyle._SetIncludeAutoSize (value ? 1 : 0); Update (); } }
 
         /// <summary>
         /// <para>Gets or sets a reference to additional data that 
@@ -777,7 +775,7 @@ namespace Cyrodor.Grid
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
         unsafe public bool IncludeItemData {
-            get { return pstyle._IncludeItemData() == 1 ? true : false; }
+            get { return pstyle._IncludeItemData() == 1; }
             set { pstyle._SetIncludeItemData(value ? 1 : 0); Update(); } 
         }
 
@@ -811,7 +809,7 @@ namespace Cyrodor.Grid
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        unsafe public bool IncludeDraw3dFrame { get { return pstyle._IncludeDraw3dFrame () == 1 ? true : false ; } set { pstyle._SetIncludeDraw3dFrame (value ? 1 : 0); Update (); } }
+        unsafe public bool IncludeDraw3dFrame { get { return pstyle._IncludeDraw3dFrame () == 1; } set { pstyle._SetIncludeDraw3dFrame (value ? 1 : 0); Update (); } }
 
         /// <summary>
         /// Gets or sets the color to be used as the text color.
@@ -847,7 +845,7 @@ namespace Cyrodor.Grid
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         unsafe public bool IncludeTextColor {
-            get { return pstyle._IncludeTextColor() == 1 ? true : false; }
+            get { return pstyle._IncludeTextColor() == 1; }
             set { pstyle._SetIncludeTextColor(value ? 1 : 0); Update(); } 
         }
 
@@ -857,7 +855,7 @@ namespace Cyrodor.Grid
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
         unsafe public bool IncludeTextFont {
-            get { return pstyle._IncludeTextFont() == 1 ? true : false; }
+            get { return pstyle._IncludeTextFont() == 1; }
             // Unlike the other include setters, this one checks for a native pointer and does not
             // call Update. It is also used from SetDefaults, where its change is picked up by the
             // following Update.
@@ -870,7 +868,7 @@ namespace Cyrodor.Grid
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
         unsafe public bool IncludeFormat {
-            get { return pstyle._IncludeFormat() == 1 ? true : false; }
+            get { return pstyle._IncludeFormat() == 1; }
             set { pstyle._SetIncludeFormat(value ? 1 : 0); Update(); } 
         }
 
@@ -880,7 +878,7 @@ namespace Cyrodor.Grid
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         unsafe public bool IncludePlaces {
-            get { return pstyle._IncludePlaces() == 1 ? true : false; }
+            get { return pstyle._IncludePlaces() == 1; }
             set { pstyle._SetIncludePlaces(value ? 1 : 0); Update(); } }
 
         /// <summary>
@@ -890,7 +888,7 @@ namespace Cyrodor.Grid
 		unsafe public bool get_IncludeUserAttribute(UserAttributeID id)
         {
             // The enum value is narrowed to ushort before being passed to the native side.
-            return pstyle._GetIncludeUserAttribute((ushort)id) == 1 ? true : false;
+            return pstyle._GetIncludeUserAttribute((ushort)id) == 1;
         }
 
         /// <summary>
@@ -919,14 +917,14 @@ namespace Cyrodor.Grid
                 // A 24-byte native block is allocated and the ellipse attribute is constructed in
                 // place inside it. That block is then handed to the native style under the ellipse
                 // attribute id.
-                CGXEllipseUserAttribute* ptr = (CGXEllipseUserAttribute*)global::Module1.@new(24);
+                CGXEllipseUserAttribute* ptr = (CGXEllipseUserAttribute*)Module1.@new(24);
                 if (ptr != null)
                 {
                     ptr = ptr->_Construct(value);
                 }
                 // This property has no getter, so the ellipse type can only be written, never read
                 // back through this wrapper.
-                pstyle._SetUserAttribute(52792, (CGXAbstractUserAttribute*)ptr);
+                pstyle._SetUserAttribute((ushort)UserAttributeID.ELLIPSISTYPE, (CGXAbstractUserAttribute*)ptr);
                 Update();
             }
         }
@@ -942,7 +940,7 @@ namespace Cyrodor.Grid
             {
                 // UpperBound, LowerBound, WrapValue and InitialValue are stored as user attributes
                 // under fixed ids. Each is write-only, and WrapValue is encoded as 1 or 0.
-                pstyle._SetUserAttribute(51015, value);
+                pstyle._SetUserAttribute((ushort)UserAttributeID.SPINBOUND_MAX, value);
                 Update();
             }
         }
@@ -956,7 +954,7 @@ namespace Cyrodor.Grid
         {
             set
             {
-                pstyle._SetUserAttribute(51014, value);
+                pstyle._SetUserAttribute((ushort)UserAttributeID.SPINBOUND_MIN, value);
                 Update();
             }
         }
@@ -972,7 +970,7 @@ namespace Cyrodor.Grid
         {
             set
             {
-                pstyle._SetUserAttribute(51016, value ? 1 : 0);
+                pstyle._SetUserAttribute((ushort)UserAttributeID.SPINBOUND_WRAP, value ? 1 : 0);
                 Update();
             }
         }
@@ -987,7 +985,7 @@ namespace Cyrodor.Grid
         {
             set
             {
-                pstyle._SetUserAttribute(51021, value);
+                pstyle._SetUserAttribute((ushort)UserAttributeID.SPINSTART, value);
                 Update();
             }
         }
