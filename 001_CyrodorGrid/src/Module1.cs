@@ -84,16 +84,14 @@ internal unsafe partial class Module1 {
         // The root's first 8 bytes hold a GCHandle stored as a 64-bit integer. A zeroed slot, as
         // left by the Free methods, makes FromIntPtr throw. A freshly allocated slot returns null
         // until a Set call stores a target.
-        IntPtr handlePtr = new IntPtr(*(long*)root);
-        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
-        return (CWinFormsEventsHelper)gCHandle.Target;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)root));
+        return (CWinFormsEventsHelper)handle.Target;
     }
 
     [SecuritySafeCritical]
     internal static CWinFormsEventsHelper GetEventsHelperTarget(EventsHelperRoot* root) {
-        IntPtr handlePtr = new IntPtr(*(long*)root);
-        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
-        return (CWinFormsEventsHelper)gCHandle.Target;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)root));
+        return (CWinFormsEventsHelper)handle.Target;
     }
 
     internal static void CallWindowBase(Microsoft.VisualC.MFC.DerivedWnd* self) {
@@ -133,12 +131,10 @@ internal unsafe partial class Module1 {
     internal static Cyrodor.Grid._marshal.CGXPen* InitializePen(Cyrodor.Grid._marshal.CGXPen* pen,Cyrodor.Grid.OGPen pPen) {
         ResetPen((CGXPen*)pen);
         if (pPen.DashStyle != Cyrodor.Grid.BorderDashStyle.None) {
-            int dashStyle = (int)pPen.DashStyle;
-            SetPenStyle((CGXPen*)pen,(uint)(dashStyle - 1));
-            Color borderColor = pPen.BorderColor;
+            SetPenStyle((CGXPen*)pen,(uint)((int)pPen.DashStyle - 1));
             // ToWin32 drops alpha and packs the colour as 0x00BBGGRR, so red (255, 0, 0) becomes
             // 0x000000FF.
-            SetPenColor((CGXPen*)pen,(uint)ColorTranslator.ToWin32(borderColor));
+            SetPenColor((CGXPen*)pen,(uint)ColorTranslator.ToWin32(pPen.BorderColor));
             SetPenWidth((CGXPen*)pen,pPen.Weight);
         } else {
             SetPenStyle((CGXPen*)pen,5u);
@@ -160,16 +156,14 @@ internal unsafe partial class Module1 {
 
     [SecuritySafeCritical]
     internal static Cyrodor.Grid.CellControl GetCellControl(CellControlRoot* root) {
-        IntPtr handlePtr = new IntPtr(*(long*)root);
-        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
-        return (Cyrodor.Grid.CellControl)gCHandle.Target;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)root));
+        return (Cyrodor.Grid.CellControl)handle.Target;
     }
 
     [SecuritySafeCritical]
     internal static Cyrodor.Grid.CellControl GetCellControlTarget(CellControlRoot* root) {
-        IntPtr handlePtr = new IntPtr(*(long*)root);
-        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
-        return (Cyrodor.Grid.CellControl)gCHandle.Target;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)root));
+        return (Cyrodor.Grid.CellControl)handle.Target;
     }
     
     [SecurityCritical]
@@ -177,9 +171,8 @@ internal unsafe partial class Module1 {
     internal static CellControlRoot* SetCellControl(CellControlRoot* root,Cyrodor.Grid.CellControl control) {
         // Only the handle's target changes. The value stored in root stays the same, so every
         // holder of that root sees the new control.
-        IntPtr handlePtr = new IntPtr(*(long*)root);
-        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
-        gCHandle.Target = control;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)root));
+        handle.Target = control;
         return root;
     }
     
@@ -188,9 +181,8 @@ internal unsafe partial class Module1 {
     internal static void FreeCellControl(CellControlRoot* root) {
         // Every Alloc must end in exactly one Free. Zeroing the slot afterwards makes a later Get,
         // Set or Free on this root throw in FromIntPtr instead of using a released handle.
-        IntPtr handlePtr = new IntPtr(*(long*)root);
-        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
-        gCHandle.Free();
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)root));
+        handle.Free();
         *(long*)root = 0L;
     }
     
@@ -199,8 +191,7 @@ internal unsafe partial class Module1 {
     internal static CellControlRoot* AllocCellControl(CellControlRoot* root) {
         // A normal handle with a null target. Once Set stores a control, the handle keeps it
         // reachable until Free.
-        IntPtr handlePtr = GCHandle.ToIntPtr(GCHandle.Alloc(null));
-        *(long*)root = handlePtr.ToInt64();
+        *(long*)root = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToInt64();
         return root;
     }
     
@@ -237,34 +228,30 @@ internal unsafe partial class Module1 {
     /// </summary>
     [SecuritySafeCritical]
     internal static Cyrodor.Grid.GridControl GetGridControl(GridControlRoot* root) {
-        IntPtr handlePtr = new IntPtr(*(long*)root);
-        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
-        return (Cyrodor.Grid.GridControl)gCHandle.Target;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)root));
+        return (Cyrodor.Grid.GridControl)handle.Target;
     }
     
     [SecurityCritical]
     [DebuggerStepThrough]
     internal static GridControlRoot* SetGridControl(GridControlRoot* root,Cyrodor.Grid.GridControl control) {
-        IntPtr handlePtr = new IntPtr(*(long*)root);
-        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
-        gCHandle.Target = control;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)root));
+        handle.Target = control;
         return root;
     }
     
     [SecurityCritical]
     [DebuggerStepThrough]
     internal static void FreeGridControl(GridControlRoot* root) {
-        IntPtr handlePtr = new IntPtr(*(long*)root);
-        GCHandle gCHandle = GCHandle.FromIntPtr(handlePtr);
-        gCHandle.Free();
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)root));
+        handle.Free();
         *(long*)root = 0L;
     }
     
     [SecuritySafeCritical]
     [DebuggerStepThrough]
     internal static GridControlRoot* AllocGridControl(GridControlRoot* root) {
-        IntPtr handlePtr = GCHandle.ToIntPtr(GCHandle.Alloc(null));
-        *(long*)root = handlePtr.ToInt64();
+        *(long*)root = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToInt64();
         return root;
     }
 }
