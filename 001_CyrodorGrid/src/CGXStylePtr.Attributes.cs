@@ -134,8 +134,8 @@ namespace Cyrodor.Grid
 		{
 			Cyrodor.Grid._marshal.CGXPen native = default(Cyrodor.Grid._marshal.CGXPen);
 			Module1.InitializePen(&native, pen);
-			S.SetBorder(side, (GXPen)CGXPen.Of((global::CGXPen*)&native).Clone());
-			CGXPen.Destroy((global::CGXPen*)&native);
+			S.SetBorder(side, (GXPen)CGXPen.Of((CGXPen*)&native).Clone());
+			CGXPen.Destroy((CGXPen*)&native);
 		}
 
 		/// <summary>1 when all four sides are included.</summary>

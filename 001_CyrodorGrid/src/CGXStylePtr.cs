@@ -35,7 +35,7 @@ namespace Cyrodor.Grid
 		/// <returns>The internal CGXStyle* pointer.</returns>
 		public unsafe CGXStyle* GetPointer()
 		{
-			return (CGXStyle*)this.m_ptr;
+			return this.m_ptr;
 		}
 
 		/// <summary>

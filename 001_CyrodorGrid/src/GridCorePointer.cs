@@ -15,10 +15,9 @@ namespace Cyrodor.Grid
 		/// pointer, which may be null.
 		/// </summary>
 		[SpecialName]
-		public unsafe static MFCGridControl* op_MemberSelection( GridCorePointer _ptr)
+		public unsafe static MFCGridControl* op_MemberSelection( GridCorePointer ptr)
 		{
-			MFCGridControl* temp_pointer = _ptr.m_ptr;
-			return temp_pointer;
+			return ptr.m_ptr;
 		}
 		
 		public unsafe MFCGridControl* GetPointer()

@@ -14,7 +14,7 @@ namespace ATL
         /// Opaque storage sized to match the eight-byte native layout; managed code never reads it
         /// directly.
         /// </summary>
-        long m_dwStatus;
+        long nativeData;
 
         [SpecialName]
         public static unsafe void Assign(NativeHolder* destination, NativeHolder* source)
