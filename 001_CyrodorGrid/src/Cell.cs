@@ -7,7 +7,7 @@ namespace Cyrodor.Grid
 	/// <summary>
 	/// Summary description for Cell.
 	/// </summary>
-	[TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
+	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public partial class Cell : IDisposable
 	{
 		/// <summary>
@@ -31,8 +31,8 @@ namespace Cyrodor.Grid
 		public Cell(int row, int column)
 		{
 			// A negative row or column wraps in this cast, e.g. -1 becomes 4294967295.
-			this.row = (UInt32) row;
-			this.col = (UInt32) column;
+			this.row = (uint) row;
+			this.col = (uint) column;
 			this.cellStyle = null;
 			m_bDisposed = false;
 			dirty = false;
