@@ -126,7 +126,7 @@ namespace Cyrodor.Grid
 		{
 			// XOR of the four pen hashes, so pens on opposite sides cancel out. A CellBorders
 			// built from one pen for all four sides always hashes to 0, since x ^ x ^ x ^ x = 0.
-			return (int)(Left.GetHashCode() ^ Top.GetHashCode() ^ Right.GetHashCode() ^ Bottom.GetHashCode());
+			return Left.GetHashCode() ^ Top.GetHashCode() ^ Right.GetHashCode() ^ Bottom.GetHashCode();
 		}
 		/// <summary>
 		/// Determines whether the specified System.Object is equal to the current System.Object.
@@ -136,7 +136,7 @@ namespace Cyrodor.Grid
 		public override bool Equals(object obj)
 		{
 			// check for out of scope.
-			if( ((object)obj == null) || (this.GetType() != obj.GetType()) )
+			if( (obj == null) || (this.GetType() != obj.GetType()) )
 				return false;
 
 			CellBorders b = (CellBorders)obj;

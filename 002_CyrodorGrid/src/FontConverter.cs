@@ -209,9 +209,9 @@ namespace Cyrodor.Grid
 			// skipped.
 			FontFamily fontFmly = new FontFamily(fontName);
 			Font font = null;
-			if(fontFmly.IsStyleAvailable(System.Drawing.FontStyle.Regular) == true)
+			if(fontFmly.IsStyleAvailable(System.Drawing.FontStyle.Regular))
 				font = new Font(fontName, 9.75F, System.Drawing.FontStyle.Regular);
-			else if(fontFmly.IsStyleAvailable(System.Drawing.FontStyle.Italic) == true)
+			else if(fontFmly.IsStyleAvailable(System.Drawing.FontStyle.Italic))
 				font = new Font(fontName, 9.75F, System.Drawing.FontStyle.Italic);
 			fontFmly.Dispose();
             return font;

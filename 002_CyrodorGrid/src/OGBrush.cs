@@ -84,8 +84,7 @@ namespace Cyrodor.Grid
 			{
 				// Any style other than Hatched or Solid is described as "Hollow".
 				string desc = "Hollow";
-				BrushStyle bType = Style;
-				switch (bType)
+				switch (Style)
 				{
 					case BrushStyle.Hatched:
 						TypeConverter hsConv = TypeDescriptor.GetConverter(typeof(HatchStyle));
@@ -245,7 +244,7 @@ namespace Cyrodor.Grid
 		{
 			// The hash uses the same four fields that Equals compares, so equal brushes get equal
 			// hashes and equal brush keys.
-			return (int) (Style.GetHashCode() ^ Hatch.GetHashCode() ^ ForeColor.GetHashCode() ^ BackColor.GetHashCode());
+			return Style.GetHashCode() ^ Hatch.GetHashCode() ^ ForeColor.GetHashCode() ^ BackColor.GetHashCode();
 		}
 		#endregion Public methods
 
@@ -314,8 +313,7 @@ namespace Cyrodor.Grid
 			// A hollow brush gives an empty string. A hatched one lists only hatch and fore color,
 			// so it differs from Description.
 			string s="";
-			BrushStyle bType = Style;
-			switch (bType)
+			switch (Style)
 			{
 				case BrushStyle.Hatched:
 					TypeConverter hsConv = TypeDescriptor.GetConverter(typeof(HatchStyle));

@@ -142,7 +142,7 @@ namespace Cyrodor.Grid
 		[Category("OGFont")]
 		public int Orientation
 		{
-			get{ return (int) fontBits[StyleInfo.sOrientation];}
+			get{ return fontBits[StyleInfo.sOrientation];}
 		}
 
 		/// <summary>
@@ -443,7 +443,7 @@ namespace Cyrodor.Grid
 		public override int GetHashCode()
 		{
 			// GetFontKey and IsEmpty both rely on this hash of the packed bits alone.
-			return (int)fontBits.GetHashCode();
+			return fontBits.GetHashCode();
 		}
 		#endregion Overrides
 

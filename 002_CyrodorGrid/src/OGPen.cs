@@ -218,7 +218,7 @@ namespace Cyrodor.Grid
     {
       // The hash uses the same three values that Equals compares, so equal pens get equal pen
       // keys.
-      return (int)(DashStyle.GetHashCode() ^ BorderColor.GetHashCode() ^ Weight);
+      return DashStyle.GetHashCode() ^ BorderColor.GetHashCode() ^ Weight;
     }
 
     public int GetPenKey()
