@@ -139,10 +139,10 @@ namespace Cyrodor.Grid
 			if( (obj == null) || (this.GetType() != obj.GetType()) )
 				return false;
 
-			CellBorders b = (CellBorders)obj;
+			CellBorders other = (CellBorders)obj;
 			// These are reference comparisons on OGPen, so each side must hold the very same pen
 			// instance. Equal-valued but distinct pens do not match here.
-			if((b.Top == Top) && (b.Bottom == Bottom) && (b.Left == Left) && (b.Right == Right))
+			if((other.Top == Top) && (other.Bottom == Bottom) && (other.Left == Left) && (other.Right == Right))
 				return true;
 			return false;
 		}

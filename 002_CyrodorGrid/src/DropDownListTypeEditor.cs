@@ -32,7 +32,7 @@ namespace Cyrodor.Grid
 				try
 				{
 					// Get the Editor Service.
-					fEdSvc = (IWindowsFormsEditorService)pProvider.GetService(typeof(IWindowsFormsEditorService));
+					editorService = (IWindowsFormsEditorService)pProvider.GetService(typeof(IWindowsFormsEditorService));
 
 					// Create a ListBox and populate its values
 					lb	= new ListBox();
@@ -49,7 +49,7 @@ namespace Cyrodor.Grid
 					lb.SelectedItem = pValue;
 
 					// Show the DropDown (ListBox Editor) and wait for user to finish
-					fEdSvc.DropDownControl(lb);
+					editorService.DropDownControl(lb);
 
 					// Return the selected value back.
 					return lb.SelectedItem;
@@ -58,7 +58,7 @@ namespace Cyrodor.Grid
 				{
 					// The service is cleared even if filling the list throws, so ListBox_Click is
 					// only valid while a drop-down is showing; the list box is disposed with it.
-					fEdSvc = null;
+					editorService = null;
 					if (lb != null)
 						lb.Dispose();
 				}
@@ -91,10 +91,10 @@ namespace Cyrodor.Grid
 		protected void			ListBox_Click(object pSender, System.EventArgs pArgs)
 		{
 			// Close the DropDown
-			fEdSvc.CloseDropDown();
+			editorService.CloseDropDown();
 		}
 
-		private IWindowsFormsEditorService fEdSvc = null;
+		private IWindowsFormsEditorService editorService = null;
 	}
     // Class DropDownListTypeEditor
 }

@@ -207,13 +207,13 @@ namespace Cyrodor.Grid
 		{
 			// Fonts with neither Regular nor Italic styles give no font, and their sample is
 			// skipped.
-			FontFamily fontFmly = new FontFamily(fontName);
+			FontFamily family = new FontFamily(fontName);
 			Font font = null;
-			if(fontFmly.IsStyleAvailable(System.Drawing.FontStyle.Regular))
+			if(family.IsStyleAvailable(System.Drawing.FontStyle.Regular))
 				font = new Font(fontName, 9.75F, System.Drawing.FontStyle.Regular);
-			else if(fontFmly.IsStyleAvailable(System.Drawing.FontStyle.Italic))
+			else if(family.IsStyleAvailable(System.Drawing.FontStyle.Italic))
 				font = new Font(fontName, 9.75F, System.Drawing.FontStyle.Italic);
-			fontFmly.Dispose();
+			family.Dispose();
             return font;
         }
 	    #endregion Title OwnerDraw events

@@ -399,33 +399,33 @@ namespace Cyrodor.Grid
 		
 				// With Override, every aspect font includes overwrites this font. Under any
 				// other mode reaching here, only aspects not yet included here are filled in.
-				bool cond1 = modifyType == ModifyType.Override || modifyType == ModifyType.Copy;
+				bool overwrite = modifyType == ModifyType.Override || modifyType == ModifyType.Copy;
 							
-				if(cond1 || !IncludeBold)
+				if(overwrite || !IncludeBold)
 					if(font.IncludeBold)
 						SetBold(font.Bold);
 				
-				if(cond1 || !IncludeItalic)
+				if(overwrite || !IncludeItalic)
 					if(font.IncludeItalic)
 						SetItalic(font.Italic);
 				
-				if(cond1 || !IncludeUnderLine)
+				if(overwrite || !IncludeUnderLine)
 					if(font.IncludeUnderLine)
 						SetUnderLine(font.UnderLine);
 				
-				if(cond1 || !IncludeStrikeOut)
+				if(overwrite || !IncludeStrikeOut)
 					if(font.IncludeStrikeOut)
 						SetStrikeOut(font.StrikeOut);
 				
-				if(cond1 || !IncludeSize)
+				if(overwrite || !IncludeSize)
 					if(font.IncludeSize)
 						SetSize(font.Size);
 				
-				if(cond1 || !IncludeOrientation)
+				if(overwrite || !IncludeOrientation)
 					if(font.IncludeOrientation)
 						SetOrientation(font.Orientation);
 				
-				if(cond1 || !IncludeFaceName)
+				if(overwrite || !IncludeFaceName)
 					if(font.IncludeFaceName)
 						SetFaceName(font.FaceName);		
 			}
@@ -539,10 +539,10 @@ namespace Cyrodor.Grid
 
 		protected void SetOrientation(int value)
 		{
-			// Values above 360 are reduced by whole turns: 725 gives n = 2 and stores 725 - 720 =
+			// Values above 360 are reduced by whole turns: 725 gives turns = 2 and stores 725 - 720 =
 			// 5. Exactly 360 and negative values are stored unchanged.
-			int n = (value > 360)? value / 360 : 0;
-			fontBits[StyleInfo.sOrientation] = value -n*360;
+			int turns = (value > 360)? value / 360 : 0;
+			fontBits[StyleInfo.sOrientation] = value -turns*360;
 			this.includeOrientation = true;			
 		}
 
@@ -552,10 +552,10 @@ namespace Cyrodor.Grid
 				return;
 			// An unknown face name returns -1, which leaves both the stored face and
 			// IncludeFaceName untouched.
-			int n = StyleInfo.GetFaceNameIndex(value);
-			if(n == -1)
+			int index = StyleInfo.GetFaceNameIndex(value);
+			if(index == -1)
 				return;
-			fontBits[StyleInfo.sFnIndex] = n;
+			fontBits[StyleInfo.sFnIndex] = index;
 			this.includeFaceName = true;			
 		}
 

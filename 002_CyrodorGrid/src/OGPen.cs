@@ -124,8 +124,8 @@ namespace Cyrodor.Grid
         if (DashStyle == BorderDashStyle.None)
           return desc;
 
-        TypeConverter mtc = TypeDescriptor.GetConverter(typeof(Color));
-        desc += "|" + mtc.ConvertToString(BorderColor);
+        TypeConverter colorConverter = TypeDescriptor.GetConverter(typeof(Color));
+        desc += "|" + colorConverter.ConvertToString(BorderColor);
         desc += "|" + Weight.ToString();
 
         return desc;
@@ -171,10 +171,10 @@ namespace Cyrodor.Grid
     /// <returns>The blank pen.</returns>
     public static OGPen OGBlankPen()
     {
-      OGPen np = new OGPen();
+      OGPen pen = new OGPen();
       // None is set after construction, so no color setter runs afterwards to promote it to Solid.
-      np.DashStyle = BorderDashStyle.None;
-      return np;
+      pen.DashStyle = BorderDashStyle.None;
+      return pen;
     }
 
     /// <summary>
@@ -185,17 +185,17 @@ namespace Cyrodor.Grid
     /// <returns>The solid pen.</returns>
     public static OGPen OGSolidPen(Color color, byte weight)
     {
-      OGPen np = new OGPen();
-      np.DashStyle = BorderDashStyle.Solid;
-      np.BorderColor = color;
-      np.Weight = weight;
-      return np;
+      OGPen pen = new OGPen();
+      pen.DashStyle = BorderDashStyle.Solid;
+      pen.BorderColor = color;
+      pen.Weight = weight;
+      return pen;
     }
 
     #region Public methods
     public override bool Equals(object obj)
     {
-      bool b = false;
+      bool isEqual = false;
       try
       {
         // A cast failure, or a null obj, throws here and the empty catch turns it into false.
@@ -204,10 +204,10 @@ namespace Cyrodor.Grid
               (compPen.BorderColor == BorderColor) &&
               (compPen.Weight == Weight)
             )
-          b = true;
+          isEqual = true;
       }
       catch { }
-      return b;
+      return isEqual;
     }
 
     /// <summary>

@@ -556,23 +556,23 @@ namespace Cyrodor.Grid
 		{
 			// A null or non-Range argument makes the cast throw; the empty catch turns that into
 			// false.
-			bool bRet = false;
+			bool isEqual = false;
             try
             {
-                Range rg = (Range)obj;
+                Range other = (Range)obj;
                 // bValid is not compared, so an invalid range can equal a valid one with the same
                 // bounds and type.
-                if (rg.Left == this.Left &&
-                    rg.Top == this.Top &&
-                    rg.Right == this.Right &&
-                    rg.Bottom == this.Bottom &&
-                    rg.RangeType == this.RangeType)
+                if (other.Left == this.Left &&
+                    other.Top == this.Top &&
+                    other.Right == this.Right &&
+                    other.Bottom == this.Bottom &&
+                    other.RangeType == this.RangeType)
                 {
-                    bRet = true;
+                    isEqual = true;
                 }
             }
             catch { }
-            return bRet;
+            return isEqual;
 		}
 
         /// <summary>
@@ -593,12 +593,12 @@ namespace Cyrodor.Grid
         public object Clone()
 		{
 			// NOTE: a derived class may not be fully cloned by this function.
-			Range pRange = Range.FromLTRB(this.Left, this.Top, this.Right, this.Bottom);
+			Range copy = Range.FromLTRB(this.Left, this.Top, this.Right, this.Bottom);
 			// FromLTRB builds a Cells range marked valid, so the type and validity are copied over
 			// afterwards.
-			pRange.rangeType = this.RangeType;
-			pRange.bValid = this.bValid;
-			return pRange;
+			copy.rangeType = this.RangeType;
+			copy.bValid = this.bValid;
+			return copy;
 		}
 
         /// <summary>
@@ -609,12 +609,12 @@ namespace Cyrodor.Grid
 		{
 			// The text is "R{top}C{left}:R{bottom}C{right}", for example R1C2:R3C4; an invalid
 			// range gives an empty string.
-			string szRange = "R" + this.Top.ToString()
+			string text = "R" + this.Top.ToString()
 							 + "C" + this.Left.ToString()
 							 + ":R" + this.Bottom.ToString()
 							 + "C" + this.Right.ToString();
 			if(this.IsValid)
-				return szRange;
+				return text;
 			return "";
 		}
 
