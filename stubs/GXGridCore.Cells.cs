@@ -75,7 +75,7 @@ internal unsafe partial class GXGridCore
 	/// <summary>True while the current cell's frame is not drawn: always, when the param says so (1), else as set.</summary>
 	internal bool HideCurrentCellFrame
 	{
-		get { return frameHidden || (ParamPtr != null && Module1.GetHideCurrentCell(ParamPtr) == 1); }
+		get { return frameHidden || (ParamPtr != null && Module1.GetHideCurrentCell(ParamPtr) == (int)HideCellMode.Always); }
 		set { frameHidden = value; }
 	}
 

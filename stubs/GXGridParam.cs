@@ -3,6 +3,7 @@
 // managed object below; the Module1 entry points read and write it. Values start as the
 // DefaultValue attributes of Param, OGProperties and AllowableCellSelections name them.
 using System.Runtime.InteropServices;
+using Cyrodor.Grid;
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 public struct CGXGridParam
@@ -33,17 +34,17 @@ internal unsafe class GXGridParam
 	internal bool VerticalSorting;
 	internal bool HorizontalSorting;
 	// 0 never, 1 always, 2 in an inactive frame.
-	internal int HideCurrentCell = 2;
+	internal int HideCurrentCell = (int)HideCellMode.InActiveFrame;
 	internal bool TransparentBackground;
 	internal bool LockReadOnly = true;
 	// 0 rows first, 1 columns first.
 	internal int DrawOrder;
 	// GX_CAFOCUS_*: 1 click in text, 2 click, 4 set current cell, 8 double click.
 	internal int ActivateCellFlags = 1;
-	internal uint SelectionFlags = 255;
+	internal uint SelectionFlags = (uint)CellSelections.SelectFull;
 	internal bool EnableUndo = true;
-	internal int TrackColWidth = 178;
-	internal int TrackRowHeight = 178;
+	internal int TrackColWidth = (int)RowColTracking.Default;
+	internal int TrackRowHeight = (int)RowColTracking.Default;
 	internal CGXProperties* Properties;
 	internal CGXStylesMap* StylesMap;
 	internal CGXGridCore* Grid;

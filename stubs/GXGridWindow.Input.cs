@@ -175,15 +175,15 @@ internal unsafe partial class GXGridWindow
 	static int MouseKeyFlags(MouseButtons button)
 	{
 		int flags = 0;
-		if (button == MouseButtons.Left || (Module1.GetKeyState(1) & 0x8000) != 0)
+		if (button == MouseButtons.Left || (Module1.GetKeyState((int)Keys.LButton) & 0x8000) != 0)
 			flags |= (int)KeyType.LButton;
-		if (button == MouseButtons.Right || (Module1.GetKeyState(2) & 0x8000) != 0)
+		if (button == MouseButtons.Right || (Module1.GetKeyState((int)Keys.RButton) & 0x8000) != 0)
 			flags |= (int)KeyType.RButton;
-		if (button == MouseButtons.Middle || (Module1.GetKeyState(4) & 0x8000) != 0)
+		if (button == MouseButtons.Middle || (Module1.GetKeyState((int)Keys.MButton) & 0x8000) != 0)
 			flags |= (int)KeyType.MButton;
-		if ((Module1.GetKeyState(16) & 0x8000) != 0)
+		if ((Module1.GetKeyState((int)Keys.ShiftKey) & 0x8000) != 0)
 			flags |= (int)KeyType.Shift;
-		if ((Module1.GetKeyState(17) & 0x8000) != 0)
+		if ((Module1.GetKeyState((int)Keys.ControlKey) & 0x8000) != 0)
 			flags |= (int)KeyType.Control;
 		return flags;
 	}

@@ -14,22 +14,22 @@ internal unsafe partial class Module1
 		bool down;
 		switch (nVirtKey)
 		{
-		case 16:
+		case (int)Keys.ShiftKey:
 			down = (Control.ModifierKeys & Keys.Shift) == Keys.Shift;
 			break;
-		case 17:
+		case (int)Keys.ControlKey:
 			down = (Control.ModifierKeys & Keys.Control) == Keys.Control;
 			break;
-		case 18:
+		case (int)Keys.Menu:
 			down = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
 			break;
-		case 1:
+		case (int)Keys.LButton:
 			down = (Control.MouseButtons & MouseButtons.Left) == MouseButtons.Left;
 			break;
-		case 2:
+		case (int)Keys.RButton:
 			down = (Control.MouseButtons & MouseButtons.Right) == MouseButtons.Right;
 			break;
-		case 4:
+		case (int)Keys.MButton:
 			down = (Control.MouseButtons & MouseButtons.Middle) == MouseButtons.Middle;
 			break;
 		default:
