@@ -58,7 +58,7 @@ namespace Cyrodor.Grid.Tests
 		{
 			Rectangle r = grid.Core.CellWindowRect(row, col);
 			Point p = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
-			W.GridButtonDown(MouseButtons.Left, p, 1);
+			W.GridButtonDown(MouseButtons.Left, p, (int)KeyType.LButton);
 			W.GridButtonUp(MouseButtons.Left, p, 0);
 		}
 

@@ -42,7 +42,7 @@ namespace Cyrodor.Grid.Tests
 
 		static void Click(GridControl grid, uint row, uint col, int flags = 0, MouseButtons b = MouseButtons.Left)
 		{
-			int held = b == MouseButtons.Left ? 1 : b == MouseButtons.Right ? 2 : 16;
+			int held = (int)(b == MouseButtons.Left ? KeyType.LButton : b == MouseButtons.Right ? KeyType.RButton : KeyType.MButton);
 			W(grid).GridButtonDown(b, At(grid, row, col), flags | held);
 			W(grid).GridButtonUp(b, At(grid, row, col), flags);
 		}
@@ -176,7 +176,7 @@ namespace Cyrodor.Grid.Tests
 			Assert.Equal("3,2", Cur(grid));
 			log.Clear();
 			Click(grid, 1, 1, 0, MouseButtons.Right);
-			W(grid).GridButtonDblClk(MouseButtons.Middle, At(grid, 2, 3), 16);
+			W(grid).GridButtonDblClk(MouseButtons.Middle, At(grid, 2, 3), (int)KeyType.MButton);
 			Assert.Equal("RClick11 MDbl23", string.Join(" ", log));
 			grid[2, 2].Style.Control = ControlType.Button;
 			grid.ClickedButtonRowCol += (s, e) => log.Add("Button" + e.Row + e.Col);
@@ -191,8 +191,8 @@ namespace Cyrodor.Grid.Tests
 		public void DragShiftClickShiftArrowsAndSelectRangeSelectAsTheParamAllows()
 		{
 			GridControl grid = Start(8);
-			W(grid).GridButtonDown(MouseButtons.Left, At(grid, 2, 1), 1);
-			W(grid).GridMouseMove(At(grid, 3, 2), 1);
+			W(grid).GridButtonDown(MouseButtons.Left, At(grid, 2, 1), (int)KeyType.LButton);
+			W(grid).GridMouseMove(At(grid, 3, 2), (int)KeyType.LButton);
 			W(grid).GridButtonUp(MouseButtons.Left, At(grid, 3, 2), 0);
 			Assert.Equal(new uint[] { 2, 3 }, grid.GetSelectedRows());
 			Assert.Equal(new uint[] { 1, 2 }, grid.GetSelectedCols());

@@ -78,7 +78,7 @@ namespace Cyrodor.Grid.Tests
 				Assert.Equal(@"A\tB\nC", style.ChoiceList);
 				style.EllipseType = EllipseType.DotEllipse;
 				Assert.True(style.get_IncludeUserAttribute(UserAttributeID.ELLIPSISTYPE));
-				GXEllipseUserAttribute ellipse = (GXEllipseUserAttribute)Native(style).GetUserAttribute(52792);
+				GXEllipseUserAttribute ellipse = (GXEllipseUserAttribute)Native(style).GetUserAttribute((ushort)UserAttributeID.ELLIPSISTYPE);
 				Assert.Equal(EllipseType.DotEllipse, ellipse.Type);
 			}
 		}
