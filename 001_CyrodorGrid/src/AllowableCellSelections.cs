@@ -108,12 +108,12 @@ namespace Cyrodor.Grid
             set
             {
                 // Bit 1 is row selection; & -2 clears only that bit and keeps the others.
-                int f;
+                int flags;
                 if (value)
-                    f = this.selFlags | 1;
+                    flags = this.selFlags | 1;
                 else
-                    f = this.selFlags & -2;
-                this.EnableSelection(f);
+                    flags = this.selFlags & -2;
+                this.EnableSelection(flags);
             }
 		}
 		/// <summary>
@@ -158,12 +158,12 @@ namespace Cyrodor.Grid
             set
             {
                 // Bit 4 is table selection; & -5 clears only that bit.
-                int f;
+                int flags;
                 if (value)
-                    f = this.selFlags | 4;
+                    flags = this.selFlags | 4;
                 else
-                    f = this.selFlags & -5;
-                this.EnableSelection(f);
+                    flags = this.selFlags & -5;
+                this.EnableSelection(flags);
             }
 		}
 		/// <summary>
@@ -182,12 +182,12 @@ namespace Cyrodor.Grid
             set
             {
                 // Bit 8 is cell selection; & -9 clears only that bit.
-                int f;
+                int flags;
                 if (value)
-                    f = this.selFlags | 8;
+                    flags = this.selFlags | 8;
                 else
-                    f = this.selFlags & -9;
-                this.EnableSelection(f);
+                    flags = this.selFlags & -9;
+                this.EnableSelection(flags);
             }
 		}
 		/// <summary>
@@ -207,12 +207,12 @@ namespace Cyrodor.Grid
             set
             {
                 // Bit 16 is multiple selection; & -17 clears only that bit.
-                int f;
+                int flags;
                 if (value)
-                    f = this.selFlags | 16;
+                    flags = this.selFlags | 16;
                 else
-                    f = this.selFlags & -17;
-                this.EnableSelection(f);
+                    flags = this.selFlags & -17;
+                this.EnableSelection(flags);
             }
         }
 		/// <summary>
@@ -232,12 +232,12 @@ namespace Cyrodor.Grid
             set
             {
                 // Bit 32 is shift selection; & -33 clears only that bit.
-                int f;
+                int flags;
                 if (value)
-                    f = this.selFlags | 32;
+                    flags = this.selFlags | 32;
                 else
-                    f = this.selFlags & -33;
-                this.EnableSelection(f);
+                    flags = this.selFlags & -33;
+                this.EnableSelection(flags);
             }
         }
 		/// <summary>
@@ -256,12 +256,12 @@ namespace Cyrodor.Grid
             set
             {
                 // Bit 64 is keyboard selection; & -65 clears only that bit.
-                int f;
+                int flags;
                 if (value)
-                    f = this.selFlags | 64;
+                    flags = this.selFlags | 64;
                 else
-                    f = this.selFlags & -65;
-                this.EnableSelection(f);
+                    flags = this.selFlags & -65;
+                this.EnableSelection(flags);
             }
         }
 

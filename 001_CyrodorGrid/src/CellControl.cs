@@ -186,94 +186,94 @@ namespace Cyrodor.Grid
         /// Copying the delegate to a local first means a handler removed on another thread between
         /// the null check and the call cannot cause a null reference.
         /// </summary>
-        protected void raise_InitCurrentCell(Object value0, InitCurrentCellEventArgs value1)
+        protected void raise_InitCurrentCell(Object sender, InitCurrentCellEventArgs e)
         {
-            InitCurrentCellEventHandler tmp = InitCurrentCell;
-            if (tmp != null) tmp(value0, value1);
+            InitCurrentCellEventHandler handler = InitCurrentCell;
+            if (handler != null) handler(sender, e);
         }
 
         public event ResetCurrentCellEventHandler ResetCurrentCell;
-        protected void raise_ResetCurrentCell(Object value0, ResetCurrentCellEventArgs value1)
+        protected void raise_ResetCurrentCell(Object sender, ResetCurrentCellEventArgs e)
         {
-            ResetCurrentCellEventHandler tmp = ResetCurrentCell;
-            if (tmp != null) tmp(value0, value1);
+            ResetCurrentCellEventHandler handler = ResetCurrentCell;
+            if (handler != null) handler(sender, e);
         }
 
         public event StoreCurrentCellEventHandler StoreCurrentCell;
-        protected void raise_StoreCurrentCell(Object value0, StoreCurrentCellEventArgs value1)
+        protected void raise_StoreCurrentCell(Object sender, StoreCurrentCellEventArgs e)
         {
-            StoreCurrentCellEventHandler tmp = StoreCurrentCell;
-            if (tmp != null) tmp(value0, value1);
+            StoreCurrentCellEventHandler handler = StoreCurrentCell;
+            if (handler != null) handler(sender, e);
         }
 
         public event ValidateCellEventHandler ValidateCell;
-        protected void raise_ValidateCell(Object value0, ValidateCellEventArgs value1)
+        protected void raise_ValidateCell(Object sender, ValidateCellEventArgs e)
         {
-            ValidateCellEventHandler tmp = ValidateCell;
-            if (tmp != null) tmp(value0, value1);
+            ValidateCellEventHandler handler = ValidateCell;
+            if (handler != null) handler(sender, e);
         }
 
         public event StartEditingEventHandler StartEditing;
-        protected void raise_StartEditing(Object value0, StartEditingEventArgs value1)
+        protected void raise_StartEditing(Object sender, StartEditingEventArgs e)
         {
-            StartEditingEventHandler tmp = StartEditing;
-            if (tmp != null) tmp(value0, value1);
+            StartEditingEventHandler handler = StartEditing;
+            if (handler != null) handler(sender, e);
         }
 
         public event ModifyCellEventHandler ModifyCell;
-        protected void raise_ModifyCell(Object value0, ModifyCellEventArgs value1)
+        protected void raise_ModifyCell(Object sender, ModifyCellEventArgs e)
         {
-            ModifyCellEventHandler tmp = ModifyCell;
-            if (tmp != null) tmp(value0, value1);
+            ModifyCellEventHandler handler = ModifyCell;
+            if (handler != null) handler(sender, e);
         }
 
         public event CancelEditingEventHandler CancelEditing;
-        protected void raise_CancelEditing(Object value0, CancelEditingEventArgs value1)
+        protected void raise_CancelEditing(Object sender, CancelEditingEventArgs e)
         {
-            CancelEditingEventHandler tmp = CancelEditing;
-            if (tmp != null) tmp(value0, value1);
+            CancelEditingEventHandler handler = CancelEditing;
+            if (handler != null) handler(sender, e);
         }
 
         public event CanceledEditingEventHandler CanceledEditing;
-        protected void raise_CanceledEditing(Object value0, CanceledEditingEventArgs value1)
+        protected void raise_CanceledEditing(Object sender, CanceledEditingEventArgs e)
         {
-            CanceledEditingEventHandler tmp = CanceledEditing;
-            if (tmp != null) tmp(value0, value1);
+            CanceledEditingEventHandler handler = CanceledEditing;
+            if (handler != null) handler(sender, e);
         }
 
         public event EndEditingEventHandler EndEditing;
-        protected void raise_EndEditing(Object value0, EndEditingEventArgs value1)
+        protected void raise_EndEditing(Object sender, EndEditingEventArgs e)
         {
-            EndEditingEventHandler tmp = EndEditing;
-            if (tmp != null) tmp(value0, value1);
+            EndEditingEventHandler handler = EndEditing;
+            if (handler != null) handler(sender, e);
         }
 
         public event LeftCellEventHandler LeftCell;
-        protected void raise_LeftCell(Object value0, LeftCellEventArgs value1)
+        protected void raise_LeftCell(Object sender, LeftCellEventArgs e)
         {
-            LeftCellEventHandler tmp = LeftCell;
-            if (tmp != null) tmp(value0, value1);
+            LeftCellEventHandler handler = LeftCell;
+            if (handler != null) handler(sender, e);
         }
 
         public event DrawCellControlEventHandler DrawCellControl;
-        protected void raise_DrawCellControl(Object value0, DrawCellControlEventArgs value1)
+        protected void raise_DrawCellControl(Object sender, DrawCellControlEventArgs e)
         {
-            DrawCellControlEventHandler tmp = DrawCellControl;
-            if (tmp != null) tmp(value0, value1);
+            DrawCellControlEventHandler handler = DrawCellControl;
+            if (handler != null) handler(sender, e);
         }
 
         public event HideCurrentCellEventHandler HideCurrentCell;
-        protected void raise_HideCurrentCell(Object value0, HideCurrentCellEventArgs value1)
+        protected void raise_HideCurrentCell(Object sender, HideCurrentCellEventArgs e)
         {
-            HideCurrentCellEventHandler tmp = HideCurrentCell;
-            if (tmp != null) tmp(value0, value1);
+            HideCurrentCellEventHandler handler = HideCurrentCell;
+            if (handler != null) handler(sender, e);
         }
 
         public event RefreshCurrentCellEventHandler RefreshCurrentCell;
-        protected void raise_RefreshCurrentCell(Object value0, RefreshCurrentCellEventArgs value1)
+        protected void raise_RefreshCurrentCell(Object sender, RefreshCurrentCellEventArgs e)
         {
-            RefreshCurrentCellEventHandler tmp = RefreshCurrentCell;
-            if (tmp != null) tmp(value0, value1);
+            RefreshCurrentCellEventHandler handler = RefreshCurrentCell;
+            if (handler != null) handler(sender, e);
         }
         #endregion
 

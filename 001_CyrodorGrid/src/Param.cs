@@ -231,8 +231,8 @@ namespace Cyrodor.Grid
             {
                 // Native 0 maps to Never and 1 to Always; any other value falls back to
                 // InActiveFrame.
-                int hid = Module1.GetHideCurrentCell(CGXGridParamWrapper.op_MemberSelection(gxParam));
-                switch (hid)
+                int mode = Module1.GetHideCurrentCell(CGXGridParamWrapper.op_MemberSelection(gxParam));
+                switch (mode)
                 {
                     // Never show the current cell
                     case 0:
@@ -317,8 +317,8 @@ namespace Cyrodor.Grid
             {
                 // Native values 2, 4 and 8 map to OnClick, OnSetCurrentCell and OnDoubleClick; any other
                 // value, including combinations, reads as OnClickInText.
-                int f = Module1.GetActivateCellFlags(CGXGridParamWrapper.op_MemberSelection(gxParam));
-                switch (f)
+                int flags = Module1.GetActivateCellFlags(CGXGridParamWrapper.op_MemberSelection(gxParam));
+                switch (flags)
                 {
                     case 2:
                         return ActivateFlags.OnClick;
