@@ -16,7 +16,7 @@ namespace Cyrodor.Grid
         public unsafe CGXGridParamWrapper()
         {
             // Starts empty; callers must check GetPointer before dereferencing.
-            m_ptr = (CGXGridParam *)null;
+            m_ptr = null;
         }
 
         /// <summary>

@@ -108,8 +108,7 @@ namespace Cyrodor.Grid
 			CanClear = true;
 			// Only a value of exactly 1 makes StyleOrValue true; 0, 2 or any other value gives
 			// false.
-			bool styleOnly = (styleAndValue == 1) ? true : false;
-			StyleOrValue = styleOnly;
+			StyleOrValue = styleAndValue == 1;
 		}
 
 		public bool StyleOrValue

@@ -19,7 +19,7 @@ namespace Cyrodor.Grid
         {
             // The wrapper starts empty; every caller that dereferences it must first check
             // GetPointer against null.
-            m_ptr = (CGXProperties *)null;
+            m_ptr = null;
         }
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace Cyrodor.Grid
             // The native getter returns an integer; only exactly 1 counts as true, so any other
             // nonzero value reads as false. With no native properties object this reports true.
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-            get { return gxProp.GetPointer() == null ? true : Module1.GetDisplayHorzLines(CGXPropertiesWrapper.op_MemberSelection(gxProp)) == 1; }
+            get { return gxProp.GetPointer() == null || Module1.GetDisplayHorzLines(CGXPropertiesWrapper.op_MemberSelection(gxProp)) == 1; }
         }
 		/// <summary>
 		/// Whether the grid can display vertical lines.
@@ -133,7 +133,7 @@ namespace Cyrodor.Grid
             // With no native properties object this reports true, matching the DefaultValue,
             // instead of dereferencing null.
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-            get { return gxProp.GetPointer() == null ? true : Module1.GetDisplayVertLines(CGXPropertiesWrapper.op_MemberSelection(gxProp)) == 1; }
+            get { return gxProp.GetPointer() == null || Module1.GetDisplayVertLines(CGXPropertiesWrapper.op_MemberSelection(gxProp)) == 1; }
         }
 		/// <summary>
 		/// Whether the header buttons should be 3D.
@@ -142,7 +142,7 @@ namespace Cyrodor.Grid
         public unsafe bool Display3dButtons
         {
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-            get { return gxProp.GetPointer() == null ? true : Module1.GetDisplay3dButtons(CGXPropertiesWrapper.op_MemberSelection(gxProp)) == 1; }
+            get { return gxProp.GetPointer() == null || Module1.GetDisplay3dButtons(CGXPropertiesWrapper.op_MemberSelection(gxProp)) == 1; }
         }
 		/// <summary>
 		/// Whether the header button for rows is highlighted if a cell in this row
@@ -152,7 +152,7 @@ namespace Cyrodor.Grid
         public unsafe bool MarkRowHeader
         {
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-            get { return gxProp.GetPointer() == null ? true : Module1.GetMarkRowHeader(CGXPropertiesWrapper.op_MemberSelection(gxProp)) == 1; }
+            get { return gxProp.GetPointer() == null || Module1.GetMarkRowHeader(CGXPropertiesWrapper.op_MemberSelection(gxProp)) == 1; }
         }
 		/// <summary>
 		/// Whether the header button for columns is highlighted if a cell in this column
@@ -162,7 +162,7 @@ namespace Cyrodor.Grid
         public unsafe bool MarkColHeader
         {
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-            get { return gxProp.GetPointer() == null ? true : Module1.GetMarkColHeader(CGXPropertiesWrapper.op_MemberSelection(gxProp)) == 1; }
+            get { return gxProp.GetPointer() == null || Module1.GetMarkColHeader(CGXPropertiesWrapper.op_MemberSelection(gxProp)) == 1; }
         }
 
 		/// <summary>
@@ -188,7 +188,7 @@ namespace Cyrodor.Grid
         public unsafe bool BlackWhite
         {
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-            get { return gxProp.GetPointer() == null ? true : Module1.GetBlackWhite(CGXPropertiesWrapper.op_MemberSelection(gxProp)) == 1; }
+            get { return gxProp.GetPointer() == null || Module1.GetBlackWhite(CGXPropertiesWrapper.op_MemberSelection(gxProp)) == 1; }
         }
 
 		/// <summary>
@@ -211,7 +211,7 @@ namespace Cyrodor.Grid
                 }
                 finally //Handle SE Exceptions
                 {
-                    ((IDisposable)this.gxProp).Dispose();
+                    this.gxProp.Dispose();
                 }
 			}
 		}

@@ -328,7 +328,7 @@ namespace Cyrodor.Grid
                         return ActivateFlags.OnDoubleClick;
                     default:
                         return ActivateFlags.OnClickInText;
-                };
+                }
             }
         }
 
@@ -419,7 +419,7 @@ namespace Cyrodor.Grid
                 }
                 finally //Handle SE Exceptions
                 {
-                    ((IDisposable)this.gxParam).Dispose();
+                    this.gxParam.Dispose();
                 }
 			}
 		}

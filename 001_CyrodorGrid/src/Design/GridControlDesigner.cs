@@ -112,8 +112,7 @@ namespace Cyrodor.Grid.Design
 				// removed.
 				if ( (host.TransactionDescription.Contains("Delete") == true) && (nKey == 0)  )
 				{
-					Exception ex = new Exception("If you want delete Grid control, press Shift+Del");
-					throw ex;
+					throw new Exception("If you want delete Grid control, press Shift+Del");
 				}
 				// On cut the current cell is reset before the grid is taken away.
 				if ( host.TransactionDescription.Contains("Cut") == true )
