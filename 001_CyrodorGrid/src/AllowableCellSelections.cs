@@ -32,7 +32,7 @@ namespace Cyrodor.Grid
 			this.param = param_;
 			// selFlags mirrors the last value passed to the native grid; the setters below build
 			// new masks from it, not from the native state.
-			this.selFlags = 255;
+			this.selFlags = (int)CellSelections.SelectFull;
 		}
 
 		private void CleanUp()
@@ -71,7 +71,7 @@ namespace Cyrodor.Grid
 		/// </summary>
 		public void EnableSelection()
 		{
-			this.EnableSelection(255);
+			this.EnableSelection((int)CellSelections.SelectFull);
 		}
 
 		/// <summary>
@@ -103,14 +103,14 @@ namespace Cyrodor.Grid
 		public bool EnableSelectRow
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return this.IsEnableSelection(1); }
+            get { return this.IsEnableSelection((int)CellSelections.SelectRow); }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
                 // Bit 1 is row selection; & -2 clears only that bit and keeps the others.
                 int flags;
                 if (value)
-                    flags = this.selFlags | 1;
+                    flags = this.selFlags | (int)CellSelections.SelectRow;
                 else
                     flags = this.selFlags & -2;
                 this.EnableSelection(flags);
@@ -126,7 +126,7 @@ namespace Cyrodor.Grid
 		public bool EnableSelectCol
         {
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return this.IsEnableSelection(2); }
+            get { return this.IsEnableSelection((int)CellSelections.SelectCol); }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
@@ -134,7 +134,7 @@ namespace Cyrodor.Grid
                 // field, so the field is read through this.
                 int selFlags;
                 if (value)
-                    selFlags = this.selFlags | 2;
+                    selFlags = this.selFlags | (int)CellSelections.SelectCol;
                 else
                     selFlags = this.selFlags & -3;
                 this.EnableSelection(selFlags);
@@ -153,14 +153,14 @@ namespace Cyrodor.Grid
 		public bool EnableSelectTable
 		{
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return this.IsEnableSelection(4); }
+            get { return this.IsEnableSelection((int)CellSelections.SelectTable); }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
                 // Bit 4 is table selection; & -5 clears only that bit.
                 int flags;
                 if (value)
-                    flags = this.selFlags | 4;
+                    flags = this.selFlags | (int)CellSelections.SelectTable;
                 else
                     flags = this.selFlags & -5;
                 this.EnableSelection(flags);
@@ -177,14 +177,14 @@ namespace Cyrodor.Grid
 		public bool EnableSelectCell
 		{
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return this.IsEnableSelection(8); }
+            get { return this.IsEnableSelection((int)CellSelections.SelectCell); }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
                 // Bit 8 is cell selection; & -9 clears only that bit.
                 int flags;
                 if (value)
-                    flags = this.selFlags | 8;
+                    flags = this.selFlags | (int)CellSelections.SelectCell;
                 else
                     flags = this.selFlags & -9;
                 this.EnableSelection(flags);
@@ -202,14 +202,14 @@ namespace Cyrodor.Grid
 		public bool EnableSelectMultiple
 		{
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return this.IsEnableSelection(16); }
+            get { return this.IsEnableSelection((int)CellSelections.SelectMultiple); }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
                 // Bit 16 is multiple selection; & -17 clears only that bit.
                 int flags;
                 if (value)
-                    flags = this.selFlags | 16;
+                    flags = this.selFlags | (int)CellSelections.SelectMultiple;
                 else
                     flags = this.selFlags & -17;
                 this.EnableSelection(flags);
@@ -227,14 +227,14 @@ namespace Cyrodor.Grid
 		public bool EnableSelectShift
 		{
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return this.IsEnableSelection(32); }
+            get { return this.IsEnableSelection((int)CellSelections.SelectShift); }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
                 // Bit 32 is shift selection; & -33 clears only that bit.
                 int flags;
                 if (value)
-                    flags = this.selFlags | 32;
+                    flags = this.selFlags | (int)CellSelections.SelectShift;
                 else
                     flags = this.selFlags & -33;
                 this.EnableSelection(flags);
@@ -251,14 +251,14 @@ namespace Cyrodor.Grid
 		public bool EnableSelectKeyboard
 		{
             [return: MarshalAs(UnmanagedType.U1)]
-            get { return this.IsEnableSelection(64); }
+            get { return this.IsEnableSelection((int)CellSelections.SelectKeyboard); }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
                 // Bit 64 is keyboard selection; & -65 clears only that bit.
                 int flags;
                 if (value)
-                    flags = this.selFlags | 64;
+                    flags = this.selFlags | (int)CellSelections.SelectKeyboard;
                 else
                     flags = this.selFlags & -65;
                 this.EnableSelection(flags);
