@@ -22,7 +22,7 @@ namespace Cyrodor.Grid
         /// The current flag is marshalled as a one-byte bool so the native grid engine can pass it
         /// directly; the other arguments are stored unchanged.
         /// </summary>
-        public DrawCellControlEventArgs(System.Drawing.Graphics g, uint nRow, uint nCol, System.Drawing.Rectangle r, Style style, [MarshalAs(UnmanagedType.U1)] bool current)
+        public DrawCellControlEventArgs(Graphics g, uint nRow, uint nCol, Rectangle r, Style style, [MarshalAs(UnmanagedType.U1)] bool current)
         {
             Graphics = g;
             WindowRect = r;
@@ -151,7 +151,7 @@ namespace Cyrodor.Grid
         /// default navigation until a caller opts in. The wID argument is narrowed to ushort, so
         /// values outside 0..65535 wrap; for example 65536 becomes 0.
         /// </summary>
-        public CellControl(GridControl grid, System.Windows.Forms.Control control, int wID)
+        public CellControl(GridControl grid, Control control, int wID)
         {
             m_grid = grid;
             m_control = control;

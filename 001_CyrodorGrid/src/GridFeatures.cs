@@ -6,7 +6,7 @@ namespace Cyrodor.Grid
 	/// <summary>
 	/// Summary description for GridFeatures.
 	/// </summary>
-	[TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
+	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class GridFeatures : ISupportInitialize
 	{
 		private bool bEnableIntelliMouse;

@@ -7,12 +7,12 @@ namespace Cyrodor.Grid
 	/// <summary>
 	/// Summary description for GridPreview.
 	/// </summary>
-	internal class GridPreviewPrintDocument : System.Drawing.Printing.PrintDocument
+	internal class GridPreviewPrintDocument : PrintDocument
 	{
-		private unsafe GridControl grid;
+		private GridControl grid;
 		private unsafe CDC *dcPrint;
 		private unsafe CPrintInfo *printInfo;
-		private unsafe ulong pages;
+		private ulong pages;
 
 		private bool bPrnPreview;
 
@@ -121,7 +121,7 @@ namespace Cyrodor.Grid
 
 	////////////////////////////////////////////////////////////////////////
 
-	internal class GridPreviewPrintController : System.Drawing.Printing.PreviewPrintController
+	internal class GridPreviewPrintController : PreviewPrintController
 	{
 		private GridPreviewPrintDocument doc;
 		public GridPreviewPrintController( GridPreviewPrintDocument	pDoc)

@@ -5,7 +5,7 @@ namespace Cyrodor.Grid
 	/// <summary>
 	/// Summary description for MButtonHitRowColEventArgs.
 	/// </summary>
-	public class MButtonHitRowColEventArgs : Cyrodor.Grid.ButtonClickedRowColEventArgs
+	public class MButtonHitRowColEventArgs : ButtonClickedRowColEventArgs
 	{
 		private uint drow;
 		private uint dcol;

@@ -5,7 +5,7 @@ namespace Cyrodor.Grid
 	/// <summary>
 	/// Summary description for RButtonClickedRowColEventArgs.
 	/// </summary>
-	public class RButtonClickedRowColEventArgs : Cyrodor.Grid.ButtonClickedRowColEventArgs
+	public class RButtonClickedRowColEventArgs : ButtonClickedRowColEventArgs
 	{
 		//begin constructors
 		public RButtonClickedRowColEventArgs( uint row, uint col, int	keys, Point point ) 

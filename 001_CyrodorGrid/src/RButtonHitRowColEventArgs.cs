@@ -4,7 +4,7 @@ namespace Cyrodor.Grid
 	/// <summary>
 	/// Summary description for RButtonHitRowColEventArgs.
 	/// </summary>
-	public class RButtonHitRowColEventArgs : Cyrodor.Grid.ButtonClickedRowColEventArgs
+	public class RButtonHitRowColEventArgs : ButtonClickedRowColEventArgs
 	{
 		private uint drow;
 		private uint dcol;

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
-using System;
 using Cyrodor.Grid;
 using System.Drawing.Design;
 
@@ -22,7 +21,7 @@ namespace Cyrodor.Grid.Design
 		{
 			m_nRow = row;
 			m_nCol = col;
-			m_cellStyle = new Cyrodor.Grid.Style((uint)row, (uint)col);
+			m_cellStyle = new Style((uint)row, (uint)col);
 			m_strFormula = "";
 		}
 

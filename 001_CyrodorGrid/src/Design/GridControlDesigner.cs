@@ -78,7 +78,7 @@ namespace Cyrodor.Grid.Design
 			{
 				InvokeSerializer (grid);
 			}
-			catch(System.Exception)
+			catch(Exception)
 			{ 
 			}
 		}
