@@ -38,7 +38,7 @@ namespace Cyrodor.Grid
 		{
 			// Processed as the keyboard's move: the selection follows it, stretched while Shift is
 			// held (as the param allows); otherwise the selection is left as it is.
-			bool shift = (Module1.GetKeyState(16) & 0x8000) != 0;
+			bool shift = (Module1.GetKeyState((int)Keys.ShiftKey) & 0x8000) != 0;
 			bool extend = process && shift && Core.CanSelect(CellSelections.SelectKeyboard) && Core.CanSelect(CellSelections.SelectCell);
 			return Core.MoveCurrentCell(direction, nCell, extend, process);
 		}

@@ -90,18 +90,18 @@ namespace Cyrodor.Grid
 		public StartEditingEventArgs(uint row, uint col)
 			: base(row, col)
 		{
-            bool constructed = false;
+            bool constructorSucceeded = false;
             try
             {
                 // Editing is allowed by default; a handler must set CanStart to false to veto it.
                 CanStart = true;
-                constructed = true;
+                constructorSucceeded = true;
             }
             finally                 // Handle SE Exceptions
             {
                 // The flag is set only after every step succeeds, so base resources are released
                 // only when construction fails partway, not on the normal path.
-                if (!constructed)
+                if (!constructorSucceeded)
                     Dispose(true);
             }
 		}

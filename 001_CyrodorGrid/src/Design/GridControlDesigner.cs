@@ -107,7 +107,7 @@ namespace Cyrodor.Grid.Design
 			{
 				GridControl grid = (GridControl)e.Component;
 				// Key code 16 is Shift; bit 0x8000 is set while it is held down.
-				int nKey = (int)Module1.GetKeyState(16) & 0x8000;
+				int nKey = Module1.GetKeyState((int)Keys.ShiftKey) & 0x8000;
 				// A delete transaction without Shift held throws, which stops the grid being
 				// removed.
 				if ( (host.TransactionDescription.Contains("Delete") == true) && (nKey == 0)  )
@@ -142,7 +142,7 @@ namespace Cyrodor.Grid.Design
 			GridControl grid = (GridControl) Control;
 			// Key code 18 is Alt; without Alt the grid itself is selected, with Alt its parent, so
 			// the form can be picked through the grid.
-			int keyState = (int) Module1.GetKeyState( 18 ) & 0x8000;
+			int keyState = Module1.GetKeyState((int)Keys.Menu) & 0x8000;
 			if ( keyState == 0 )
 			{
 				ISelectionService selectionService = (ISelectionService) GetService( typeof( ISelectionService ) );
