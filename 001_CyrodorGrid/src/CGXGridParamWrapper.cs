@@ -23,13 +23,13 @@ namespace Cyrodor.Grid
         /// Member selection, allows calls of class member functions to 
         /// be forwarded to the wrapped CGXGridParam. 
         /// </summary>
-        /// <param name="_ptr">The CGXGridParamWrapper to be dereferenced.</param>
+        /// <param name="ptr">The CGXGridParamWrapper to be dereferenced.</param>
         /// <returns>The wrapped CGXGridParam.</returns>
         [System.Runtime.CompilerServices.SpecialName]
-        public unsafe static CGXGridParam * op_MemberSelection(CGXGridParamWrapper _ptr)
+        public unsafe static CGXGridParam * op_MemberSelection(CGXGridParamWrapper ptr)
         {
             // Returns the raw pointer with no null check.
-            return _ptr.m_ptr;
+            return ptr.m_ptr;
         }
 
         /// <summary>

@@ -26,14 +26,14 @@ namespace Cyrodor.Grid
         /// Member selection, allows calls of class member functions to 
         /// be forwarded to the wrapped CGXProperties. 
         /// </summary>
-        /// <param name="_ptr">The CGXPropertiesWrapper to be dereferenced.</param>
+        /// <param name="ptr">The CGXPropertiesWrapper to be dereferenced.</param>
         /// <returns>The wrapped CGXProperties.</returns>
         [System.Runtime.CompilerServices.SpecialName]
-        public unsafe static CGXProperties * op_MemberSelection(CGXPropertiesWrapper _ptr)
+        public unsafe static CGXProperties * op_MemberSelection(CGXPropertiesWrapper ptr)
         {
             // Returns the raw pointer without a null check, so callers get null back from an empty
             // wrapper.
-            return _ptr.m_ptr;
+            return ptr.m_ptr;
         }
 
         /// <summary>
